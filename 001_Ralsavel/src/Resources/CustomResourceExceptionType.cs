@@ -1,0 +1,12 @@
+namespace Ralsavel.Resources
+{
+    /// <summary>
+    /// Kinds of custom-resource failure.
+    /// </summary>
+    public enum CustomResourceExceptionType
+    {
+        Unknown,
+        CustomResourceProvider,
+        UnknownCustomResource
+    }
+}

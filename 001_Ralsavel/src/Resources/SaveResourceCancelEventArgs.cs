@@ -1,0 +1,41 @@
+using System.IO;
+
+namespace Ralsavel.Resources
+{
+   /// <summary>
+   /// Cancelable save notification for a single resource.
+   /// </summary>
+   public sealed class SaveResourceCancelEventArgs : SaveObjectCancelEventArgs
+   {
+      private Resource resource;
+
+      private void construct(Resource resource)
+      {
+      }
+
+      /// <summary>
+      /// Declares a new Writer that hides the inherited property with the same name.
+      /// </summary>
+      public BinaryWriter Writer
+      {
+         get
+         {
+            return null;
+         }
+      }
+      public string Id
+      {
+         get
+         {
+            return null;
+         }
+      }
+      public Resource Resource
+      {
+         get
+         {
+            return null;
+         }
+      }
+   }
+}

@@ -1,0 +1,30 @@
+using System;
+
+namespace Ralsavel.Core.SourceCode.Generators
+{
+	/// <summary>
+	/// Указывает, какие элементы кода может принимать в себя отмеченный элемент.
+	/// </summary>
+	public sealed class CodeAcceptorAttribute : CodeTargetBaseAttribute
+	{
+
+		public CodeAcceptorAttribute() {}
+
+		/// <summary>
+		/// An acceptor type must declare CodeAcceptorAttribute; for the target, false is passed, so
+		/// a missing CodeTargetAttribute is handled by GetTarget rather than required.
+		/// </summary>
+		public static bool CanAccept(Type acceptorType, Type targetType)
+		{
+			
+			CodeItemTarget acceptorTarget = GetTarget<CodeAcceptorAttribute>(acceptorType);
+			CodeItemTarget targetTarget = GetTarget<CodeTargetAttribute>(targetType, false);
+
+			// Note the argument order: target first, acceptor second.
+			return CanAccept(targetTarget, acceptorTarget);
+			
+		}
+
+	}
+
+}

@@ -1,0 +1,10 @@
+namespace Ralsavel.Core.SourceCode.Generators
+{
+    /// <summary>
+    /// Holds any object linked to the generated item.
+    /// </summary>
+    public interface IHasLinkedObject
+    {
+        object LinkedObject { get; set; }
+    }
+}

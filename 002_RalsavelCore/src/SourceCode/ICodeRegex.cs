@@ -1,0 +1,13 @@
+using System.Text.RegularExpressions;
+
+namespace Ralsavel.Core.SourceCode
+{
+    /// <summary>
+    /// GroupName is the regex group that holds the matched part.
+    /// </summary>
+    public interface ICodeRegex
+    {
+        string GroupName { get; }
+        Regex GetRegex();
+    }
+}

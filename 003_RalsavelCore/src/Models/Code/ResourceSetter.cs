@@ -1,0 +1,13 @@
+using System;
+using Ralsavel.CodeDom.Resources;
+
+namespace Ralsavel.Core.Models.Code
+{
+	[Serializable]
+	public sealed class ResourceSetter
+	{
+		public string Name { get; set; }
+		public string Type { get; set; }
+		public object Value { get; set; }
+	}
+}

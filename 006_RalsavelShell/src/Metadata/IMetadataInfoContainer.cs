@@ -1,0 +1,14 @@
+namespace Ralsavel.Shell.Metadata
+{
+	/// <summary>
+	/// Определяет методы получения информационного провайдера сущности метаданных.
+	/// </summary>
+	public interface IMetadataInfoContainer
+	{
+		/// <summary>
+		/// Получает информационный провайдер.
+		/// </summary>
+		/// <returns>Информационный провайдер.</returns>
+		IMetadataInfoProvider GetInfoProvider();
+	}
+}

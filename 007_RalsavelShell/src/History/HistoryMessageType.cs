@@ -1,0 +1,14 @@
+namespace Ralsavel.Shell.History
+{
+    /// <summary>
+    /// Severity of a history message.
+    /// </summary>
+    public enum HistoryMessageType
+    {
+        Info,
+
+        Warning,
+
+        Error
+    }
+}

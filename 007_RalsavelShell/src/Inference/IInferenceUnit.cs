@@ -1,0 +1,15 @@
+namespace Ralsavel.Shell.Inference
+{
+    /// <summary>
+    /// Runs inference for one environment in a given context.
+    /// </summary>
+    public interface IInferenceUnit
+    {
+        ShellEnvironment Environment { get; }
+
+        int ContextId { get; }
+
+        [KnowledgeExecutionProhibited]
+        bool ProcessInference();
+    }
+}

@@ -1,0 +1,14 @@
+namespace Ralsavel.Shell.Inference
+{
+    /// <summary>
+    /// Outcome of one inference cycle.
+    /// </summary>
+    public enum InferenceCycleAction
+    {
+        Rollback,
+
+        Proceed,
+
+        Success
+    }
+}

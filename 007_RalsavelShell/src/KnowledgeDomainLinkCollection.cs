@@ -1,0 +1,83 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using Ralsavel.ObjectModel;
+using Ralsavel.Shared;
+using Ralsavel.Resources.Properties;
+
+namespace Ralsavel.Shell
+{
+  /// <summary>
+  /// Links bound to one environment. An inserted link must name an existing domain, and stored
+  /// items are always bound to this collection.
+  /// </summary>
+  [KnowledgeExecutionProhibitedCollection]
+  public sealed class KnowledgeDomainLinkCollection : ObjectCollection<KnowledgeDomainLink>
+  {
+    #region Properties
+    public ShellEnvironment Environment { get; private set; }
+    #endregion Properties
+    
+    #region Methods
+    public KnowledgeDomain GetKnowledgeDomain(string link)
+    {
+      KnowledgeDomain result = this.Environment.GetKnowledgeDomain(link);
+      return result;
+    }
+
+    #region ObjectCollection methods
+    protected override void ClearItems()
+    {
+      base.ClearItems();
+    }
+
+    protected override void InsertItem(int index, KnowledgeDomainLink item)
+    {
+      // A link already bound to another collection is refused so a link never belongs to two.
+      this.checkItem(item);
+
+      KnowledgeDomain knowledgeDomain = this.Environment.GetKnowledgeDomain(item.Link);
+
+      // Unknown domain names are rejected on insert.
+      if (knowledgeDomain == null)
+      {
+        throw new ArgumentOutOfRangeException("item");
+      }
+
+      base.InsertItem(index, this.getLinkedItem(item));
+    }
+
+    protected override void RemoveItem(int index)
+    {
+      this.checkItem(this[index]);
+      base.RemoveItem(index);
+    }
+
+    protected override void SetItem(int index, KnowledgeDomainLink item)
+    {
+      this.checkItem(item);
+      // Unlike InsertItem, replacement does not check that the domain exists.
+      base.SetItem(index, this.getLinkedItem(item));
+    }
+    #endregion ObjectCollection methods
+    #endregion Methods
+    #region Internal methods
+    private void checkItem(KnowledgeDomainLink item)
+    {
+      if (item.LinkCollection == null || ReferenceEquals(this, item.LinkCollection))
+      {
+        return;
+      }
+
+      throw new InvalidOperationException();
+    }
+
+    private KnowledgeDomainLink getLinkedItem(KnowledgeDomainLink item)
+    {
+      // Foreign-free links are copied and bound to this collection; links already bound are stored
+      // as is.
+      KnowledgeDomainLink result = ReferenceEquals(this, item.LinkCollection) ? item : new KnowledgeDomainLink(item, this);
+      return result;
+    }
+    #endregion Internal methods
+  }
+}

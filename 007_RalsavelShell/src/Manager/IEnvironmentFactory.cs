@@ -1,0 +1,10 @@
+namespace Ralsavel.Shell.Manager
+{
+    /// <summary>
+    /// Creates shell environments.
+    /// </summary>
+    public interface IEnvironmentFactory
+    {
+        ShellEnvironment CreateEnvironment();
+    }
+}

@@ -1,0 +1,40 @@
+using System.Diagnostics.Contracts;
+using Ralsavel.Shell.Console;
+using Ralsavel.Shell.History;
+using Ralsavel.Shell.Inference;
+using Ralsavel.Shell.Transactions;
+
+namespace Ralsavel.Shell
+{
+    /// <summary>
+    /// Rules processed under the collection's lock during bulk statements.
+    /// </summary>
+    public sealed class RuleCollection : KnowledgeCollection<Rule>
+    {
+        public void InitializationStatement()
+        {
+            lock (this.SyncRoot)
+            {
+                foreach (var rule in this)
+                {
+                    // Initialization, console condition setup and completion run per rule in this
+                    // order under the lock.
+                    rule.InitializationStatement();
+                    rule.ConsoleOptionsMap.ConditionInitializationStatement();
+                    rule.CompletionStatement();
+                }
+            }
+        }
+
+        public void CompletionStatement()
+        {
+            lock (this.SyncRoot)
+            {
+                foreach (var rule in this)
+                {
+                    rule.CompletionStatement();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Ralsavel.Shell
+{
+    /// <summary>
+    /// Which branch of a rule runs.
+    /// </summary>
+    public enum RuleExecutionType
+    {
+        Then,
+
+        Else,
+
+        ThenElse
+    }
+}

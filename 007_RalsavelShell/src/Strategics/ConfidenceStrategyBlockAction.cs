@@ -1,0 +1,7 @@
+namespace Ralsavel.Shell.Strategics
+{
+    /// <summary>
+    /// Action run while a confidence strategy is blocked.
+    /// </summary>
+    public delegate void ConfidenceStrategyBlockAction();
+}

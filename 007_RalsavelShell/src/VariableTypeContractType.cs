@@ -1,0 +1,14 @@
+namespace Ralsavel.Shell
+{
+    /// <summary>
+    /// How several contracts are combined.
+    /// </summary>
+    public enum VariableTypeContractType
+    {
+        DefaultContract,
+
+        OrContract,
+        
+        XorContract
+    }
+}

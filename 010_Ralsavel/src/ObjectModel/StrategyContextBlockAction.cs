@@ -1,0 +1,7 @@
+namespace Ralsavel.ObjectModel
+{
+	/// <summary>
+	/// Представляет метод для обработки контекстных блоков.
+	/// </summary>
+	public delegate void StrategyContextBlockAction();
+}

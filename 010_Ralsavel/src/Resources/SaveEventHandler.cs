@@ -1,0 +1,9 @@
+namespace Ralsavel.Resources
+{
+	/// <summary>
+	/// Представляет метод, который обрабатывает события о сохранении ресурса или ресурса из коллекции.
+	/// </summary>
+	/// <param name="sender">Объект источник события.</param>
+	/// <param name="e">Аргументы события.</param>
+	public delegate void SaveEventHandler(object sender, SaveEventArgs e);
+}

@@ -1,0 +1,57 @@
+using System;
+
+namespace Ralsavel.Shared.Rules
+{
+    public static class VariableFindModeRules
+    {
+        public const string Default = "Default";
+
+        public const string RulesFirst = "RulesFirst";
+
+        public const string FindFirst = "FindFirst";
+
+        /// <summary>
+        /// Case-sensitive; only the three constant names are accepted.
+        /// </summary>
+        public static VariableFindMode GetFindMode(string value)
+        {
+            if (value == null)
+            {
+                throw new ArgumentNullException("value");
+            }
+
+            // The string-to-enum and enum-to-string mappings must list the same pairs.
+            switch (value)
+            {
+                case Default:
+                    return VariableFindMode.Default;
+                case FindFirst:
+                    return VariableFindMode.FindFirst;
+                case RulesFirst:
+                    return VariableFindMode.RulesFirst;
+                default:
+                    throw new ArgumentException(
+                        string.Format("Указано неверное значение свойства FindMode = \"{0}\".",
+                            value), "value");
+            }
+        }
+
+        /// <summary>
+        /// An undefined enum value maps to null.
+        /// </summary>
+        public static string GetFindMode(VariableFindMode value)
+        {
+            switch (value)
+            {
+                case VariableFindMode.FindFirst:
+                    return FindFirst;
+                case VariableFindMode.RulesFirst:
+                    return RulesFirst;
+                case VariableFindMode.Default:
+                    return Default;
+                default:
+                    return null;
+            }
+        }
+    }
+}

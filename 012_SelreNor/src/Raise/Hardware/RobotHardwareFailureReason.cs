@@ -1,0 +1,23 @@
+namespace Raise.Hardware
+{
+    /// <summary>
+    /// Represents reasons of failure of robot hardware.
+    /// </summary>
+    public enum RobotHardwareFailureReason
+    {
+        /// <summary>
+        /// Failure reason is unknown.
+        /// </summary>
+        Unknown = 0,
+
+        /// <summary>
+        /// Hardware system was damaged an robot stops working.
+        /// </summary>
+        Hardware,
+
+        /// <summary>
+        /// Action from system was not supported by hardware system.
+        /// </summary>
+        ActionNotSupported
+    }
+}

@@ -1,0 +1,11 @@
+namespace Raise.ObjectModel
+{
+    using System.Diagnostics.Contracts;
+
+    /// <summary>
+    /// Defines commonly-used extensions for <see cref="StringProxy" /> values.
+    /// </summary>
+    public static class StringProxyExtensions
+    {
+    }
+}

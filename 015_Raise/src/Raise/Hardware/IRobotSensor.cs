@@ -1,0 +1,9 @@
+namespace Raise.Hardware
+{
+    using Raise.Measures;
+
+    public interface IRobotSensor
+    {
+        Distance DetectObstacle();
+    }
+}

@@ -1,0 +1,27 @@
+using System.Diagnostics.Contracts;
+using Raise.Language.Rules;
+
+namespace Raise.Language.Model {
+	internal sealed class DirectionGlyphContainer : GlyphContainer<DirectionGlyph> {
+		/// <summary>
+		/// The type name is a literal here, not a shared constant; it must still pass the glyph
+		/// type name rules promised by the postcondition.
+		/// </summary>
+		public override string GlyphTypeName {
+			get { string result = "Direction"; Contract.Ensures(GlyphRules.TypeNameIsValid(result)); return result; }
+		}
+
+		[ContractInvariantMethod]
+		protected override void __n0b645b34a53a190514324bd4() {
+			base.__n0b645b34a53a190514324bd4();
+			if ( ! g) {
+				g = true;
+				try {
+				}
+				finally {
+					g = false;
+				}
+			}
+		}
+	}
+}

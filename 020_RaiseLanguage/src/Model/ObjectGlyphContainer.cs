@@ -1,0 +1,43 @@
+using System;
+using System.Diagnostics.Contracts;
+using Raise.Language.Rules;
+
+namespace Raise.Language.Model
+{
+	/// <summary>
+	/// Used while storing instances of <see cref="Raise.Language.Model.ObjectGlyph"/> class.
+	/// </summary>
+	internal
+	sealed class ObjectGlyphContainer : GlyphContainer<ObjectGlyph>
+	{
+		#region Properties
+
+		public override
+		String GlyphTypeName
+		{
+			get
+			{
+				Contract.Ensures(GlyphRules.TypeNameIsValid(Contract.Result<String>()));
+
+				// This name is the key under which GlyphContainerByStringCollection stores the
+				// container, so changing it changes lookups by "Object".
+				var retVal = "Object";
+				
+				return retVal;
+			}
+		}
+
+		#endregion // Properties
+
+		#region Contract
+
+		[ContractInvariantMethod]
+		protected override
+		void objectInvariant()
+		{
+			base.objectInvariant();
+		}
+
+		#endregion // Contract
+	}
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Diagnostics;
+using System.Diagnostics.Contracts;
+using System.Windows.Input;
+
+namespace Raise.Presentation
+{
+    public class DelegateCommand : ICommand
+    {
+        private readonly Action<object> execute;
+        private readonly Predicate<object> canExecute;
+
+        /// <summary>
+        /// Without a predicate, null is passed on as canExecute; execute must be non-null in both
+        /// constructors.
+        /// </summary>
+        public DelegateCommand(Action<object> execute)
+            : this(execute, null)
+        {
+            Contract.Requires(execute != null);
+        }
+
+        public DelegateCommand(Action<object> execute, Predicate<object> canExecute)
+        {
+            // A null execute throws ArgumentNullException here.
+            Contract.Requires<ArgumentNullException>(execute != null);
+        }
+
+        [DebuggerStepThrough]
+        public bool CanExecute(object parameter)
+        {
+            return default(bool);
+        }
+
+        public event EventHandler CanExecuteChanged
+        {
+            add { }
+            remove { }
+        }
+
+        public void Execute(object parameter)
+        {
+        }
+    }
+}

@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using RaiseHardwareTest.Properties;
+using System.Diagnostics.Contracts;
+
+namespace RaiseHardwareTest.ViewModel.MainStates
+{
+	internal sealed class MainStatePool
+	{
+		#region Variables
+		/// <summary>
+		/// Each state is built only on first request and is then shared by every later GetState
+		/// call for that key.
+		/// </summary>
+		private readonly IDictionary<string, Lazy<IMainState>> states = new Dictionary<string, Lazy<IMainState>>();
+		#endregion
+
+		#region Constructors
+		public MainStatePool(bool registerDefaultStates = false)
+		{
+			if (registerDefaultStates)
+				this.registerDefaultStates();
+		}
+		#endregion
+
+		#region Private Methods
+		private void registerDefaultStates()
+		{
+			// The done keys chain transitions: Connecting, Moving, Rotating and Detecting finish
+			// in Connected, and Disconnecting finishes in Disconnected.
+			RegisterState("Disconnected", Resources.Main_State_Disconnected, text => new DisconnectedState(text));
+			RegisterState("Connected", Resources.Main_State_Connected, text => new ConnectedState(text));
+			RegisterState("Disconnecting", Resources.Main_State_Disconnecting,
+				text => new EmptyState(text, doneStateKey: "Disconnected"));
+
+			RegisterState("Connecting", Resources.Main_State_Connecting,
+				text => new ConnectingState(text, doneStateKey: "Connected"));
+			RegisterState("Moving", Resources.Main_State_Moving,
+				text => new EngineRunningState(text, doneStateKey: "Connected"));
+			RegisterState("Rotating", Resources.Main_State_Rotating,
+				text => new EngineRunningState(text, doneStateKey: "Connected"));
+			RegisterState("Detecting", Resources.Main_State_Detecting,
+				text => new EmptyState(text, doneStateKey: "Connected"));
+		}
+		#endregion
+
+		#region Public Members
+		[Pure]
+		public bool ContainsState(string stateKey)
+		{
+			return (stateKey != null) && states.ContainsKey(stateKey);
+		}
+
+		public void RegisterState(string stateKey, string stateStatusText, Func<string, IMainState> stateFabric)
+		{
+			Contract.Requires(stateKey != null);
+			Contract.Requires(stateFabric != null);
+
+			// Registering the same key twice throws from Dictionary.Add. The Lazy is thread-safe,
+			// so the factory runs at most once.
+			states.Add(stateKey, new Lazy<IMainState>(() => stateFabric(stateStatusText), true));
+		}
+
+		public IMainState GetState(string stateKey)
+		{
+			Contract.Requires(stateKey != null);
+
+			// An unregistered key throws KeyNotFoundException. Call ContainsState first when the
+			// key is not certain to exist.
+			IMainState state = states[stateKey].Value;
+
+			return state;
+		}
+		#endregion MainStatePool
+	}
+}

@@ -1,0 +1,63 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics.Contracts;
+using System.Reflection;
+using Ralsavel.ObjectModel;
+
+namespace RaiseHardwareTest.Hardware {
+	/// <summary>
+	/// Process-wide singleton listing information about the loaded hardware plugins.
+	/// </summary>
+	internal sealed class HardwarePluginInfoCollection : Singleton<HardwarePluginInfoCollection>,
+		IEnumerable<HardwarePluginInfo> {
+		/// <summary>
+		/// Builds plugin information from the assembly and adds it; the assembly must not be null.
+		/// </summary>
+		public void AddPluginInfo(Assembly pluginAssembly) {
+			Contract.Requires(pluginAssembly != null);
+		}
+		#region Fields
+
+		/// <summary>
+		/// Collection containing information about hardware plugins.
+		/// </summary>
+		private readonly ObjectCollection<HardwarePluginInfo> info;
+
+		#endregion
+
+		#region Class Members
+
+		/// <summary>
+		/// Adds information that has already been built; it must not be null.
+		/// </summary>
+		public void AddPluginInfo(HardwarePluginInfo pluginInfo) {
+			Contract.Requires(pluginInfo != null);
+		}
+
+		#endregion
+
+		#region Implementation of IEnumerable
+
+		/// <summary>
+		/// Returns an enumerator that iterates through the collection.
+		/// </summary>
+		/// <returns>
+		/// A <see cref="T:System.Collections.Generic.IEnumerator`1"/> that can be used to iterate through the collection.
+		/// </returns>
+		public IEnumerator<HardwarePluginInfo> GetEnumerator() {
+			return default(IEnumerator<HardwarePluginInfo>);
+		}
+
+		/// <summary>
+		/// Returns an enumerator that iterates through a collection.
+		/// </summary>
+		/// <returns>
+		/// An <see cref="T:System.Collections.IEnumerator"/> object that can be used to iterate through the collection.
+		/// </returns>
+		IEnumerator IEnumerable.GetEnumerator() {
+			return default(IEnumerator);
+		}
+
+		#endregion
+	}
+}
