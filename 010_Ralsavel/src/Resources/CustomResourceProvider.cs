@@ -63,6 +63,18 @@ namespace Ralsavel.Resources
 		private bool dontLoadUnknownResourcesFlag;
 		private bool dontUseTypeIdentifiersFlag;
 
+		/// <summary>
+		/// The key of a type: its GUID, or, where the runtime gives none (Mono leaves Type.GUID
+		/// empty for types without [Guid]), a GUID made from the type's full name, so the key is
+		/// distinct per type and the same from run to run.
+		/// </summary>
+		internal static Guid GetTypeGuid(Type type)
+		{
+			if (type.GUID != Guid.Empty) return type.GUID;
+			using (var md5 = System.Security.Cryptography.MD5.Create())
+				return new Guid(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(type.FullName)));
+		}
+
 		private bool isGuidInhibited(Guid guid)
 		{
 			return inhibitedGuids.Contains(guid);
@@ -122,7 +134,7 @@ namespace Ralsavel.Resources
 
 				object obj = res.Get();
 				if (obj != null)
-					innerType = obj.GetType().GUID;
+					innerType = GetTypeGuid(obj.GetType());
 			}
 			catch
 			{
@@ -181,7 +193,7 @@ namespace Ralsavel.Resources
 				throw new CustomResourceException(this, CustomResourceExceptionType.CustomResourceProvider, "При регистрации пользовательского типа конструктор CustomResourceConstructor был задан неверно");
 			}
 
-			Guid typeGuid = type.GUID;
+			Guid typeGuid = GetTypeGuid(type);
 			CustomResourceData item;
 
 			// Only a wrapper whose Get() returned a non-null object has an inner type; otherwise
@@ -333,7 +345,7 @@ namespace Ralsavel.Resources
 			{
 				foreach (CustomResourceRegisterItem item in RegisterItems)
 				{
-					Guid innerType = item.InnerType.GUID;
+					Guid innerType = GetTypeGuid(item.InnerType);
 					// Items whose inner type is already registered are skipped, so calling this
 					// again only adds newly added items and does not throw on duplicates.
 					if (getItemIndex(innerType) < 0)
@@ -457,7 +469,7 @@ namespace Ralsavel.Resources
 		public CustomResourceProvider()
 		{
 			// register service-resources
-			register(Custom.UnknownCustomResource.Construct, typeof(UnknownCustomResource.UnknownCustomResourceInfo).GUID, "UNKNOWN", true);
+			register(Custom.UnknownCustomResource.Construct, GetTypeGuid(typeof(UnknownCustomResource.UnknownCustomResourceInfo)), "UNKNOWN", true);
 			register(Custom.SerializableResource.Construct, null, "SERIALIZABLE", true);
 
 			// register standart types
@@ -718,7 +730,7 @@ namespace Ralsavel.Resources
 			if (innerType == null)
 				Register(constructor);
 			else
-				Register(constructor, innerType.GUID);
+				Register(constructor, GetTypeGuid(innerType));
 		}
 
 		#endregion
@@ -730,7 +742,7 @@ namespace Ralsavel.Resources
 			if (innerType == null)
 				Register(constructor, id);
 			else
-				Register(constructor, innerType.GUID, id);
+				Register(constructor, GetTypeGuid(innerType), id);
 		}
 
 		#endregion
@@ -772,7 +784,7 @@ namespace Ralsavel.Resources
 			if (type == null) throw new ArgumentNullException("type");
 
 			// takes no constructor, so it will be serialized and deserialized in foreign application
-			register(type.GUID, getTypeIdString(type));
+			register(GetTypeGuid(type), getTypeIdString(type));
 		}
 
 		#endregion
@@ -787,7 +799,7 @@ namespace Ralsavel.Resources
 			if (id == null)
 				id = getTypeIdString(type);
 
-			register(type.GUID, id);
+			register(GetTypeGuid(type), id);
 		}
 
 		#endregion
@@ -807,7 +819,7 @@ namespace Ralsavel.Resources
 		public bool IsRegistered(Type type)
 		{
 			if (type == null) throw new ArgumentNullException("type");
-			return IsRegistered(type.GUID);
+			return IsRegistered(GetTypeGuid(type));
 		}
 
 		#endregion
@@ -839,7 +851,7 @@ namespace Ralsavel.Resources
 		public bool IsSerializable(Type type)
 		{
 			if (type == null) throw new ArgumentNullException("type");
-			return IsSerializable(type.GUID);
+			return IsSerializable(GetTypeGuid(type));
 		}
 
 		#endregion
@@ -871,7 +883,7 @@ namespace Ralsavel.Resources
 		public void Remove(Type type)
 		{
 			if (type == null) throw new ArgumentNullException("type");
-			Remove(type.GUID);
+			Remove(GetTypeGuid(type));
 		}
 
 		#endregion
@@ -896,7 +908,7 @@ namespace Ralsavel.Resources
 		{
 			if (constructor == null) throw new ArgumentNullException("constructor");
 			Guid? innerType;
-			int index = getItemIndex(getType(constructor, out innerType).GUID);
+			int index = getItemIndex(GetTypeGuid(getType(constructor, out innerType)));
 			remove(index);
 		}
 
@@ -935,7 +947,7 @@ namespace Ralsavel.Resources
 		{
 			if (type == null) throw new ArgumentNullException("type");
 
-			return Construct(type.GUID);
+			return Construct(GetTypeGuid(type));
 		}
 
 		#endregion
@@ -971,7 +983,7 @@ namespace Ralsavel.Resources
 		{
 			if (type == null) throw new ArgumentNullException("type");
 
-			Change(type.GUID, constructor);
+			Change(GetTypeGuid(type), constructor);
 		}
 
 		#endregion
@@ -1003,7 +1015,7 @@ namespace Ralsavel.Resources
 			ICustomResource resource = obj as ICustomResource;
 			if (resource != null) return resource;
 
-			int index = getItemIndex(obj.GetType().GUID);
+			int index = getItemIndex(GetTypeGuid(obj.GetType()));
 			if (index == -1) return null;
 			CustomResourceData item = data[index];
 			if (item.isSerializable)
@@ -1082,7 +1094,7 @@ namespace Ralsavel.Resources
 		public void InhibitTypeLoading(Type type)
 		{
 			if (type == null) throw new ArgumentNullException("type");
-			InhibitTypeLoading(type.GUID);
+			InhibitTypeLoading(GetTypeGuid(type));
 		}
 
 		#endregion
@@ -1153,7 +1165,7 @@ namespace Ralsavel.Resources
 		public void AllowTypeLoading(Type type)
 		{
 			if (type == null) throw new ArgumentNullException("type");
-			AllowTypeLoading(type.GUID);
+			AllowTypeLoading(GetTypeGuid(type));
 		}
 
 		#endregion
@@ -1216,7 +1228,7 @@ namespace Ralsavel.Resources
 		public bool IsTypeLoadingInhibited(Type type)
 		{
 			if (type == null) throw new ArgumentNullException("type");
-			return IsTypeLoadingInhibited(type.GUID);
+			return IsTypeLoadingInhibited(GetTypeGuid(type));
 		}
 
 		#endregion
@@ -1269,7 +1281,7 @@ namespace Ralsavel.Resources
 		public bool CanLoadType(Type type, bool typeShouldBeRegistered)
 		{
 			if (type == null) throw new ArgumentNullException("type");
-			return CanLoadType(type.GUID, typeShouldBeRegistered);
+			return CanLoadType(GetTypeGuid(type), typeShouldBeRegistered);
 		}
 
 		#endregion
@@ -1375,7 +1387,7 @@ namespace Ralsavel.Resources
 
 		public string GetTypeIdentifier(Type type)
 		{
-			return GetTypeIdentifier(type.GUID);
+			return GetTypeIdentifier(GetTypeGuid(type));
 		}
 
 		#endregion

@@ -5063,7 +5063,7 @@ namespace Ralsavel.Resources
                 // An unnamed resource is not changed. A clone is named and stored, so the caller's
                 // instance stays without a name.
                 Resource reserve = (Resource)resource.Clone();
-                reserve.Name = id;
+                reserve.Name = resName;
                 collection.addResource(reserve, Id);
                 successFlag = true;
                 collection.OnResourceAdded(new ResourceEventArgs(resName, reserve));
@@ -5270,9 +5270,9 @@ namespace Ralsavel.Resources
             bool defValueSet = false;
             object[] array = value as object[];
 
-            // An object array is read as {Value} or {Value, DefaultValue}. An ICustomResource[] is
-            // kept whole as one value.
-            if ((array != null) && !(value is ICustomResource[]))
+            // An object array is read as {Value} or {Value, DefaultValue}. An ICustomResource[] or a
+            // string[] (also an object[] by array covariance) is kept whole as one value.
+            if ((array != null) && !(value is ICustomResource[]) && !(value is string[]))
                 {
                 // A one-element array sets only Value, which is how SetValue leaves an existing
                 // default untouched.

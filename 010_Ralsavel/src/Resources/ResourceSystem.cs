@@ -82,8 +82,8 @@ namespace Ralsavel.Resources
 
         /// <summary>
         /// Adds the default extension only when the name has none, and makes relative names
-        /// absolute against the current directory at call time. Example: "data" in C:\Work becomes
-        /// C:\Work\data.vrs, while "data.bin" keeps its extension.
+        /// absolute against the current directory at call time. Example: "data" in /work becomes
+        /// /work/data.vrs, while "data.bin" keeps its extension.
         /// </summary>
         private string getFilename(string name)
         {
@@ -93,7 +93,7 @@ namespace Ralsavel.Resources
             else filename = name;
 
             if (!Path.IsPathRooted(filename))
-                filename = Environment.CurrentDirectory + '\\' + filename;
+                filename = Path.Combine(Environment.CurrentDirectory, filename);
 
             return filename;
         }
