@@ -1,10 +1,10 @@
 using System;
 using System.Threading;
 using Ralsavel.ObjectModel;
-using SelreNor.Raise.Hardware.Emulation.Properties;
-using SelreNor.Raise.Measures;
+using Raise.Hardware.Emulation.Properties;
+using Raise.Measures;
 
-namespace SelreNor.Raise.Hardware.Emulation
+namespace Raise.Hardware.Emulation
 {
     [RobotHardware("Emulation", "Emulation",
         Description = "Using computer emulation instead of real robot hardware.")]
@@ -96,7 +96,7 @@ namespace SelreNor.Raise.Hardware.Emulation
         {
             try
             {
-                time.Wait(ref waitHandle);
+                time.Wait(out waitHandle);
             }
             finally
             {

@@ -8,11 +8,11 @@ namespace Raise.Hardware
     [Serializable]
     public enum RotationDirection
     {
-        /// <summary>Direction of clock hand.</summary>
-        Clockwise,
+        /// <summary>Direction of clock hand (turn to the right).</summary>
+        Right,
 
-        /// <summary>Direction opposite of clock hand.</summary>
-        CounterClockwise
+        /// <summary>Direction opposite of clock hand (turn to the left).</summary>
+        Left
     }
 
     /// <summary>

@@ -5,7 +5,6 @@ using Raise.Properties;
 
 namespace Raise.Hardware
 {
-    using Hardware = RaiseRegistry.Hardware;
 
     /// <summary>
     /// Describes primitive binding with <see cref="Hardware"/>.
@@ -37,7 +36,7 @@ namespace Raise.Hardware
             // returned without registering again.
             if (!typeIsRegistered)
             {
-                var key = Hardware.TryRegisterType(typeof (T));
+                var key = RaiseRegistry.Hardware.TryRegisterType(typeof (T));
 
                 // Null means T could not be registered. The flag stays false, so the next call
                 // tries again.

@@ -9,7 +9,6 @@ using Raise.Properties;
 
 namespace Raise.Hardware
 {
-    using Hardware = RaiseRegistry.Hardware;
 
     /// <summary>
     /// Tools for query hardware from plugins.
@@ -68,7 +67,7 @@ namespace Raise.Hardware
                     // file that cannot be loaded throws and stops the pass, after any earlier
                     // pluginAction calls have already run.
                     var assembly = Assembly.LoadFrom(filename);
-                    var keys = Hardware.TryRegisterTypesInAssembly(assembly);
+                    var keys = RaiseRegistry.Hardware.TryRegisterTypesInAssembly(assembly);
                     // keys is taken as non-null. An empty array means no hardware type was
                     // registered from this assembly, and the action is skipped.
                     if (keys.Length > 0)

@@ -3,6 +3,7 @@ using System.Diagnostics.Contracts;
 using System.Reflection;
 using Ralsavel.ObjectModel;
 using JetBrains.Annotations;
+using PureAttribute = System.Diagnostics.Contracts.PureAttribute;
 
 namespace Raise.Hardware
 {
@@ -72,7 +73,7 @@ namespace Raise.Hardware
     {
       if (type == null) throw new ArgumentNullException("type");
       Contract.EndContractBlock();
-      RobotHardwareRegistryItem item;
+      object item;
       return TryRegisterType(type, out item);
     }
 
@@ -81,7 +82,7 @@ namespace Raise.Hardware
     {
       Contract.Requires(assembly != null);
       Contract.Ensures(Contract.Result<RegistryKey[]>() != null);
-      RobotHardwareRegistryItem[] items;
+      object[] items;
       return TryRegisterTypesInAssembly(assembly, out items);
     }
   }

@@ -168,5 +168,46 @@ namespace Raise.Hardware
 
             return result;
         }
+
+        /// <summary>
+        /// Splits the supposed power between the left and right wheels according to the wheel balance.
+        /// </summary>
+        public static void GetWheelsPower(float wheelBalance, sbyte supposedPower, out sbyte leftWheelPower, out sbyte rightWheelPower)
+        {
+            if (!Rules.RobotHardwareOptionsRules.BalanceIsValid(wheelBalance))
+                throw new ArgumentException("wheelBalance");
+            if (!Rules.RobotHardwareOptionsRules.PowerIsValid(supposedPower))
+                throw new ArgumentException("supposedPower");
+
+            // The right wheel gets the supposed power scaled by the balance, so a balance above 1
+            // can push it past 100.
+            float balancedPower = supposedPower * wheelBalance;
+            // For example, power 80 with balance 1.1 gives 88, so the left wheel keeps 80 and the
+            // right wheel gets 88.
+            if (balancedPower <= 100f)
+            {
+                leftWheelPower = supposedPower;
+                rightWheelPower = (sbyte)Math.Floor(balancedPower);
+            }
+            else
+            {
+                // For example, power 100 with balance 1.25 gives 125, so the right wheel is held
+                // at 100 and the left wheel drops to floor(100 / 1.25) = 80.
+                leftWheelPower = (sbyte)Math.Floor(100f / wheelBalance);
+                rightWheelPower = 100;
+            }
+        }
+
+        /// <summary>
+        /// Splits the supposed power of the specified options between the left and right wheels.
+        /// </summary>
+        public static void GetWheelsPower(this IRobotHardwareOptions options, out sbyte leftWheelPower, out sbyte rightWheelPower)
+        {
+            if (options == null)
+                throw new ArgumentNullException("options");
+            // The options are checked before their members are read, so a null argument raises
+            // ArgumentNullException rather than NullReferenceException.
+            GetWheelsPower(options.WheelBalance, options.SupposedPower, out leftWheelPower, out rightWheelPower);
+        }
     }
 }

@@ -18,6 +18,21 @@ namespace Raise.Hardware
         /// <summary>
         /// Action from system was not supported by hardware system.
         /// </summary>
-        ActionNotSupported
+        ActionNotSupported,
+
+        /// <summary>
+        /// Action was called in a state that does not allow it (e.g. before initialization).
+        /// </summary>
+        InvalidOperation,
+
+        /// <summary>
+        /// An error occurred in the software that drives the hardware.
+        /// </summary>
+        SoftwareError,
+
+        /// <summary>
+        /// Communication with the hardware failed.
+        /// </summary>
+        HardwareCommunicationError
     }
 }

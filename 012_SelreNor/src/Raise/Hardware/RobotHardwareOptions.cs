@@ -113,6 +113,12 @@ namespace Raise.Hardware
 			leftTurnTime: Time.DefineInMilliseconds(1000), rightTurnTime: Time.DefineInMilliseconds(1000)).AsReadOnly();
 
 		/// <summary>
+		/// Initializes an instance of <see cref="RobotHardwareOptions"/> with the default values
+		/// (needed by <see cref="XmlSerializer"/>).
+		/// </summary>
+		public RobotHardwareOptions() : this(Default) { }
+
+		/// <summary>
 		/// Returns read-only variant of hardware options.
 		/// </summary>
 		/// <returns>An read-only option of hardware.</returns>

@@ -42,5 +42,13 @@ namespace Raise.Measures
 				return result;
 			}
 		}
+
+		/// <summary>
+		/// Makes the names of the measures follow the current UI culture.
+		/// </summary>
+		public static void UpdateLocalization()
+		{
+			Properties.Resources.Culture = System.Globalization.CultureInfo.CurrentUICulture;
+		}
 	}
 }

@@ -83,5 +83,13 @@ public static class DistanceMeasures
 			return result;
 		}
 	}
+
+	/// <summary>
+	/// Makes the names of the measures follow the current UI culture.
+	/// </summary>
+	public static void UpdateLocalization()
+	{
+		Properties.Resources.Culture = System.Globalization.CultureInfo.CurrentUICulture;
+	}
 }
 }

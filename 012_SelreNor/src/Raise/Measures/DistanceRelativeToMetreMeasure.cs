@@ -1,5 +1,4 @@
 using Ralsavel.ObjectModel;
-using Raise.Values.Mixins;
 using System.Diagnostics.Contracts;
 
 namespace Raise.Measures

@@ -1,5 +1,4 @@
 using Raise.ObjectModel;
-using Raise.ObjectModel.Mixins;
 using Ralsavel.ObjectModel;
 using System.Diagnostics.Contracts;
 

@@ -7,6 +7,7 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using Ralsavel.ObjectModel;
 using JetBrains.Annotations;
+using PureAttribute = System.Diagnostics.Contracts.PureAttribute;
 using Raise.ObjectModel;
 
 namespace Raise.Measures

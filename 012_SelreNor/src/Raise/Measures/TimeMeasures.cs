@@ -1,7 +1,5 @@
 using System.Diagnostics.Contracts;
-using Ralsavel.Math.Numerics;
 using Ralsavel.ObjectModel;
-using Raise.Values.Mixins;
 
 namespace Raise.Measures
 {
@@ -49,6 +47,14 @@ namespace Raise.Measures
 				ITimeMeasure retVal = HourTimeMeasure.Instance;
 				return retVal;
 			}
+		}
+
+		/// <summary>
+		/// Makes the names of the measures follow the current UI culture.
+		/// </summary>
+		public static void UpdateLocalization()
+		{
+			Properties.Resources.Culture = System.Globalization.CultureInfo.CurrentUICulture;
 		}
 	}
 }

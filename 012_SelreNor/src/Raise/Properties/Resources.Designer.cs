@@ -66,7 +66,7 @@ namespace Raise.Properties
     }
     
     /// <summary>
-    ///   Looks up a localized string similar to &quot;.
+    ///   Looks up a localized string similar to °.
     /// </summary>
     internal static string Angle_ShortName_Degree {
       get {

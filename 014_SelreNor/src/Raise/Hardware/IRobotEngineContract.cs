@@ -4,7 +4,6 @@ using Raise.Measures;
 
 namespace Raise.Hardware
 {
-    using DistanceUnits = Raise.Measures.DistanceUnits;
 
     /// <summary>
     /// Preconditions for every IRobotEngine implementation. Stop is left abstract because it takes

@@ -12,7 +12,17 @@ namespace Raise.Hardware
 	{
 		private readonly object hardwareSyncObject;
 
-		private readonly object engineSyncObject;
+		private readonly object engineSyncObject = new object();
+
+		protected RobotEngine(object hardwareSyncObject)
+		{
+			if (hardwareSyncObject == null)
+			{
+				throw new ArgumentNullException("hardwareSyncObject");
+			}
+
+			this.hardwareSyncObject = hardwareSyncObject;
+		}
 
 		public void Rotate(Angle rotationAngle, RotationDirection rotationDirection)
 		{

@@ -5,7 +5,6 @@ using Raise.Measures;
 
 namespace Raise.Hardware
 {
-    using DistanceUnits = Raise.Measures.DistanceUnits;
 
     /// <summary>
     /// Holds the checked preconditions for RobotEngine's hardware overrides, so every

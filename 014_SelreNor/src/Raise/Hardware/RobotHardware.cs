@@ -18,7 +18,7 @@ namespace Raise.Hardware
 		/// Shared with the engine and sensor through InitializeHardware so that hardware-wide
 		/// operations and part actions take the same lock.
 		/// </summary>
-		private readonly object hardwareSyncObject;
+		private readonly object hardwareSyncObject = new object();
 
 		public IRobotEngine Engine
 		{

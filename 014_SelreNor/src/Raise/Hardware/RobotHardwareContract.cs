@@ -4,7 +4,6 @@ using Raise.Measures;
 
 namespace Raise.Hardware
 {
-    using DistanceUnits = Raise.Measures.DistanceUnits;
 
     /// <summary>
     /// Declares what every RobotHardware subclass must accept from InitializeHardware and hand

@@ -12,7 +12,17 @@ namespace Raise.Hardware
 	{
 		private readonly object hardwareSyncObject;
 
-		private readonly object sensorSyncObject;
+		private readonly object sensorSyncObject = new object();
+
+		protected RobotSensor(object hardwareSyncObject)
+		{
+			if (hardwareSyncObject == null)
+			{
+				throw new ArgumentNullException("hardwareSyncObject");
+			}
+
+			this.hardwareSyncObject = hardwareSyncObject;
+		}
 
 		public Distance DetectObstacle()
 		{

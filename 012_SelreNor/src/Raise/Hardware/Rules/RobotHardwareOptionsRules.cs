@@ -1,5 +1,6 @@
 using System.Diagnostics.Contracts;
 using JetBrains.Annotations;
+using PureAttribute = System.Diagnostics.Contracts.PureAttribute;
 using Raise.Measures;
 
 namespace Raise.Hardware.Rules

@@ -1,6 +1,6 @@
-using SelreNor.Raise.Measures;
+using Raise.Measures;
 
-namespace SelreNor.Raise.Hardware.LegoTribot {
+namespace Raise.Hardware.LegoTribot {
   /// <summary>
   /// The options of RobotEngine class.
   /// </summary>

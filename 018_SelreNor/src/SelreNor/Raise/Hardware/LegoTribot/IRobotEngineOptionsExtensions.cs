@@ -1,6 +1,6 @@
 using NKH.MindSqualls;
 
-namespace SelreNor.Raise.Hardware.LegoTribot {
+namespace Raise.Hardware.LegoTribot {
   /// <summary>
   /// Provides helper methods for LEGO Tribot.
   /// </summary>

@@ -1,10 +1,9 @@
 using NKH.MindSqualls.MotorControl;
 using NKH.MindSqualls;
-using NKH.MindSqualls.EncodingHelper;
-using SelreNor.Raise.Hardware.LegoTribot.Properties;
+using Raise.Hardware.LegoTribot.Properties;
 using Ralsavel.ObjectModel;
 
-namespace SelreNor.Raise.Hardware.LegoTribot {
+namespace Raise.Hardware.LegoTribot {
   /// <summary>
   /// Provides access to LEGO Tribot hardware.
   /// </summary>

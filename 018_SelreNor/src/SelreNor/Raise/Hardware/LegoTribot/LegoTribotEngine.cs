@@ -3,9 +3,9 @@ using System.Linq;
 using System.Threading;
 using NKH.MindSqualls;
 using NKH.MindSqualls.MotorControl;
-using SelreNor.Raise.Measures;
+using Raise.Measures;
 
-namespace SelreNor.Raise.Hardware.LegoTribot {
+namespace Raise.Hardware.LegoTribot {
   /// <summary>
   /// Defines robot engine for LEGO Tribot.
   /// </summary>

@@ -1,11 +1,10 @@
 using System;
 using System.Linq;
 using NKH.MindSqualls;
-using NKH.MindSqualls.EncodingHelper;
 using NKH.MindSqualls.MotorControl;
-using SelreNor.Raise.Hardware.LegoTribot.Properties;
+using Raise.Hardware.LegoTribot.Properties;
 
-namespace SelreNor.Raise.Hardware.LegoTribot {
+namespace Raise.Hardware.LegoTribot {
   /// <summary>
   /// Provides access to LEGO Tribot hardware.
   /// </summary>
