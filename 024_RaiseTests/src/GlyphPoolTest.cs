@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Raise.Language.Model;
 using Raise.Language.Rules;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
-using Microsoft.Pex.Framework;
-using Microsoft.Pex.Framework.Validation;
 using System.Diagnostics.Contracts;
 
 namespace Raise.Tests
@@ -667,8 +665,7 @@ namespace Raise.Tests
         /// <summary>
         /// Minimal glyph type that exists only so the pool can be exercised with a container it
         /// does not register by default. The tests expect it to be non-singleton and to accept only
-        /// "T1" and "T2", behaviour that comes from the GlyphContainer base and not from anything
-        /// declared here.
+        /// "T1" and "T2", which TestGlyphContainer's constructor adds.
         /// </summary>
         private class TestGlyph : Glyph
         {
@@ -678,15 +675,26 @@ namespace Raise.Tests
             /// default type name or registering beside the defaults would clash.
             /// </summary>
             public const string Name = "Test";
+
+            public TestGlyph(string value)
+                : base(Name, value)
+            {
+            }
         }
 
         /// <summary>
-        /// Container for TestGlyph. Only the type name is overridden, so everything else the tests
-        /// check on it (GlyphType, GlyphIsSingleton, ValueIsAllowed) is inherited from
-        /// GlyphContainer&lt;TestGlyph&gt;.
+        /// Container for TestGlyph: a non-singleton holding "T1" and "T2". GlyphType and
+        /// ValueIsAllowed are inherited from GlyphContainer&lt;TestGlyph&gt;.
         /// </summary>
         private class TestGlyphContainer : GlyphContainer<TestGlyph>
         {
+            public TestGlyphContainer()
+                : base(false)
+            {
+                AddGlyph(new TestGlyph("T1"));
+                AddGlyph(new TestGlyph("T2"));
+            }
+
             public override string GlyphTypeName
             {
                 get

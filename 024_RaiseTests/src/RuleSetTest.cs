@@ -173,7 +173,7 @@ namespace Raise.Tests
         {
             Assert.IsNotNull(data);
 
-            SerializationHelper.Test(ref data);
+            SerializationHelper.TestXml(ref data);
 
             return data;
         }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Ralsavel.Common;
 
 namespace Ralsavel.Core.Models
 {

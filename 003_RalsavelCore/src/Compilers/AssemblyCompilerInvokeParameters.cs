@@ -21,6 +21,35 @@ namespace Ralsavel.Core.Compilers
 
 
         /// <summary>
+        /// Инициализирует новый пустой экземпляр параметров.
+        /// </summary>
+        public AssemblyCompilerInvokeParameters()
+        {
+            items = new Dictionary<string, object>();
+            itemsCollectionInterface = items;
+        }
+
+
+        /// <summary>
+        /// Инициализирует новый экземпляр копией заданных параметров (в том числе из другого домена приложения).
+        /// </summary>
+        /// <param name="parameters">Копируемые параметры.</param>
+        public AssemblyCompilerInvokeParameters(AssemblyCompilerInvokeParameters parameters) : this()
+        {
+            if (parameters == null)
+            {
+                throw new ArgumentNullException("parameters");
+            }
+            foreach (var item in parameters)
+            {
+                items.Add(item.Key, item.Value);
+            }
+            CopyToExecutingAppDomain = parameters.CopyToExecutingAppDomain;
+            CopyResultsToAppDomain = parameters.CopyResultsToAppDomain;
+        }
+
+
+        /// <summary>
         /// Возвращает или задает значение, указывающее, копировать ли параметры в выполняющий домен приложения.
         /// </summary>
         public bool CopyToExecutingAppDomain { get; set; }
@@ -35,25 +64,25 @@ namespace Ralsavel.Core.Compilers
         /// <summary>
         /// Возвращает количество параметров.
         /// </summary>
-        public int Count { get { return default(int); } }
+        public int Count { get { return items.Count; } }
 
 
         /// <summary>
         /// Возвращает значение, указывающее, доступна ли коллекция только для чтения.
         /// </summary>
-        public bool IsReadOnly { get { return default(bool); } }
+        public bool IsReadOnly { get { return itemsCollectionInterface.IsReadOnly; } }
 
 
         /// <summary>
         /// Возвращает имена параметров.
         /// </summary>
-        public ICollection<string> Keys { get { return default(ICollection<string>); } }
+        public ICollection<string> Keys { get { return items.Keys; } }
 
 
         /// <summary>
         /// Возвращает значения параметров.
         /// </summary>
-        public ICollection<object> Values { get { return default(ICollection<object>); } }
+        public ICollection<object> Values { get { return items.Values; } }
 
 
         /// <summary>
@@ -62,10 +91,8 @@ namespace Ralsavel.Core.Compilers
         /// <param name="key">Имя параметра.</param>
         public object this[string key]
         {
-            // This getter returns the default value, so lookups by key yield null.
-            get { return default(object); }
-            // This setter is empty, so assigned values are not stored.
-            set { }
+            get { return items[key]; }
+            set { items[key] = value; }
         }
 
 
@@ -74,6 +101,7 @@ namespace Ralsavel.Core.Compilers
         /// </summary>
         public void Clear()
         {
+            items.Clear();
         }
 
 
@@ -85,7 +113,7 @@ namespace Ralsavel.Core.Compilers
         public bool Contains(object item)
         {
             // This method tests for a value, not a key; use ContainsKey to test for a name.
-            return default(bool);
+            return items.ContainsValue(item);
         }
 
 
@@ -96,6 +124,7 @@ namespace Ralsavel.Core.Compilers
         /// <param name="arrayIndex">Начальный индекс в массиве.</param>
         public void CopyTo(object[] array, int arrayIndex)
         {
+            items.Values.CopyTo(array, arrayIndex);
         }
 
 
@@ -107,7 +136,14 @@ namespace Ralsavel.Core.Compilers
         public bool RemoveByValue(object item)
         {
             // This method removes by value, unlike Remove, which removes by name.
-            return default(bool);
+            foreach (var pair in items)
+            {
+                if (Equals(pair.Value, item))
+                {
+                    return items.Remove(pair.Key);
+                }
+            }
+            return false;
         }
 
 
@@ -118,6 +154,7 @@ namespace Ralsavel.Core.Compilers
         /// <param name="value">Значение параметра.</param>
         public void Add(string key, object value)
         {
+            items.Add(key, value);
         }
 
 
@@ -128,7 +165,7 @@ namespace Ralsavel.Core.Compilers
         /// <returns><see langword="true" />, если содержится, иначе - <see langword="false" />.</returns>
         public bool ContainsKey(string key)
         {
-            return default(bool);
+            return items.ContainsKey(key);
         }
 
 
@@ -139,7 +176,7 @@ namespace Ralsavel.Core.Compilers
         /// <returns><see langword="true" />, если параметр удален, иначе - <see langword="false" />.</returns>
         public bool Remove(string key)
         {
-            return default(bool);
+            return items.Remove(key);
         }
 
 
@@ -152,8 +189,7 @@ namespace Ralsavel.Core.Compilers
         public bool TryGetValue(string key, out object value)
         {
             // The out parameter is always assigned, even when no parameter is found.
-            value = default(object);
-            return default(bool);
+            return items.TryGetValue(key, out value);
         }
 
 
@@ -163,7 +199,7 @@ namespace Ralsavel.Core.Compilers
         /// <returns>Объект-перечислитель.</returns>
         public IEnumerator<KeyValuePair<string, object>> GetEnumerator()
         {
-            return default(IEnumerator<KeyValuePair<string, object>>);
+            return items.GetEnumerator();
         }
 
 
@@ -173,7 +209,7 @@ namespace Ralsavel.Core.Compilers
         /// </summary>
         IEnumerator<object> IEnumerable<object>.GetEnumerator()
         {
-            return default(IEnumerator<object>);
+            return items.Values.GetEnumerator();
         }
 
 
@@ -182,7 +218,7 @@ namespace Ralsavel.Core.Compilers
         /// </summary>
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return default(IEnumerator);
+            return GetEnumerator();
         }
 
 
@@ -191,23 +227,25 @@ namespace Ralsavel.Core.Compilers
         /// </summary>
         void ICollection<KeyValuePair<string, object>>.Add(KeyValuePair<string, object> item)
         {
+            itemsCollectionInterface.Add(item);
         }
 
 
         bool ICollection<KeyValuePair<string, object>>.Contains(KeyValuePair<string, object> item)
         {
-            return default(bool);
+            return itemsCollectionInterface.Contains(item);
         }
 
 
         void ICollection<KeyValuePair<string, object>>.CopyTo(KeyValuePair<string, object>[] array, int arrayIndex)
         {
+            itemsCollectionInterface.CopyTo(array, arrayIndex);
         }
 
 
         bool ICollection<KeyValuePair<string, object>>.Remove(KeyValuePair<string, object> item)
         {
-            return default(bool);
+            return itemsCollectionInterface.Remove(item);
         }
 
 
@@ -217,8 +255,7 @@ namespace Ralsavel.Core.Compilers
         /// <returns>Копия параметров.</returns>
         public object Clone()
         {
-            // This body returns the default value, so Clone yields null.
-            return default(object);
+            return new AssemblyCompilerInvokeParameters(this);
         }
     }
 }

@@ -26,6 +26,8 @@ namespace Ralsavel.Core.Compilers
         /// <param name="appDomain">Домен приложения.</param>
         public AssemblyCompilerManager(AppDomain appDomain)
         {
+            Compilers = new AssemblyCompilerCollection<TUnit>(this);
+            SetAppDomain(appDomain);
         }
 
 
@@ -34,6 +36,7 @@ namespace Ralsavel.Core.Compilers
         /// </summary>
         /// <param name="friendlyName">Имя домена приложения.</param>
         public AssemblyCompilerManager(string friendlyName)
+            : this(AppDomain.CreateDomain(friendlyName, null, AppDomain.CurrentDomain.SetupInformation))
         {
         }
 
@@ -42,6 +45,7 @@ namespace Ralsavel.Core.Compilers
         /// Инициализирует новый экземпляр менеджера.
         /// </summary>
         public AssemblyCompilerManager()
+            : this(AppDomain.CurrentDomain)
         {
         }
 
@@ -51,6 +55,13 @@ namespace Ralsavel.Core.Compilers
         /// </summary>
         public void UnloadAppDomain()
         {
+            AppDomain appDomain = AppDomain;
+            // The compilers lose their domain first, so none of them keeps a proxy into the unloaded domain.
+            SetAppDomain(null);
+            if (appDomain != null)
+            {
+                AppDomain.Unload(appDomain);
+            }
         }
 
 
@@ -60,6 +71,8 @@ namespace Ralsavel.Core.Compilers
         /// <param name="appDomain">Домен приложения.</param>
         public void SetAppDomain(AppDomain appDomain)
         {
+            AppDomain = appDomain;
+            UpdateCompilers();
         }
 
 
@@ -68,6 +81,10 @@ namespace Ralsavel.Core.Compilers
         /// </summary>
         public void UpdateCompilers()
         {
+            foreach (var compiler in Compilers)
+            {
+                compiler.SetAppDomain(AppDomain);
+            }
         }
     }
 }

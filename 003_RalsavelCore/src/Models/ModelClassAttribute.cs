@@ -16,27 +16,39 @@ namespace Ralsavel.Core.Models
         private string nameProperty;
         private ModelClassType type;
 
+        /// <summary>
+        /// A valid name is an identifier: a letter or underscore, then letters, digits or underscores.
+        /// </summary>
         private static bool isNameValid(string name)
         {
-            return false;
+            if (string.IsNullOrEmpty(name) || !(char.IsLetter(name[0]) || name[0] == '_'))
+            {
+                return false;
+            }
+            foreach (char c in name)
+            {
+                if (!(char.IsLetterOrDigit(c) || c == '_'))
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
-        /// <summary>
-        /// Both getters return null even though the constructor stores the values.
-        /// </summary>
-        public string ModelName { get { return null; } }
-        public string ClassName { get { return null; } }
+        public string ModelName { get { return modelName; } }
+        public string ClassName { get { return className; } }
         public string NameProperty
         {
             get { return nameProperty; }
             set
             {
+                nameProperty = value;
             }
         }
         public ModelClassType Type
         {
             get { return type; }
-            set { }
+            set { type = value; }
         }
 
         /// <summary>
@@ -50,25 +62,26 @@ namespace Ralsavel.Core.Models
 
         public static ModelClassAttribute GetFromType(Type type)
         {
-            return null;
+            Contract.Requires<ArgumentNullException>(type != null);
+
+            return (ModelClassAttribute)Attribute.GetCustomAttribute(type, typeof(ModelClassAttribute), true);
         }
 
         /// <summary>
-        /// Looks up the attribute on the member's ReflectedType, not the member itself; a null
-        /// member throws ArgumentNullException.
+        /// Looks up the attribute on the type itself, or on the member's ReflectedType for any other
+        /// member; a null member throws ArgumentNullException.
         /// </summary>
         public static bool IsDefined(MemberInfo modelClassInfo)
         {
             Contract.Requires<ArgumentNullException>(modelClassInfo != null);
 
-            // GetFromType returns null, so this is always false.
-            return GetFromType(modelClassInfo.ReflectedType) != null;
+            return GetFromType(modelClassInfo as Type ?? modelClassInfo.ReflectedType) != null;
         }
 
         [Pure]
         public static bool NameIsValid(string name)
         {
-            return false;
+            return isNameValid(name);
         }
     }
 }

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
+using Ralsavel.Core.Models.Registry;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
 
@@ -25,9 +28,50 @@ namespace Ralsavel.Core.Models
 
 
         /// <summary>
+        /// Инициализирует новый экземпляр данных класса модели; текстовое имя берётся из реестра классов модели.
+        /// </summary>
+        /// <param name="name">Имя класса модели.</param>
+        /// <param name="type">Тип класса модели.</param>
+        /// <param name="modelName">Имя модели.</param>
+        /// <param name="properties">Имена свойств класса модели.</param>
+        internal ModelClassData(string name, ModelClassType type, string modelName, IEnumerable<string> properties)
+        {
+            this.name = name;
+            this.textName = ModelRegistry.GetModelClassData(name).TextName;
+            this.modelName = modelName;
+            this.type = type;
+            this.properties = new ReadOnlyCollection<string>(properties.ToList());
+        }
+
+
+        /// <summary>
+        /// Возвращает имя класса.
+        /// </summary>
+        public string Name { get { return name; } }
+
+
+        /// <summary>
+        /// Возвращает текстовое (отображаемое) имя класса.
+        /// </summary>
+        public string TextName { get { return textName; } }
+
+
+        /// <summary>
+        /// Возвращает имя модели.
+        /// </summary>
+        public string ModelName { get { return modelName; } }
+
+
+        /// <summary>
+        /// Возвращает имена свойств класса.
+        /// </summary>
+        public ReadOnlyCollection<string> Properties { get { return properties; } }
+
+
+        /// <summary>
         /// Возвращает тип класса.
         /// </summary>
-        public ModelClassType Type { get { return default(ModelClassType);}}
+        public ModelClassType Type { get { return type; } }
 
 
         /// <summary>
@@ -35,14 +79,14 @@ namespace Ralsavel.Core.Models
         /// </summary>
         /// <param name="obj">Объект, с которым будет выполняться сравнение.</param>
         /// <returns><see langword="true" />, если значения объектов равны, иначе - <see langword="false" />.</returns>
-        public override bool Equals(object obj) { return default(bool);}
+        public override bool Equals(object obj) { return Equals(obj as ModelClassData); }
 
 
         /// <summary>
         /// Служит хэш-функцией для определенного типа.
         /// </summary>
         /// <returns>Хэш-код объекта.</returns>
-        public override int GetHashCode() { return default(int);}
+        public override int GetHashCode() { return (name ?? string.Empty).GetHashCode() ^ (modelName ?? string.Empty).GetHashCode(); }
 
 
         /// <summary>
@@ -51,6 +95,16 @@ namespace Ralsavel.Core.Models
         /// <param name="other">Объект, с которым будет выполняться сравнение.</param>
         /// <returns><see langword="true" />, если значения объектов равны, иначе - <see langword="false" />.</returns>
         [Pure]
-        public bool Equals(ModelClassData other) { return default(bool);}
+        public bool Equals(ModelClassData other)
+        {
+            if (other == null) return false;
+            return name == other.name && textName == other.textName && modelName == other.modelName
+                && type == other.type && properties.SequenceEqual(other.properties);
+        }
+
+        /// <summary>
+        /// Возвращает текстовое имя класса.
+        /// </summary>
+        public override string ToString() { return textName; }
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
+using System.Linq;
+using System.Reflection;
 using System.Diagnostics.Contracts;
 
 namespace Ralsavel.Core.Models
@@ -14,6 +16,8 @@ namespace Ralsavel.Core.Models
         /// non-null.
         /// </summary>
         ModelClassData data;
+
+        readonly ModelClassAttribute attribute;
 
         readonly ModelPropertyInfo nameProperty;
 
@@ -41,6 +45,8 @@ namespace Ralsavel.Core.Models
             Contract.Ensures(
                 data != null
             );
+
+            data = new ModelClassData(className, type, modelName, properties.Select(property => property.Name));
         }
 
 
@@ -59,19 +65,19 @@ namespace Ralsavel.Core.Models
         /// <summary>
         /// Возвращает данные класса.
         /// </summary>
-        public ModelClassData Data { get { return default(ModelClassData);} }
+        public ModelClassData Data { get { return data; } }
 
 
         /// <summary>
         /// Возвращает информацию о свойстве имени модели.
         /// </summary>
-        public ModelPropertyInfo NameProperty { get { return default(ModelPropertyInfo);} }
+        public ModelPropertyInfo NameProperty { get { return nameProperty; } }
 
 
         /// <summary>
         /// Возвращает информацию о свойствах класса модели.
         /// </summary>
-        public ModelPropertyInfoCollection Properties { get { return default(ModelPropertyInfoCollection);} }
+        public ModelPropertyInfoCollection Properties { get { return properties; } }
 
 
         /// <summary>
@@ -89,6 +95,29 @@ namespace Ralsavel.Core.Models
             Contract.Ensures(
                 properties != null
             );
+
+            attribute = ModelClassAttribute.GetFromType(modelClassType);
+            if (attribute == null)
+            {
+                throw new RalsavelModelException(RalsavelModelException.UnknownModelClassType);
+            }
+
+            // Model properties are the public instance properties marked with ModelPropertyAttribute.
+            properties = new ModelPropertyInfoCollection(
+                modelClassType.GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                    .Where(property => ModelPropertyAttribute.IsDefined(property))
+                    .Select(property => new ModelPropertyInfo(property)));
+
+            if (attribute.NameProperty != null)
+            {
+                if (!properties.Contains(attribute.NameProperty))
+                {
+                    throw new RalsavelModelException(RalsavelModelException.UnknownModelClassName);
+                }
+                nameProperty = properties[attribute.NameProperty];
+            }
+
+            setupData(attribute.ClassName, attribute.Type, attribute.ModelName);
         }
 
 
@@ -96,6 +125,7 @@ namespace Ralsavel.Core.Models
         /// Выполняет обновление информации о данных класса модели.
         /// </summary>
         public void UpdateData() { 
+            setupData(attribute.ClassName, attribute.Type, attribute.ModelName);
         }
     }
 }

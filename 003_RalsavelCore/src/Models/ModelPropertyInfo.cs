@@ -55,6 +55,22 @@ namespace Ralsavel.Core.Models
         internal ModelPropertyInfo(PropertyInfo modelPropertyInfo)
         {
             Contract.Requires(modelPropertyInfo != null);
+
+            var attribute = (ModelPropertyAttribute)Attribute.GetCustomAttribute(modelPropertyInfo, typeof(ModelPropertyAttribute), true);
+            if (attribute == null)
+            {
+                throw new RalsavelModelException(RalsavelModelException.InvalidModelProperty);
+            }
+
+            getMethod = modelPropertyInfo.GetGetMethod();
+            setMethod = modelPropertyInfo.GetSetMethod();
+            if (getMethod == null || setMethod == null)
+            {
+                throw new RalsavelModelException(RalsavelModelException.InvalidModelPropertyAccessors);
+            }
+
+            name = attribute.NameIsDefined ? attribute.Name : modelPropertyInfo.Name;
+            type = modelPropertyInfo.PropertyType;
         }
 
         #region Методы
@@ -71,7 +87,7 @@ namespace Ralsavel.Core.Models
             // plain Requires in the constructor.
             Contract.Requires<ArgumentNullException>(instance != null);
 
-            return default(T);
+            return (T)getMethod.Invoke(instance, null);
         }
 
         /// <summary>
@@ -85,6 +101,8 @@ namespace Ralsavel.Core.Models
         public void Set<T>(Object instance, T value) {
             // Only the instance is checked; value may be null whenever T is a reference type.
             Contract.Requires<ArgumentNullException>(instance != null);
+
+            setMethod.Invoke(instance, new object[] { value });
         }
 
         #endregion Методы

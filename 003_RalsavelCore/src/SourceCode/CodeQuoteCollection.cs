@@ -13,6 +13,12 @@ namespace Ralsavel.Core.SourceCode
             this.MultiLineSymbol = multiLineSymbol;
         }
 
+        // constructors
+        public CodeQuoteCollection()
+        {
+            this.construct(null, null);
+        }
+
         // public properties
         public CodeSpecialSymbol EscapeSymbol { get; set; }
         public CodeSpecialSymbol MultiLineSymbol { get; set; }

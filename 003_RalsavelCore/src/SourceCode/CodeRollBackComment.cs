@@ -8,6 +8,15 @@ namespace Ralsavel.Core.SourceCode
         // public properties
         public int RollBackLength { get; private set; }
 
+        // constructors
+        public CodeRollBackComment(string value, int rollBackLength, CodeComment exceptionComment = null)
+            : base(value, exceptionComment)
+        {
+            if (rollBackLength < 0)
+                throw new ArgumentOutOfRangeException("rollBackLength");
+            this.RollBackLength = rollBackLength;
+        }
+
         /// <summary>
         /// Builds a comment that matches only when a set char also appears RollBackLength - 1 chars
         /// after the position.
@@ -35,12 +44,6 @@ namespace Ralsavel.Core.SourceCode
         public override int GetHashCode()
         {
             return base.GetHashCode() ^ this.RollBackLength;
-        }
-        protected override bool equalsWithString(string sourceString, int position, CodeCommentEqualsType equalsType)
-        {
-            // For example, with RollBackLength 3 the char checked is at position + 2.
-            return (base.equalsWithString(sourceString, position, equalsType) &&
-                String.Equals(sourceString.SafeSubstring(position + this.RollBackLength - 1, 1), RS.SymbolMustHaveRollBackChar.ToString(), StringComparison.Ordinal));
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Ralsavel.Core.SourceCode
         protected void CheckDisposed()
         {
             if (this.IsDisposed)
-                throw CodeCheckerException.CreateDisposedException(this);
+                throw new ObjectDisposedException(GetType().Name);
         }
 
         // virtual methods

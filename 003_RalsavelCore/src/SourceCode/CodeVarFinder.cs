@@ -11,27 +11,25 @@ namespace Ralsavel.Core.SourceCode
 	public sealed partial class CodeVarFinder : ICodeContainer
 	{
 		/// <summary>
-		/// If 'name' is not specified, indicates the prefix of group name of CodeVar's name in Regex, else it is adding to the group name
+		/// If 'name' is not specified, indicates the prefix of the collection name, to which the operation string is added.
 		/// </summary>
 		public const string PrefixNameModifier = "P";
 
 		/// <summary>
-		/// Adds regular expression to specified collection.
-		/// If CodeVarRegex contains the same name, it will be replaced.
+		/// Finds the CodeVar-s of the regex group in the source string and adds them to the collection.
 		/// </summary>
-		/// <param name="varRegex"></param>
-		/// <param name="collection"></param>
-		private void addRegexToCollection(ICodeVarRegex varRegex, CodeVarCollection collection)
+		private void addMatchesToCollection(ICodeVarRegex varRegex, CodeVarCollection collection)
 		{
-			collection.CheckExpectedParameter("collection");
-
-			// A regex already stored under the same GroupName is overwritten at its index, which
-			// keeps its position. Otherwise the regex is appended.
-			CodeVarCollection.IndexedCodeVarRegex regex = collection.GetIndexedRegex(varRegex.GroupName);
-			if (regex == null)
-				collection.Add(varRegex);
-			else
-				collection[regex.Index] = varRegex;
+			foreach (Match m in varRegex.GetRegex().Matches(this.SourceString))
+			{
+				// Only the group named by the regex is read. Matches in which that group took no
+				// part are skipped. The index points at the name, just after the prefix.
+				Group varsGroup = m.Groups[varRegex.GroupName];
+				if (varsGroup.Success)
+				{
+					collection.Add(varsGroup.Value, varsGroup.Index, varRegex.VarPrefix);
+				}
+			}
 		}
 		/// <summary>
 		/// Gets the source string.
@@ -60,7 +58,8 @@ namespace Ralsavel.Core.SourceCode
 		/// <exception cref="ArgumentNullException">sourceString is null</exception>
 		public CodeVarFinder(string sourceString)
 		{
-			sourceString.CheckExpectedParameter("sourceString");
+			if (sourceString == null)
+				throw new ArgumentNullException("sourceString");
 
 			this.SourceString = sourceString;
 			// All three collections start empty, and nothing is searched until one of the Add
@@ -71,15 +70,22 @@ namespace Ralsavel.Core.SourceCode
 		}
 
 		/// <summary>
-		/// Adds CodeVarAssignmentRegex to assignment collections.
-		/// If CodeVarRegex contains the same name, it will be replaced.
+		/// Adds the CodeVar-s matched by an assignment regex to LeftSideVars, or to BothSidesVars for
+		/// a both-sides regex, as a collection with the given name.
+		/// If a collection with the same name exists, it is replaced.
 		/// </summary>
 		public void AddVars(ICodeVarAssignmentRegex varRegex, string name = null)
 		{
-			varRegex.CheckExpectedParameter("varRegex");
-			
-			// The selector passed here keys each match by the text of its 'left' group.
-			this._addVars(varRegex, true, (m) => m.Groups["left"].Value);
+			if (varRegex == null)
+				throw new ArgumentNullException("varRegex");
+
+			CodeVarMultipleCollections collections = varRegex.BothSides ? this.BothSidesVars : this.LeftSideVars;
+			CodeVarCollection collection = new CodeVarCollection(name ?? PrefixNameModifier + varRegex.OperationString);
+			this.addMatchesToCollection(varRegex, collection);
+
+			if (collections.Contains(collection.Name))
+				collections.Remove(collection.Name);
+			collections.Add(collection);
 		}
 		/// <summary>
 		/// Adds CodeVarRegex to total collection.
@@ -87,18 +93,10 @@ namespace Ralsavel.Core.SourceCode
 		/// <param name="varRegex"></param>
 		public void AddAllVars(ICodeVarRegex varRegex)
 		{
-			varRegex.CheckExpectedParameter("varRegex");
+			if (varRegex == null)
+				throw new ArgumentNullException("varRegex");
 
-			foreach (Match m in varRegex.GetRegex().Matches(this.SourceString))
-			{
-				// Only the group named by the regex is read. Matches in which that group took no
-				// part are skipped.
-				Group varsGroup = m.Groups[varRegex.GroupName];
-				if (varsGroup.Success)
-				{
-					this.AllVars.Add(varsGroup.GetCodeVar());
-				}
-			}
+			this.addMatchesToCollection(varRegex, this.AllVars);
 		}
 		/// <summary>
 		/// Adds CodeVarRegex to total collection.
@@ -107,51 +105,37 @@ namespace Ralsavel.Core.SourceCode
 		/// <param name="groupName"></param>
 		public void AddAllVars(string varPrefix = "$", string groupName = "var")
 		{
-			// Both values go into the pattern built by GetIntermediateRegex, so they are checked
-			// before it is built.
-			varPrefix.CheckFormat(ExpressionFormat.Trimmed);
-			groupName.CheckFormat(ExpressionFormat.OrdinaryIdentifier);
-
-			this.AddAllVars(SimpleCodeVarRegex.GetIntermediateRegex(varPrefix, groupName));
+			this.AddAllVars(CodeVarAllRegex.Create(varPrefix, groupName));
 		}
 		/// <summary>
-		/// Adds SimpleCodeVarRegex at both sides to total collection and to one of collections below depending on 'prefixForm' argument:
-		/// - If prefixForm is 'false' left side variable will be added to LeftSideVars collection,
-		///   in other case, right side variable will be, in other words, General Algebraic Calculus form will be used.
+		/// Adds the CodeVar-s of a both-sides operation (e.g. @a += ..., or ++@a with prefixForm) to BothSidesVars.
 		/// </summary>
-		/// <param name="name">Name of a CodeVarKeyCollection.</param>
+		/// <param name="name">Operation string, which is also the name of the collection.</param>
 		/// <param name="prefixForm"></param>
 		/// <param name="varPrefix"></param>
 		/// <param name="groupName"></param>
 		public void AddBothSidesVars(string name, bool prefixForm = false, string varPrefix = "$", string groupName = "var")
 		{
-			name.CheckWhiteSpacesAndEmptyNull(PrefixNameModifier);
-			varPrefix.CheckFormat(ExpressionFormat.Trimmed);
-			groupName.CheckFormat(ExpressionFormat.OrdinaryIdentifier);
+			if (string.IsNullOrWhiteSpace(name))
+				throw new ArgumentException("The operation string must not be empty.", "name");
 
-			this._addVars(SimpleCodeVarAssignmentRegex.GetIntermediateRegex(varPrefix, prefixForm, groupName), prefixForm,
-					(m) =>
-					{
-						// The selector throws FormatException for any match that lacks the group
-						// 'name'. Every other match is keyed by the same name.
-						if (!m.Groups[name].Success)
-							throw new FormatException("SourceString doesn't contain the same CodeVars at both sides");
-						return name;
-					});
+			this.AddVars(CodeVarAssignmentRegex.CreateBothSides(Regex.Escape(name), prefixForm, varPrefix, groupName), name);
 		}
 		/// <summary>
-		/// Adds both sides assigment regex with specified name.
+		/// Adds assignment regex with specified operation name.
 		/// </summary>
 		/// <param name="name"></param>
 		/// <param name="varPrefix">Prefix of CodeVar.</param>
 		/// <param name="groupName">Expected group in Regex to match.</param>
 		public void AddAssignment(string name = "=", string varPrefix = "$", string groupName = "var")
 		{
-			name.CheckFormat(ExpressionFormat.Trimmed);
-			varPrefix.CheckFormat(ExpressionFormat.Trimmed);
-			groupName.CheckFormat(ExpressionFormat.OrdinaryIdentifier);
+			if (string.IsNullOrWhiteSpace(name))
+				throw new ArgumentException("The operation string must not be empty.", "name");
 
-			this.AddVars(new SimpleCodeVarAssignmentRegex(name, varPrefix, false, groupName));
+			// A plain "=" must not be taken from "==".
+			var regex = name == "=" ? CodeVarAssignmentRegex.Create(varPrefix, groupName)
+				: new CodeVarAssignmentRegex(Regex.Escape(name), CodeVarAssignmentFlags.None, varPrefix, groupName);
+			this.AddVars(regex, name);
 		}
 
 		/// <summary>
@@ -164,11 +148,11 @@ namespace Ralsavel.Core.SourceCode
 			CodeVarCollection vars = new CodeVarCollection();
 
 			// Left-side matches come before both-sides matches in the result.
-			foreach (CodeVarKeyCollection collection in this.LeftSideVars)
-				vars.AddRange(collection.MatchedVars);
+			foreach (CodeVarCollection collection in this.LeftSideVars)
+				vars.AddRange(collection);
 
-			foreach (CodeVarKeyCollection collection in this.BothSidesVars)
-				vars.AddRange(collection.MatchedVars);
+			foreach (CodeVarCollection collection in this.BothSidesVars)
+				vars.AddRange(collection);
 
 			return vars;
 		}
@@ -178,8 +162,7 @@ namespace Ralsavel.Core.SourceCode
 		public IEnumerable<CodeVar> GetUsedVars()
 		{
 			// Vars are compared by name and position, so a name that is assigned in one place
-			// stays used in its other places. Vars with Index -1 never match and are never
-			// removed. Except also drops duplicate entries from AllVars.
+			// stays used in its other places. Except also drops duplicate entries from AllVars.
 			return this.AllVars.Except(this.GetAsignedVars(), new CodeVarComparer());
 		}
 		/// <summary>
@@ -198,12 +181,11 @@ namespace Ralsavel.Core.SourceCode
 		/// <param name="varPrefix"></param>
 		public static CodeVarFinder CreateCSharpVarFinder(string sourceString, string varPrefix = "$")
 		{
-			sourceString.CheckExpectedParameter("sourceString");
-
 			CodeVarFinder finder = new CodeVarFinder(sourceString);
-			// AllVars is not filled here. Call AddAllVars on the returned finder before GetResults
-			// if used vars are wanted.
-			finder.AddVars(new SimpleCodeVarAssignmentRegex("=", varPrefix, false));
+			// Assigned vars are those left of "=" (not "=="); every var found goes to AllVars, so
+			// the ones not assigned at their place are reported as used.
+			finder.AddVars(CodeVarAssignmentRegex.Create(varPrefix));
+			finder.AddAllVars(varPrefix);
 			return finder;
 		}
 		/// <summary>

@@ -24,5 +24,9 @@ namespace Ralsavel.ObjectModel
 		/// Возможны все типы изменения.
 		/// </summary>
 		Modification = Addition|Removing,
+		/// <summary>
+		/// Все типы изменения (то же, что <see cref="Modification"/>).
+		/// </summary>
+		All = Modification,
 	}
 }

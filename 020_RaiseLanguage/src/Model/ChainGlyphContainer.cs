@@ -3,6 +3,13 @@ using Raise.Language.Rules;
 
 namespace Raise.Language.Model {
 	internal sealed class ChainGlyphContainer : GlyphContainer<ChainGlyph> {
+		public ChainGlyphContainer()
+			: base(false) {
+			foreach (string chainName in SharedChainData.AllowedChainNames) {
+				AddGlyph(new ChainGlyph(chainName));
+			}
+		}
+
 		public override string GlyphTypeName {
 			// Uses ChainGlyph.Name so the container and the glyph type always agree on the type
 			// name "Chain".

@@ -4,6 +4,11 @@ namespace Raise.Language.Model
 {
     public sealed class ChainWord : Word
     {
+        internal ChainWord(ChainWordType wordType, Glyph primaryGlyph)
+            : base(wordType, primaryGlyph, null)
+        {
+        }
+
         /// <summary>
         /// Hides the base property so callers get the chain-specific word type without casting.
         /// </summary>

@@ -4,7 +4,6 @@ namespace Raise.Language.Model
 	using System.Diagnostics;
 	using System.Diagnostics.Contracts;
 	using Raise;
-	using Raise.Collections;
 	using Raise.Language.RStates;
 	using Raise.Language;
 	using Raise.Language.Model;
@@ -19,6 +18,11 @@ namespace Raise.Language.Model
 	public sealed class ChainWordType
 		: WordType
 	{
+		public ChainWordType( string name, Type primaryGlyphType )
+			: base( name, primaryGlyphType, null, null )
+		{
+		}
+
 		#region Contracts
 		/// <summary>
 		/// This type adds no state, so there are no extra invariants beyond those of WordType.

@@ -12,6 +12,12 @@ namespace Raise.Language.Model
   internal sealed class CounterGlyphContainer
       : GlyphContainer<CounterGlyph>
   {
+    public CounterGlyphContainer()
+      : base(true)
+    {
+      AddGlyph(new CounterGlyph());
+    }
+
     /// <summary>
     /// The fixed type name "Counter" has to satisfy GlyphRules.TypeNameIsValid, as the
     /// postcondition requires.

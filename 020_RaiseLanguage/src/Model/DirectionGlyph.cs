@@ -20,6 +20,14 @@ namespace Raise.Language.Model
         /// </summary>
         private readonly DirectionType directionType;
 
+        internal DirectionGlyph(DirectionType directionType)
+            : base(Name, getDirectionTypeString(directionType))
+        {
+            Contract.Requires(Enum.IsDefined(typeof(DirectionType), directionType));
+
+            this.directionType = directionType;
+        }
+
         /// <summary>
         /// The name must exist for the enum value, so the value has to be a defined DirectionType;
         /// Enum.GetName returns null for undefined values.

@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics.Contracts;
 using System.Xml.Serialization;
 
@@ -35,9 +36,28 @@ namespace Raise.Language.Model
 		/// </summary>
 		protected bool isTransition = false;
 
+		/// <summary>
+		/// Re-entry guard of the subclasses' invariant methods.
+		/// </summary>
+		protected bool i;
+
 		#endregion // Non-Serialized
 
 		#endregion // Fields
+
+
+		#region Constructors
+
+		protected Glyph(string typeName, string value)
+		{
+			Contract.Requires<ArgumentException>(GlyphRules.TypeNameIsValid(typeName));
+			Contract.Requires<ArgumentException>(GlyphRules.ValueIsValid(value));
+
+			this.typeName = typeName;
+			this.value = value;
+		}
+
+		#endregion // Constructors
 
 
 		#region Properties
@@ -89,6 +109,18 @@ namespace Raise.Language.Model
 					this.isTransition = false;
 				}
 			}
+		}
+
+		[ContractInvariantMethod]
+		protected virtual void __n0b645b34a53a190514324bd4()
+		{
+			Invariant();
+		}
+
+		[ContractInvariantMethod]
+		protected virtual void __ObjectInvariant()
+		{
+			Invariant();
 		}
 
 		#endregion // Invariant

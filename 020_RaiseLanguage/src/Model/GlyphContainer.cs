@@ -47,6 +47,11 @@ namespace Raise.Language.Model
 		/// </summary>
 		protected bool isTransition;
 
+		/// <summary>
+		/// Re-entry guard of the subclasses' invariant methods.
+		/// </summary>
+		protected bool g;
+
 		#endregion // Non-Serialized
 
 		#endregion // Fields
@@ -54,7 +59,11 @@ namespace Raise.Language.Model
 
 		#region Constructors
 
-
+		protected GlyphContainer(bool glyphIsSingleton)
+		{
+			this.glyphIsSingleton = glyphIsSingleton;
+			this.items = new GlyphCollection<T>();
+		}
 
 		#endregion // Constructors
 
@@ -258,6 +267,24 @@ namespace Raise.Language.Model
 					this.isTransition = false;
 				}
 			}
+		}
+
+		[ContractInvariantMethod]
+		protected virtual void __n0b645b34a53a190514324bd4()
+		{
+			Invariant();
+		}
+
+		[ContractInvariantMethod]
+		protected virtual void ObjectInvariant()
+		{
+			Invariant();
+		}
+
+		[ContractInvariantMethod]
+		protected virtual void objectInvariant()
+		{
+			Invariant();
 		}
 
 		#endregion // Invariant

@@ -10,7 +10,7 @@ namespace Raise.Language.Model
     /// <summary>
     /// Represents a pool where glyphs are stored in containers.
     /// </summary>
-    public sealed class GlyphPool : IGlyphPool
+    public sealed class GlyphPool : IGlyphPool, IEnumerable<IGlyphContainer>
     {
         /// <summary>
         /// Keyed by the container's glyph type; kept in step with the by-name collection so every

@@ -1,8 +1,6 @@
 namespace Raise.Language.Model
 {
 	using Raise;
-	using Raise.Collections;
-	using Raise.Functional;
 	using Raise.Language.Model;
 	using Raise.Language.RStates;
 	using System.Diagnostics;

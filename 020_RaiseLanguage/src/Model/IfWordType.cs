@@ -5,7 +5,6 @@ namespace Raise.Language.Model
 	using System.Diagnostics;
 	using System.Diagnostics.Contracts;
 	using Raise;
-	using Raise.Collections;
 	using Raise.Language.RStates;
 	using Raise.Language;
 	using Raise.Language.Model;

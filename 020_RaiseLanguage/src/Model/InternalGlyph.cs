@@ -6,6 +6,10 @@ namespace Raise.Language.Model {
 	/// the guard pattern.
 	/// </summary>
 	internal abstract class InternalGlyph : Glyph {
+		internal InternalGlyph(string typeName, string value)
+			: base(typeName, value) {
+		}
+
 		[ContractInvariantMethod]
 		protected override void __n0b645b34a53a190514324bd4() {
 			base.__n0b645b34a53a190514324bd4();

@@ -57,6 +57,16 @@ namespace Raise.Language.Model
 		private readonly int number;
 		#endregion // Private Fields
 
+		#region Constructors
+		internal NumberGlyph( int number )
+			: base( NumberGlyph.Name, getNumberString( number ) )
+		{
+			Contract.Requires<System.ArgumentOutOfRangeException>( NumberGlyph.MinValue <= number && number <= NumberGlyph.MaxValue );
+
+			this.number = number;
+		}
+		#endregion // Constructors
+
 		#region Public Properties
 		/// <summary>
 		/// Gets the number represented by this <see cref="NumberGlyph"/>.

@@ -10,6 +10,19 @@ namespace Raise.Language.Model
 	internal sealed class NumberGlyphContainer :
 	GlyphContainer<NumberGlyph>
 	{
+		#region Constructors
+
+		public NumberGlyphContainer() :
+		base(false)
+		{
+			for (int number = NumberGlyph.MinValue; number <= NumberGlyph.MaxValue; number++)
+			{
+				AddGlyph(new NumberGlyph(number));
+			}
+		}
+
+		#endregion // Constructors
+
 		#region Identification
 
 		public override string GlyphTypeName

@@ -10,6 +10,16 @@ namespace Raise.Language.Model
 	internal
 	sealed class ObjectGlyphContainer : GlyphContainer<ObjectGlyph>
 	{
+		#region Constructor
+
+		public
+		ObjectGlyphContainer() : base(true)
+		{
+			AddGlyph(new ObjectGlyph());
+		}
+
+		#endregion // Constructor
+
 		#region Properties
 
 		public override

@@ -2,8 +2,6 @@ namespace Raise.Language.Model
 {
 	using System;
 	using Raise;
-	using Raise.Collections;
-	using Raise.Functional;
 	using Raise.Language.Model;
 	using Raise.Language.RStates;
 	using System.Diagnostics;
@@ -27,6 +25,17 @@ namespace Raise.Language.Model
 			Contract.Invariant( this.secondaryGlyph == null
 				|| this.secondaryGlyph.GetType() == this.wordType.SecondaryGlyphType );
 		}
+
+		[ContractInvariantMethod]
+		protected virtual void __n0b645b34a53a190514324bd4()
+		{
+			__ObjectInvariant();
+		}
+
+		/// <summary>
+		/// Re-entry guard of the subclasses' invariant methods.
+		/// </summary>
+		protected bool y;
 		#endregion // Contracts
 
 
@@ -35,6 +44,20 @@ namespace Raise.Language.Model
 		private readonly Glyph primaryGlyph;
 		private readonly Glyph secondaryGlyph;
 		#endregion // Private Fields
+
+		#region Constructors
+		protected Word( WordType wordType, Glyph primaryGlyph, Glyph secondaryGlyph )
+		{
+			Contract.Requires<ArgumentNullException>( wordType != null );
+			Contract.Requires<ArgumentNullException>( primaryGlyph != null );
+			Contract.Requires<ArgumentException>( primaryGlyph.GetType() == wordType.PrimaryGlyphType );
+			Contract.Requires<ArgumentException>( secondaryGlyph == null || secondaryGlyph.GetType() == wordType.SecondaryGlyphType );
+
+			this.wordType = wordType;
+			this.primaryGlyph = primaryGlyph;
+			this.secondaryGlyph = secondaryGlyph;
+		}
+		#endregion // Constructors
 
 		#region Public Properties
 

@@ -7,6 +7,13 @@ namespace Raise.Language.Model
     {
         If,
         Then,
-        Chain
+        Chain,
+
+        // Other names the callers use for the same three contexts.
+        Code = If,
+        Statement = If,
+        Model = Then,
+        Sentence = Then,
+        Path = Chain
     }
 }

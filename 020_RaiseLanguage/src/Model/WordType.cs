@@ -1,13 +1,13 @@
 namespace Raise.Language.Model
 {
 	using System;
+	using System.Collections.Generic;
 	using System.Collections.ObjectModel;
 	using System.Diagnostics;
 	using System.Diagnostics.CodeAnalysis;
 	using System.Diagnostics.Contracts;
 	using System.Linq;
 	using Raise;
-	using Raise.Collections;
 	using Raise.Language.RStates;
 	using Raise.Language;
 	using Raise.Language.Model;
@@ -41,6 +41,23 @@ namespace Raise.Language.Model
 		/// </summary>
 		private readonly ReadOnlyCollection<Type> alterableStateTypes;
 
+
+		//
+		// Protected constructors
+		//
+
+		protected WordType( string name, Type primaryGlyphType, Type secondaryGlyphType, IEnumerable<Type> alterableStateTypes )
+		{
+			Contract.Requires<ArgumentException>( WordTypeRules.NameIsValid( name ) );
+			Contract.Requires<ArgumentException>( primaryGlyphType != null && primaryGlyphType.IsSubclassOf( typeof( Glyph ) ) );
+			Contract.Requires<ArgumentException>( secondaryGlyphType == null || secondaryGlyphType.IsSubclassOf( typeof( Glyph ) ) );
+
+			this.name = name;
+			this.primaryGlyphType = primaryGlyphType;
+			this.secondaryGlyphType = secondaryGlyphType;
+			// No alterable states given means the word alters none.
+			this.alterableStateTypes = ( alterableStateTypes ?? new Type[ 0 ] ).ToList().AsReadOnly();
+		}
 
 		//
 		// Public properties
@@ -155,6 +172,12 @@ namespace Raise.Language.Model
 			Contract.Invariant( this.alterableStateTypes != null );
 			Contract.Invariant( Contract.ForAll( this.alterableStateTypes, stateType =>
 				stateType != null && stateType.IsSubclassOf( typeof( RState ) ) ) );
+		}
+
+		[ContractInvariantMethod]
+		protected virtual void objectInvariant()
+		{
+			__ObjectInvariant();
 		}
 		#endregion // Contracts
 	}

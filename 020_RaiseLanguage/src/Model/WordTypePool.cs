@@ -17,7 +17,7 @@ namespace Raise.Language.Model
 	/// collection, as well as provides commonly used operations like lookup for
 	/// specific word types from a given glyph combination and context.
 	/// </remarks>
-	public sealed class WordTypePool : IWordTypePool
+	public sealed class WordTypePool : IWordTypePool, IEnumerable<WordType>
 	{
 		#region Fields
 

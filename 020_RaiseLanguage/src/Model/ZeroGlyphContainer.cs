@@ -9,6 +9,16 @@ namespace Raise.Language.Model
 	internal sealed class ZeroGlyphContainer :
 	GlyphContainer<ZeroGlyph>
 	{
+		#region Constructors
+
+		public ZeroGlyphContainer() :
+		base(true)
+		{
+			AddGlyph(new ZeroGlyph());
+		}
+
+		#endregion // Constructors
+
 		#region Identification
 
 		public override string GlyphTypeName

@@ -4,8 +4,6 @@ namespace Raise.Language.RStates
 	using System.Diagnostics.CodeAnalysis;
 	using System.Diagnostics.Contracts;
 	using Raise;
-	using Raise.Collections;
-	using Raise.Functional;
 
 
 	/// <summary>

@@ -1,7 +1,6 @@
 using System.Diagnostics.Contracts;
 using Raise.Language.Model;
 using Raise.Language.Rules;
-using Raise.Structures;
 
 namespace Raise.Language.RStates {
 	public sealed class CounterState : RState {

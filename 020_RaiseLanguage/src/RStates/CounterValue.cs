@@ -7,8 +7,6 @@ namespace Raise.Language.RStates
 	using System.Diagnostics.CodeAnalysis;
 	using System.Diagnostics.Contracts;
 	using Raise;
-	using Raise.Collections;
-	using Raise.Functional;
 
 	using System.Diagnostics.Contracts;
 	using Raise.Language.RStates;

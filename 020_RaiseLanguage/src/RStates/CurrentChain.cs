@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using Raise.Language.Model;
 using Raise.Language.Rules;
 using Raise.Language.RStates.Internal;
-using Raise.Structures;
 using Raise.Language;
 
 namespace Raise.Language.RStates {

@@ -7,5 +7,10 @@ namespace Raise.Language.Model
     {
         public const string Name = "Counter";
         public const string SingletonValue = "Counter";
+
+        internal CounterGlyph()
+            : base(Name, SingletonValue)
+        {
+        }
     }
 }

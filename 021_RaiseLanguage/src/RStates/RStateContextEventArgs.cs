@@ -21,6 +21,9 @@ namespace Raise.Language.RStates
             // A notice is only valid for a real change: the old and new values must be different
             // objects.
             Contract.Requires<ArgumentException>(value != previousValue);
+
+            this.previousValue = previousValue;
+            this.value = value;
         }
 
         [ContractInvariantMethod]

@@ -1,7 +1,7 @@
 namespace Raise.Language.Rules
 {
-    using Raise.Language.Resources;
     using System.Diagnostics.Contracts;
+    using System.Text.RegularExpressions;
 
     /// <summary>
     /// Rules for chain names, used in preconditions and invariants of chain states.
@@ -14,7 +14,7 @@ namespace Raise.Language.Rules
         [Pure]
         public static bool NameIsValid(string name)
         {
-            return default(bool);
+            return name != null && Regex.IsMatch(name, Mvp.AsciiLettersRegex);
         }
     }
 }

@@ -200,7 +200,7 @@ namespace Ralsavel.Core.Models.Code
         private void rename(string newName, RuleSet ruleSet, Func<KnowledgeReferencesFound> getFoundReferences)
         {
             // Проверяем допустимость имени знания
-            AssertProperty(KnowledgeRules.NameIsValid(newName), NameProperty);
+            AssertProperty(Shared.Rules.KnowledgeRules.NameIsValid(newName), NameProperty);
             // Проверяем, есть ли ссылка на набор продукций
             IKnowledgeCollection<KnowledgeInsideRuleSet> collection = getParentCollectionAndCheckRuleSet(ruleSet);
 

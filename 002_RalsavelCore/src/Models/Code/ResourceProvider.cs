@@ -1,7 +1,6 @@
 namespace Ralsavel.Core.Models.Code
 {
     using System;
-    using Ralsavel.Core.Configuration;
     using Ralsavel.ObjectModel;
 
     /// <summary>

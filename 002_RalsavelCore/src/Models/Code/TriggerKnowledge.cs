@@ -1,7 +1,5 @@
 using System;
 using Ralsavel.ObjectModel;
-using Ralsavel.Xml;
-using Ralsavel.Xml.Tools;
 
 using Ralsavel.Core.Models.Verification;
 
@@ -48,7 +46,7 @@ namespace Ralsavel.Core.Models.Code
             VerifyProperty(ResponseStatement != null, "ResponseStatement", VerificationItemType.Warning, arguments, "Для успешного срабатывания пользовательского триггера должно быть задано выражение Response.");
         }
 
-        protected override IKnowledgeCollection<KnowledgeInsideRuleSet> getParentCollection(Models.RuleSet ruleSet)
+        protected override IKnowledgeCollection<KnowledgeInsideRuleSet> getParentCollection(RuleSet ruleSet)
         {
             // Trigger knowledge is stored in the rule set's CustomTriggers collection.
             return ruleSet.CustomTriggers;

@@ -1,5 +1,4 @@
 using System;
-using Ralsavel.Core.Models.Compilation;
 using Ralsavel.Core.Models.Definitions;
 using Ralsavel.ObjectModel;
 

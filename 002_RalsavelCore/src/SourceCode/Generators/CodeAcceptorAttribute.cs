@@ -11,13 +11,13 @@ namespace Ralsavel.Core.SourceCode.Generators
 		public CodeAcceptorAttribute() {}
 
 		/// <summary>
-		/// An acceptor type must declare CodeAcceptorAttribute; for the target, false is passed, so
-		/// a missing CodeTargetAttribute is handled by GetTarget rather than required.
+		/// An acceptor type without CodeAcceptorAttribute accepts every target; for the target, false
+		/// is passed, so a type without CodeTargetAttribute is accepted by no collection.
 		/// </summary>
 		public static bool CanAccept(Type acceptorType, Type targetType)
 		{
 			
-			CodeItemTarget acceptorTarget = GetTarget<CodeAcceptorAttribute>(acceptorType);
+			CodeItemTarget acceptorTarget = GetTarget<CodeAcceptorAttribute>(acceptorType, true);
 			CodeItemTarget targetTarget = GetTarget<CodeTargetAttribute>(targetType, false);
 
 			// Note the argument order: target first, acceptor second.

@@ -40,7 +40,7 @@ namespace Ralsavel.Core.SourceCode.Generators
 			// A null or empty base type is normalised to an empty string, which generateCode
 			// treats as "omit the ': type' clause". Any other value goes through
 			// GetCheckedIdString.
-			BaseType = !string.IsNullOrEmpty(baseType) ? GetCheckedIdString(baseType) : string.Empty;
+			BaseType = !string.IsNullOrEmpty(baseType) ? GetCheckedIdString(baseType, CodeNameType.Default) : string.Empty;
 			// The collection is always created, even when values is null, so Values is never null.
 			// An empty enum is only rejected later, in generateCode.
 			Values = new CodeEnumItemCollection(values);

@@ -44,7 +44,7 @@ namespace Ralsavel.Core.SourceCode.Generators
 
 			builder.AppendLine();
 			builder.AppendLine("{");
-			CodeItem.GenerateBlockCode(builder, CodeBlock);
+			CodeItem.GenerateBlockCode(builder, CodeBlock, false);
 			Objects.GenerateCode(builder);
 			builder.AppendLine("}");
 

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics.Contracts;
 using Ralsavel.ObjectModel;
+using Ralsavel.Core.Models.Registry;
 using Ralsavel.Core.Models.Verification;
 
 namespace Ralsavel.Core.Models.Code
@@ -24,8 +25,11 @@ namespace Ralsavel.Core.Models.Code
 		#endregion
 		#region Fields
 
-		private RegistryKey language;
-		private RegistryKey shellClasses;
+		private RegistryKey language = ModelRegistry.DefaultLanguage;
+		private RegistryKey shellClasses = ModelRegistry.DefaultShellClasses;
+		private StringReferenceCollection referencedAssemblies =
+			new StringReferenceCollection(new[] { RalsavelReferencedAssembly, RalsavelShellReferencedAssembly });
+		private NamespaceCollection defaultUsingNamespaces = new NamespaceCollection();
 
 		#endregion
 		#region Public properties
@@ -34,25 +38,27 @@ namespace Ralsavel.Core.Models.Code
 		{
 			get { return language; }
 			// Requires a valid registry key; setting an invalid one breaks the contract.
-			set { Contract.Requires(value.IsValid()); }
+			set { Contract.Requires(value.IsValid()); language = value; }
 		}
 
 		public RegistryKey ShellClasses
 		{
 			get { return shellClasses; }
-			set { Contract.Requires(value.IsValid()); }
+			set { Contract.Requires(value.IsValid()); shellClasses = value; }
 		}
 
 		public StringReferenceCollection ReferencedAssemblies
 		{
-			// Only a setter is declared. It requires a non-null collection, so an empty collection
-			// is how "no assemblies" is expressed.
-			set { Contract.Requires(value != null); }
+			get { return referencedAssemblies; }
+			// It requires a non-null collection, so an empty collection is how "no assemblies" is
+			// expressed.
+			set { Contract.Requires(value != null); referencedAssemblies = value; }
 		}
 
 		public NamespaceCollection DefaultUsingNamespaces
 		{
-			set { Contract.Requires(value != null); }
+			get { return defaultUsingNamespaces; }
+			set { Contract.Requires(value != null); defaultUsingNamespaces = value; }
 		}
 
 		#endregion
@@ -67,6 +73,14 @@ namespace Ralsavel.Core.Models.Code
 
 		protected override void verify(VerificationArguments arguments)
 		{
+			VerifyRegistryKey(Language, "Language", ModelRegistry.LanguageRegistry,
+				"Язык программирования \"{0}\" не найден в реестре объектов.", arguments);
+			VerifyRegistryKey(ShellClasses, "ShellClasses", ModelRegistry.ShellClassesRegistry,
+				"Набор классов оболочки \"{0}\" не найден в реестре объектов.", arguments);
+			VerifyProperty(ReferencedAssemblies != null, "ReferencedAssemblies", VerificationItemType.Error, arguments);
+			VerifyObjectNames(ReferencedAssemblies, "ReferencedAssemblies", arguments,
+				"Имя ссылочной сборки \"{0}\" задано неверно.", isValidReferencedAssembly);
+			VerifyProperty(DefaultUsingNamespaces != null, "DefaultUsingNamespaces", VerificationItemType.Error, arguments);
 		}
 
 		/// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics.Contracts;
-using Ralsavel.Core.Models.MetaData;
 using Ralsavel.Shared.Rules;
 
 namespace Ralsavel.Core.Models.Code
@@ -15,16 +14,35 @@ namespace Ralsavel.Core.Models.Code
 			: this()
 		{
 			Contract.Requires(KnowledgeRules.NameIsValid(name));
+
+			Name = name;
 		}
 
 		protected override IKnowledgeCollection<KnowledgeInsideRuleSet> getParentCollection(RuleSet ruleSet)
 		{
-			return ruleSet.Code.Domains;
+			return ruleSet.KnowledgeDomains;
 		}
 
 		protected override void findReferences(KnowledgeReferencesFound foundReferences)
 		{
 			Contract.Assert(foundReferences.Knowledge == this);
+
+			RuleSet ruleSet = foundReferences.RuleSet;
+
+			if (ContainsThis(ruleSet.InitialKnowledgeDomains))
+			{
+				foundReferences.References.AddOrGet(ruleSet).Properties.AddOrGet("InitialKnowledgeDomains");
+			}
+
+			foreach (Variable variable in ruleSet.Variables)
+			{
+				if (ContainsThis(variable.KnowledgeDomains))
+				{
+					foundReferences.References.AddOrGet(variable).Properties.AddOrGet("KnowledgeDomains");
+				}
+			}
+
+			FindTriggerReferences(TriggerType.KnowledgeDomain, ruleSet, foundReferences);
 		}
 	}
 }

@@ -34,9 +34,9 @@ namespace Ralsavel.Core.Models.Code
 				}
 			}
 
-			public FreezingAccessProvider AccessProvider
+			public new FreezingAccessProvider AccessProvider
 			{
-				get { return default(FreezingAccessProvider); }
+				get { return base.AccessProvider; }
 			}
 
 			public freezableInnerKeyedCollection(FreezingAccessProvider accessProvider, Func<TItem, TKey> getKeyForItemFunc)
@@ -45,11 +45,13 @@ namespace Ralsavel.Core.Models.Code
 				// The key function is required because the keyed collection calls GetKeyForItem
 				// for every item it adds.
 				Contract.Requires(getKeyForItemFunc != null);
+
+				this.getKeyForItemFunc = getKeyForItemFunc;
 			}
 
 			protected override TKey GetKeyForItem(TItem item)
 			{
-				return default(TKey);
+				return getKeyForItemFunc(item);
 			}
 		}
 
@@ -65,22 +67,34 @@ namespace Ralsavel.Core.Models.Code
 
 		protected FreezingAccessProvider AccessProvider
 		{
-			get { return default(FreezingAccessProvider); }
+			get { return innerCollection.AccessProvider; }
 		}
 
 		public int Count
 		{
-			get { return 0; }
+			get { return innerCollection.Count; }
+		}
+
+		/// <summary>
+		/// True when the collection holds at least one item.
+		/// </summary>
+		public Boolean IsNonEmpty
+		{
+			get { return innerCollection.Count > 0; }
 		}
 
 		public IEnumerable<TKey> Keys
 		{
-			get { return null; }
+			get { return innerCollection.Keys; }
 		}
 
 		public TItem this[TKey key]
 		{
-			get { return default(TItem); }
+			get
+			{
+				CheckKey(key);
+				return innerCollection[key];
+			}
 		}
 
 		/// <summary>
@@ -88,13 +102,24 @@ namespace Ralsavel.Core.Models.Code
 		/// </summary>
 		protected KnowledgeReferencedItemCollection(FreezingAccessProvider accessProvider, Knowledge referencedKnowledge = null)
 		{
+			this.referencedKnowledge = referencedKnowledge;
+			this.innerCollection = new freezableInnerKeyedCollection(accessProvider, GetKeyForItem);
 		}
 
 		private TItem addOrGetItem(TKey key) => AddOrGet(key);
 
 		public TItem AddOrGet(TKey key)
 		{
-			return default(TItem);
+			CheckKey(key);
+
+			if (innerCollection.Contains(key))
+			{
+				return innerCollection[key];
+			}
+
+			TItem item = CreateItem(key, referencedKnowledge);
+			innerCollection.Add(item);
+			return item;
 		}
 
 		/// <summary>
@@ -103,28 +128,38 @@ namespace Ralsavel.Core.Models.Code
 		/// </summary>
 		public TItem[] AddOrGetRange(IEnumerable<TKey> keys)
 		{
-			return null;
+			Contract.Requires<ArgumentNullException>(keys != null);
+
+			var items = new List<TItem>();
+			foreach (TKey key in keys)
+			{
+				items.Add(addOrGetItem(key));
+			}
+			return items.ToArray();
 		}
 
 		public void Clear()
 		{
+			innerCollection.Clear();
 		}
 
 		public Boolean Contains(TKey key)
 		{
-			return false;
+			CheckKey(key);
+			return innerCollection.Contains(key);
 		}
 
 		public Boolean Remove(TKey key)
 		{
-			return false;
+			CheckKey(key);
+			return innerCollection.Remove(key);
 		}
 
 		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 
 		public IEnumerator<TItem> GetEnumerator()
 		{
-			return null;
+			return innerCollection.GetEnumerator();
 		}
 	}
 }

@@ -73,6 +73,9 @@ namespace Ralsavel.Core.Models.Code
 			Contract.Requires(modelData != null);
 
 			this.modelData = modelData;
+			this.knowledgeName = modelData.Knowledge.Name;
+			this.accessProvider = new FreezingAccessProvider();
+			this.references = new KnowledgeReferenceCollection(this.accessProvider);
 		}
 
 		public KnowledgeReferencesFoundModelData GetModelData()
@@ -92,10 +95,19 @@ namespace Ralsavel.Core.Models.Code
 		internal void Rename(string newName)
 		{
 			Contract.Requires(newName != null);
+
+			foreach (KnowledgeReference reference in this.references)
+			{
+				reference.Rename(this.knowledgeName, newName);
+			}
 		}
 
 		internal void Remove()
 		{
+			foreach (KnowledgeReference reference in this.references)
+			{
+				reference.Remove(this.knowledgeName);
+			}
 		}
 
 		private void checkDeserializationState()
@@ -113,7 +125,7 @@ namespace Ralsavel.Core.Models.Code
 
 			checkModelData(result, modelData);
 			result.modelData = modelData;
-			result.accessProvider.SetReadOnly(true);
+			result.accessProvider.FreezeAccess(FreezingAccessType.All);
 
 			return result;
 		}

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics.Contracts;
 using Ralsavel.ObjectModel;
+using Ralsavel.Core.Models.Registry;
 using Ralsavel.Core.Models.Verification;
 
 namespace Ralsavel.Core.Models.Code
@@ -15,13 +16,13 @@ namespace Ralsavel.Core.Models.Code
 	{
 		#region Private fields
 
-		private RegistryKey statementAggregationStrategy;
-		private RegistryKey statementIntersectionStrategy;
-		private RegistryKey conditionAggregationStrategy;
-		private RegistryKey conditionIntersectionStrategy;
-		private RegistryKey ruleIntersectionStrategy;
-		private RegistryKey conflictStrategy;
-		private RegistryKey selectionStrategy;
+		private RegistryKey statementAggregationStrategy = ModelRegistry.DefaultStatementAggregationStrategy;
+		private RegistryKey statementIntersectionStrategy = ModelRegistry.DefaultStatementIntersectionStrategy;
+		private RegistryKey conditionAggregationStrategy = ModelRegistry.DefaultConditionAggregationStrategy;
+		private RegistryKey conditionIntersectionStrategy = ModelRegistry.DefaultConditionIntersectionStrategy;
+		private RegistryKey ruleIntersectionStrategy = ModelRegistry.DefaultRuleIntersectionStrategy;
+		private RegistryKey conflictStrategy = ModelRegistry.DefaultConflictStrategy;
+		private RegistryKey selectionStrategy = ModelRegistry.DefaultSelectionStrategy;
 
 		#endregion
 		#region Public Properties
@@ -33,43 +34,43 @@ namespace Ralsavel.Core.Models.Code
 		public RegistryKey StatementAggregationStrategy
 		{
 			get { return statementAggregationStrategy; }
-			set { Contract.Requires(value.IsValid()); }
+			set { Contract.Requires(value.IsValid()); statementAggregationStrategy = value; }
 		}
 
 		public RegistryKey StatementIntersectionStrategy
 		{
 			get { return statementIntersectionStrategy; }
-			set { Contract.Requires(value.IsValid()); }
+			set { Contract.Requires(value.IsValid()); statementIntersectionStrategy = value; }
 		}
 
 		public RegistryKey ConditionAggregationStrategy
 		{
 			get { return conditionAggregationStrategy; }
-			set { Contract.Requires(value.IsValid()); }
+			set { Contract.Requires(value.IsValid()); conditionAggregationStrategy = value; }
 		}
 
 		public RegistryKey ConditionIntersectionStrategy
 		{
 			get { return conditionIntersectionStrategy; }
-			set { Contract.Requires(value.IsValid()); }
+			set { Contract.Requires(value.IsValid()); conditionIntersectionStrategy = value; }
 		}
 
 		public RegistryKey RuleIntersectionStrategy
 		{
 			get { return ruleIntersectionStrategy; }
-			set { Contract.Requires(value.IsValid()); }
+			set { Contract.Requires(value.IsValid()); ruleIntersectionStrategy = value; }
 		}
 
 		public RegistryKey ConflictStrategy
 		{
 			get { return conflictStrategy; }
-			set { Contract.Requires(value.IsValid()); }
+			set { Contract.Requires(value.IsValid()); conflictStrategy = value; }
 		}
 
 		public RegistryKey SelectionStrategy
 		{
 			get { return selectionStrategy; }
-			set { Contract.Requires(value.IsValid()); }
+			set { Contract.Requires(value.IsValid()); selectionStrategy = value; }
 		}
 
 		/// <summary>
@@ -78,7 +79,12 @@ namespace Ralsavel.Core.Models.Code
 		/// </summary>
 		public RegistryKey AggregationStrategy
 		{
-			set { Contract.Requires(value.IsValid()); }
+			set
+			{
+				Contract.Requires(value.IsValid());
+				StatementAggregationStrategy = value;
+				ConditionAggregationStrategy = value;
+			}
 		}
 
 		/// <summary>
@@ -86,7 +92,13 @@ namespace Ralsavel.Core.Models.Code
 		/// </summary>
 		public RegistryKey IntersectionStrategy
 		{
-			set { Contract.Requires(value.IsValid()); }
+			set
+			{
+				Contract.Requires(value.IsValid());
+				StatementIntersectionStrategy = value;
+				ConditionIntersectionStrategy = value;
+				RuleIntersectionStrategy = value;
+			}
 		}
 
 		#endregion
@@ -101,6 +113,14 @@ namespace Ralsavel.Core.Models.Code
 
 		protected override void verify(VerificationArguments arguments)
 		{
+			const string keyNotFoundPattern = "Стратегия \"{0}\" не найдена в реестре объектов.";
+			VerifyRegistryKey(StatementAggregationStrategy, "StatementAggregationStrategy", ModelRegistry.AggregationStrategyRegistry, keyNotFoundPattern, arguments);
+			VerifyRegistryKey(StatementIntersectionStrategy, "StatementIntersectionStrategy", ModelRegistry.IntersectionStrategyRegistry, keyNotFoundPattern, arguments);
+			VerifyRegistryKey(ConditionAggregationStrategy, "ConditionAggregationStrategy", ModelRegistry.AggregationStrategyRegistry, keyNotFoundPattern, arguments);
+			VerifyRegistryKey(ConditionIntersectionStrategy, "ConditionIntersectionStrategy", ModelRegistry.IntersectionStrategyRegistry, keyNotFoundPattern, arguments);
+			VerifyRegistryKey(RuleIntersectionStrategy, "RuleIntersectionStrategy", ModelRegistry.IntersectionStrategyRegistry, keyNotFoundPattern, arguments);
+			VerifyRegistryKey(ConflictStrategy, "ConflictStrategy", ModelRegistry.ConflictStrategyRegistry, keyNotFoundPattern, arguments);
+			VerifyRegistryKey(SelectionStrategy, "SelectionStrategy", ModelRegistry.SelectionStrategyRegistry, keyNotFoundPattern, arguments);
 		}
 
 		#endregion

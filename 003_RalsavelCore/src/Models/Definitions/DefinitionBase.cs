@@ -21,12 +21,12 @@ namespace Ralsavel.Core.Models.Definitions
         /// <summary>
         /// Получает массив пространств имён для классов модели.
         /// </summary>
-        public ReadOnlyCollection<string> Namespaces { get{return default(ReadOnlyCollection<string>);} }
+        public ReadOnlyCollection<string> Namespaces { get{return namespaces;} }
 
         /// <summary>
         /// Возвращает строку определения.
         /// </summary>
-        public string DefinitionString { get{return default(string);} }
+        public string DefinitionString { get{return definitionString;} }
 
 
         #endregion
@@ -44,6 +44,15 @@ namespace Ralsavel.Core.Models.Definitions
             // Only the builder is required to be non-null; the contract places no condition on the
             // namespaces sequence.
             Contract.Requires(definitionBuilder != null);
+
+            // A null sequence adds nothing: the definition then has no namespace part.
+            if (namespaces != null)
+            {
+                foreach (string namespaceName in namespaces)
+                {
+                    definitionBuilder.Namespaces.Add(namespaceName);
+                }
+            }
         }
 
 
@@ -63,6 +72,9 @@ namespace Ralsavel.Core.Models.Definitions
             // collection or string rather than null.
             Contract.Requires(namespaces != null);
             Contract.Requires(definitionString != null);
+
+            this.namespaces = namespaces;
+            this.definitionString = definitionString;
         }
 
 
@@ -77,9 +89,7 @@ namespace Ralsavel.Core.Models.Definitions
         /// <returns>Строка, представляющая текущий объект.</returns>
         public override string ToString()
         {
-            // This body returns the default value, so callers receive null rather than the
-            // definition string.
-            return default(string);
+            return definitionString;
         }
 
 

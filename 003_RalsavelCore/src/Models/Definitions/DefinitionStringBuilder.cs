@@ -23,15 +23,19 @@ namespace Ralsavel.Core.Models.Definitions
 
 		public DefinitionStringBuilder()
 		{
+			this.builder = new StringBuilder();
 		}
 
 		public void AppendGlobalPrefix()
 		{
+			this.builder.Append(DefinitionBuilder.GlobalNamespacePrefix);
 		}
 
 		public void AppendNamespaces(IEnumerable<String> namespaces)
 		{
 			Contract.Requires<ArgumentNullException>(namespaces != null);
+
+			this.builder.Append(String.Join(DefinitionBuilder.DotSeparator, namespaces));
 		}
 
 		/// <summary>
@@ -39,10 +43,18 @@ namespace Ralsavel.Core.Models.Definitions
 		/// </summary>
 		public void AppendNamespacesAndDot(IEnumerable<String> namespaces)
 		{
+			Contract.Requires<ArgumentNullException>(namespaces != null);
+
+			foreach (String namespaceName in namespaces)
+			{
+				this.AppendString(namespaceName);
+				this.AppendDot();
+			}
 		}
 
 		public void AppendDot()
 		{
+			this.builder.Append(DefinitionBuilder.DotSeparator);
 		}
 
 		/// <summary>
@@ -51,15 +63,18 @@ namespace Ralsavel.Core.Models.Definitions
 		public void AppendString(String str)
 		{
 			Contract.Requires<ArgumentNullException>(str != null);
+
+			this.builder.Append(str);
 		}
 
 		public void AppendMethodInvoke()
 		{
+			this.builder.Append(DefinitionBuilder.MethodInvokePostfix);
 		}
 
 		public override String ToString()
 		{
-			return null;
+			return this.builder.ToString();
 		}
 	}
 }

@@ -26,6 +26,9 @@ namespace Ralsavel.Core.Models.Registry
             // Only the factory definition is checked; interfaceType is an enum value and is not
             // validated.
             Contract.Requires<ArgumentNullException>(factoryDefinition != null);
+
+            this.factoryDefinition = factoryDefinition;
+            this.interfaceType = interfaceType;
         }
     }
 }

@@ -5,9 +5,20 @@ namespace Ralsavel.Core.Models.Registry
 {
 	public sealed class InferenceUnitRegistryItem : ObjectRegistryItem
 	{
+		private readonly TypeDefinition typeDefinition;
+
 		/// <summary>
-		/// This returns default, which is null for a reference type.
+		/// Определение типа, реализующего модуль логического вывода.
 		/// </summary>
-		public TypeDefinition TypeDefinition => default;
+		public TypeDefinition TypeDefinition => typeDefinition;
+
+		public InferenceUnitRegistryItem(RegistryKey key, TypeDefinition typeDefinition) : base(key)
+		{
+			if (typeDefinition == null)
+			{
+				throw new System.ArgumentNullException("typeDefinition");
+			}
+			this.typeDefinition = typeDefinition;
+		}
 	}
 }

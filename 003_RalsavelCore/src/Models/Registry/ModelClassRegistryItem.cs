@@ -5,6 +5,23 @@ namespace Ralsavel.Core.Models.Registry
 {
 	public sealed class ModelClassRegistryItem : ObjectRegistryItem
 	{
+		private readonly string textName;
+
+		/// <summary>
+		/// Текстовое (отображаемое) имя класса модели.
+		/// </summary>
+		public string TextName
+		{
+			get { return textName; }
+		}
+
+		public ModelClassRegistryItem(RegistryKey key, string textName) : base(key)
+		{
+			Contract.Requires<System.ArgumentNullException>(textName != null);
+
+			this.textName = textName;
+		}
+
 		[ContractInvariantMethod]
 		private void ObjectInvariant()
 		{

@@ -45,12 +45,31 @@ namespace Ralsavel.Core.Models.Verification
 
 
         /// <summary>
+        /// Инициализирует новый экземпляр по результатам проверки исходного кода.
+        /// </summary>
+        /// <param name="results">Результаты проверки исходного кода.</param>
+        /// <param name="objectData">Данные объекта, в котором была обнаружена проблема.</param>
+        /// <param name="reason">Обоснование причины проблемы.</param>
+        public VerificationCodeCheckerInfoItem(CodeCheckerResults results, ModelObjectData objectData = null, string reason = null)
+            : base(GetMessage(results), objectData, reason)
+        {
+            this.results = results;
+            this.previewString = results.PreviewString;
+            this.initialString = results.InitialString;
+            this.sourceString = results.SourceString;
+        }
+
+
+
+        /// <summary>
         /// Builds the message text from the checker results.
         /// </summary>
         [ContractVerification(false)]
         public static string GetMessage(CodeCheckerResults results)
         {
-            return default(string);
+            Contract.Requires<ArgumentNullException>(results != null);
+
+            return results.Message;
         }
 
 

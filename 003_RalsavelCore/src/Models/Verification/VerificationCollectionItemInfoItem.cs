@@ -1,5 +1,4 @@
 using System;
-using Ralsavel.Globalization;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
 
@@ -33,13 +32,40 @@ namespace Ralsavel.Core.Models.Verification
 
 
         /// <summary>
+        /// Инициализирует новый экземпляр по типу изменений и данным элемента коллекции.
+        /// </summary>
+        /// <param name="itemChangesType">Тип изменений в элементе коллекции.</param>
+        /// <param name="itemObjectData">Данные объекта элемента коллекции.</param>
+        /// <param name="objectData">Данные объекта, которому принадлежит коллекция.</param>
+        /// <param name="reason">Обоснование причины проблемы.</param>
+        public VerificationCollectionItemInfoItem(VerificationChangesType itemChangesType, ModelObjectData itemObjectData,
+                                                  ModelObjectData objectData = null, string reason = null)
+            : base(GetMessage(itemChangesType, itemObjectData), objectData, reason)
+        {
+            this.itemChangesType = itemChangesType;
+            this.itemObjectData = itemObjectData;
+        }
+
+
+
+        /// <summary>
         /// Builds the message from the change type and the element's data.
         /// </summary>
         [ContractVerification(false)]
         public static string GetMessage(VerificationChangesType itemChangesType,
                                         ModelObjectData itemObjectData)
         {
-            return default(string);
+            Contract.Requires<ArgumentNullException>(itemObjectData != null);
+
+            // Only critical and non-critical changes produce a message; any other value throws.
+            switch (itemChangesType)
+            {
+                case VerificationChangesType.CriticalChanges:
+                    return String.Format("Элемент коллекции {0} содержит ошибки.", itemObjectData);
+                case VerificationChangesType.NonCriticalChanges:
+                    return String.Format("Элемент коллекции {0} содержит предупреждения.", itemObjectData);
+            }
+            throw new ArgumentOutOfRangeException("itemChangesType");
         }
 
 

@@ -29,12 +29,32 @@ namespace Ralsavel.Core.Models.Verification
 
 
         /// <summary>
+        /// Инициализирует новый экземпляр по повторяющемуся имени и количеству его повторений.
+        /// </summary>
+        /// <param name="repeatingName">Имя сущности, которое было повторено несколько раз.</param>
+        /// <param name="repeatCount">Количество дубликатов имени.</param>
+        /// <param name="objectData">Данные объекта, которому принадлежит коллекция.</param>
+        /// <param name="reason">Обоснование причины проблемы.</param>
+        public VerificationCollectionRepeatingNameInfoItem(string repeatingName, int repeatCount,
+                                                           ModelObjectData objectData = null, string reason = null)
+            : base(GetMessage(repeatingName, repeatCount), objectData, reason)
+        {
+            this.repeatingName = repeatingName;
+            this.repeatCount = repeatCount;
+        }
+
+
+
+        /// <summary>
         /// Builds the message from the repeated name and the number of times it repeats.
         /// </summary>
         [ContractVerification(false)]
         public static string GetMessage(string repeatingName, int repeatCount)
         {
-            return default(string);
+            Contract.Requires<ArgumentOutOfRangeException>(RepeatingNameIsValid(repeatingName));
+            Contract.Requires<ArgumentOutOfRangeException>(RepeatCountIsValid(repeatCount));
+
+            return String.Format("Имя \"{0}\" повторяется в коллекции {1} раз(а).", repeatingName, repeatCount);
         }
 
 
@@ -45,7 +65,7 @@ namespace Ralsavel.Core.Models.Verification
         /// <param name="repeatingName">Проверяемое имя сущности.</param>
         public static bool RepeatingNameIsValid(string repeatingName)
         {
-            return default(bool);
+            return repeatingName != null;
         }
 
 
@@ -56,7 +76,8 @@ namespace Ralsavel.Core.Models.Verification
         /// <param name="repeatCount">Проверяемое количество дубликатов.</param>
         public static bool RepeatCountIsValid(int repeatCount)
         {
-            return default(bool);
+            // A name is repeated only when it occurs at least twice.
+            return repeatCount > 1;
         }
 
 

@@ -19,7 +19,7 @@ namespace Ralsavel.Core.Models.Verification
         public bool IsEmpty
         {
             // This is true when the collection contains no filter criteria.
-            get { return default(bool); }
+            get { return Count == 0; }
         }
 
 
@@ -40,8 +40,16 @@ namespace Ralsavel.Core.Models.Verification
         public bool Filter(VerificationInfoItem item)
         {
             // The collection implements both the filter interface and the filter item interface,
-            // so one collection can be nested inside another.
-            return default(bool);
+            // so one collection can be nested inside another. An item passes only if every filter
+            // passes it.
+            foreach (IVerificationFilterItem filterItem in this)
+            {
+                if (!filterItem.Filter(item))
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
 
@@ -57,6 +65,11 @@ namespace Ralsavel.Core.Models.Verification
         /// <param name="item">Вставляемый фильтр информационных сообщений о проблемах.</param>
         protected override void InsertItem(int index, IVerificationFilterItem item)
         {
+            if (item == null)
+            {
+                throw new System.ArgumentNullException("item");
+            }
+            base.InsertItem(index, item);
         }
 
 
@@ -69,6 +82,11 @@ namespace Ralsavel.Core.Models.Verification
         /// <param name="item">Заменяющий фильтр информационных сообщений о проблемах.</param>
         protected override void SetItem(int index, IVerificationFilterItem item)
         {
+            if (item == null)
+            {
+                throw new System.ArgumentNullException("item");
+            }
+            base.SetItem(index, item);
         }
     }
 }

@@ -15,14 +15,14 @@ namespace Ralsavel.Core.Models.Verification
         /// </summary>
         public string Message
         {
-            get { return default(string); }
+            get { return data.Message; }
         }
         /// <summary>
         /// Возвращает данные объекта, в котором была обнаружена проблема.
         /// </summary>
         public ModelObjectData ObjectData
         {
-            get { return default(ModelObjectData); }
+            get { return data.ObjectData; }
         }
         /// <summary>
         /// Возвращает текстовое обоснование о причине
@@ -30,7 +30,7 @@ namespace Ralsavel.Core.Models.Verification
         /// </summary>
         public string Reason
         {
-            get { return default(string); }
+            get { return data.Reason; }
         }
 
 
@@ -40,11 +40,12 @@ namespace Ralsavel.Core.Models.Verification
         /// </summary>
         protected VerificationInfoItem(string message, ModelObjectData objectData = null, string reason = null)
         {
+            data = new VerificationInfoItemData(message, objectData, reason);
         }
 
         public override string ToString()
         {
-            return default(string);
+            return data.ToString();
         }
 
         /// <summary>
@@ -53,22 +54,24 @@ namespace Ralsavel.Core.Models.Verification
         /// </summary>
         public override bool Equals(object obj)
         {
-            return default(bool);
+            if (obj is VerificationInfoItem) { return Equals((VerificationInfoItem)obj); }
+            return Equals(obj as VerificationInfoItemData);
         }
 
         public override int GetHashCode()
         {
-            return 0;
+            return data.GetHashCode();
         }
 
         public bool Equals(VerificationInfoItemData other)
         {
-            return default(bool);
+            return data.Equals(other);
         }
 
         public bool Equals(VerificationInfoItem other)
         {
-            return default(bool);
+            if (other == null) { return false; }
+            return GetType() == other.GetType() && data.Equals(other.data);
         }
 
         /// <summary>

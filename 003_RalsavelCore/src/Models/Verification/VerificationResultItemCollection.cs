@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Ralsavel.ObjectModel;
 
@@ -11,6 +12,15 @@ namespace Ralsavel.Core.Models.Verification
     public sealed class VerificationResultItemCollection: ObjectCollection<VerificationResultItem>
     {
 
+        /// <summary>
+        /// Инициализирует новый набор результатов верификации, доступный только для чтения.
+        /// </summary>
+        /// <param name="items">Результаты верификации.</param>
+        internal VerificationResultItemCollection(IEnumerable<VerificationResultItem> items)
+            : base(items, true)
+        {
+        }
+
 
 
 
@@ -20,6 +30,11 @@ namespace Ralsavel.Core.Models.Verification
         /// </summary>
         protected override void InsertItem(int index, VerificationResultItem item)
         {
+            if (item == null)
+            {
+                throw new ArgumentNullException("item");
+            }
+            base.InsertItem(index, item);
         }
 
 

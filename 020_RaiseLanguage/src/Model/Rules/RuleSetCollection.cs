@@ -156,7 +156,7 @@ namespace Raise.Language.Model.Rules
 		#region Invariant
 
 		[ContractInvariantMethod]
-		protected override void Invariant()
+		private void Invariant()
 		{
 			if (!this.isTransition)
 			{

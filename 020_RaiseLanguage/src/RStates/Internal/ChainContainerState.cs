@@ -21,12 +21,36 @@ namespace Raise.Language.RStates.Internal
 		{
 			Contract.Invariant( ChainRules.NameIsValid( this.name ) );
 		}
+
+		[ContractInvariantMethod]
+		protected virtual void __n0b645b34a53a190514324bd4()
+		{
+			this.__ObjectInvariant();
+		}
+
+		[ContractInvariantMethod]
+		protected virtual void ObjectInvariant()
+		{
+			this.__ObjectInvariant();
+		}
+
+		/// <summary>
+		/// Re-entry guard of the subclasses' invariant methods.
+		/// </summary>
+		protected bool z;
 		#endregion // Contracts
 
 		/// <summary>
 		/// The name of the chain-value state.
 		/// </summary>
 		private readonly string name;
+
+		protected ChainContainerState( string name )
+		{
+			Contract.Requires( ChainRules.NameIsValid( name ) );
+
+			this.name = name;
+		}
 
 		#region Overridden members of object
 

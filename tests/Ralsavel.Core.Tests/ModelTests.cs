@@ -1,0 +1,114 @@
+using System.IO;
+using System.Linq;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using Ralsavel.Core.Models;
+using Ralsavel.Core.Models.Code;
+using Ralsavel.Core.Models.Verification;
+
+namespace Ralsavel.Core.Tests
+{
+    [TestClass]
+    public class ModelTests
+    {
+        private static RuleSet createRuleSet(string condition = "$x > 1")
+        {
+            var ruleSet = new RuleSet("Set");
+            ruleSet.Variables.Add(new Variable("x", "Integer"));
+            ruleSet.Variables.Add(new Variable("y", "Integer"));
+            ruleSet.Variables["y"].FindUsingVariables.Add("x");
+            var rule = new Rule { Name = "R1", IfStatement = new ConditionStatement(condition), ThenStatement = new ProcedureStatement("$y = $x;") };
+            rule.UsingVariables.Add("x");
+            rule.ThenSetVariables.Add("y");
+            ruleSet.Rules.Add(rule);
+            ruleSet.Goals.Add("x");
+            return ruleSet;
+        }
+
+        private static VerificationInfoItem[] allErrors(VerificationResults results)
+        {
+            return results.Errors.SelectMany(item => new[] { item.Info }.Concat(item.HasInnerResults ? allErrors(item.InnerResults) : new VerificationInfoItem[0])).ToArray();
+        }
+
+        [TestMethod]
+        public void Verify_ReportsUnclosedBracketInsideRuleAndUnnamedVariable()
+        {
+            var ruleSet = createRuleSet("($x > 1");
+            ruleSet.Variables.Add(new Variable { VariableType = "Integer" });
+
+            var results = ruleSet.Verify();
+
+            Assert.IsFalse(results.IsSuccessful);
+            var errors = allErrors(results);
+            var checker = errors.OfType<VerificationCodeCheckerInfoItem>().Single();
+            Assert.AreEqual(7, checker.Results.ErrorIndex);
+            Assert.AreEqual(')', checker.Results.ExpectedChar.Value);
+            Assert.IsTrue(errors.OfType<VerificationPropertyInfoItem>().Any(item => item.PropertyName == "Name" && item.ObjectData.Class.Name == "Variable"));
+            Assert.IsTrue(createRuleSet().Verify().IsSuccessful);
+        }
+
+        [TestMethod]
+        public void Verify_FilterDropsExcludedItemTypes()
+        {
+            var results = createRuleSet("($x > 1").Verify();
+            var filter = new VerificationFilterCollection { new VerificationInfoTypeFilter(typeof(VerificationCodeCheckerInfoItem)) };
+
+            var filtered = results.Filter(filter);
+
+            Assert.IsTrue(allErrors(results).OfType<VerificationCodeCheckerInfoItem>().Any());
+            Assert.IsFalse(allErrors(filtered).OfType<VerificationCodeCheckerInfoItem>().Any());
+        }
+
+        [TestMethod]
+        public void Serialize_RoundTripKeepsModelAndVerification()
+        {
+            var ruleSet = createRuleSet("($x > 1");
+            var stream = new MemoryStream();
+
+            ruleSet.Serialize(stream);
+            stream.Position = 0;
+            var loaded = RuleSet.Deserialize(stream);
+
+            Assert.AreEqual("Set", loaded.Name);
+            Assert.AreEqual("($x > 1", loaded.Rules["R1"].IfStatement.Text);
+            CollectionAssert.AreEqual(new[] { "x" }, loaded.Goals.ToArray());
+            Assert.IsTrue(allErrors(loaded.Verify()).OfType<VerificationCodeCheckerInfoItem>().Any());
+        }
+
+        [TestMethod]
+        public void FindReferencesAndRename_UpdateEveryReference()
+        {
+            var ruleSet = createRuleSet();
+            var x = ruleSet.Variables["x"];
+
+            var references = x.FindReferences(ruleSet);
+            CollectionAssert.AreEquivalent(new Knowledge[] { ruleSet, ruleSet.Rules["R1"], ruleSet.Variables["y"] }, references.References.Keys.ToArray());
+
+            x.Rename("z", references);
+
+            Assert.AreEqual("z", x.Name);
+            CollectionAssert.AreEqual(new[] { "z" }, ruleSet.Goals.ToArray());
+            CollectionAssert.AreEqual(new[] { "z" }, ruleSet.Rules["R1"].UsingVariables.ToArray());
+            CollectionAssert.AreEqual(new[] { "z" }, ruleSet.Variables["y"].FindUsingVariables.ToArray());
+            // The found references are now stale and can't be used again.
+            Assert.ThrowsException<RalsavelModelException>(() => x.Rename("w", references));
+        }
+
+        [TestMethod]
+        public void RenameAndRemove_ErrorPaths()
+        {
+            var ruleSet = createRuleSet();
+            var x = ruleSet.Variables["x"];
+
+            Assert.ThrowsException<RalsavelPropertyException>(() => x.Rename("y", ruleSet));
+            Assert.ThrowsException<RalsavelPropertyException>(() => x.Rename("bad name", ruleSet));
+            Assert.ThrowsException<RalsavelModelException>(() => x.Rename("z", new RuleSet("Other")));
+            Assert.AreEqual("x", x.Name);
+
+            x.Remove(ruleSet);
+
+            Assert.IsFalse(ruleSet.Variables.Contains(x));
+            Assert.AreEqual(0, ruleSet.Goals.Count);
+            Assert.AreEqual(0, ruleSet.Rules["R1"].UsingVariables.Count);
+        }
+    }
+}
