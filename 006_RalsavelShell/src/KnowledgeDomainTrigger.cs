@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using Ralsavel.Shell.Actions;
 
 namespace Ralsavel.Shell
 {

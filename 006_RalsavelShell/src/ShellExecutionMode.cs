@@ -34,6 +34,19 @@ namespace Ralsavel.Shell
         /// Params overload forwards through the cast so it reaches the sequence constructor instead
         /// of calling itself.
         /// </summary>
+        /// <summary>
+        /// Режимы набора в виде коллекции только для чтения.
+        /// </summary>
+        public System.Collections.ObjectModel.ReadOnlyCollection<string> Modes
+        {
+            get { return AsReadOnly(); }
+        }
+
+        /// <summary>
+        /// Проверять ли запрет выполнения знаний по завершении действия в этом режиме.
+        /// </summary>
+        public bool AotoCheckKnowledgeExecution { get; set; }
+
         public ShellExecutionMode(params string[] items)
             : this((IEnumerable<string>)items)
         { 

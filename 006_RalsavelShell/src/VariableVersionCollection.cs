@@ -87,10 +87,14 @@ namespace Ralsavel.Shell
 		/// </summary>
 		private T getSharedMetadata<T>(String variableName, String ruleSetName, Predicate<T> throwCondition, String throwTemplateString)
 		{
-			// Requires LinkedVariable to be set; Update and IsKnown only reach this through paths
-			// where the variable can be read.
+			// An unlinked collection (a value computed by an operation) has no metadata of its
+			// own, so it gets the defaults.
 			Variable variable = LinkedVariable;
-			VariableMetadataCollection variableMetadata = variable.Metadata;
+			if (variable == null)
+			{
+				return default(T);
+			}
+			ShellMetadata variableMetadata = variable.Metadata;
 			
 			T metadata;
 			String mDataName;
@@ -108,7 +112,7 @@ namespace Ralsavel.Shell
 				mDataName = ruleSetName;
 				
 				RuleSet ruleSet = variable.RuleSet;
-				RuleSetMetadataCollection ruleSetMetadata = ruleSet.Metadata;
+				ShellMetadata ruleSetMetadata = ruleSet.Metadata;
 				
 				if (ruleSetMetadata.ContainsItem(mDataName))
 				{
@@ -246,7 +250,7 @@ namespace Ralsavel.Shell
 			{
 				if (LinkedVariable == null)
 				{
-					if (LinkedValue == null)
+					if (ReferenceEquals(LinkedValue, null))
 					{
 						return null;
 					}

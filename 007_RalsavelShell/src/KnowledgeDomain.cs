@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Ralsavel.Shell.Metadata;
-using Ralsavel.Resources.Properties;
-using MetadataShell = Ralsavel.Shell.Shared.ShellKeys.Metadata.Namespaces.Metadata;
 
 namespace Ralsavel.Shell
 {
@@ -12,6 +10,8 @@ namespace Ralsavel.Shell
   [SuppressMessage("Microsoft.Naming", "CA1710:IdentifiersShouldHaveCorrectSuffix", Justification = "Explicit checking omitted by design.")]
   public sealed class KnowledgeDomain : Knowledge, IEquatable<KnowledgeDomain>
   {
+    public KnowledgeDomain(string name, string description, ShellEnvironment environment, ShellMetadata metadata = null, bool isMetadataSetupDelayed = false) : base(name, description, environment, metadata, isMetadataSetupDelayed) { }
+
     #region Methods
     public override bool Equals(object obj)
     {

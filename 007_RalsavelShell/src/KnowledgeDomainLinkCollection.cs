@@ -1,8 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Ralsavel.ObjectModel;
 using Ralsavel.Shared;
-using Ralsavel.Resources.Properties;
 
 namespace Ralsavel.Shell
 {
@@ -16,6 +16,30 @@ namespace Ralsavel.Shell
     #region Properties
     public ShellEnvironment Environment { get; private set; }
     #endregion Properties
+
+    public KnowledgeDomainLinkCollection(ShellEnvironment environment, IEnumerable<KnowledgeDomainLink> items = null, bool isReadOnly = false)
+      : base(null, isReadOnly)
+    {
+      if (environment == null)
+      {
+        throw new ArgumentNullException("environment");
+      }
+
+      // The environment is set before the items go in, since inserting looks the domains up in it.
+      this.Environment = environment;
+      if (items != null)
+      {
+        this.Initialize(() => this.AddRange(items));
+      }
+    }
+
+    /// <summary>
+    /// Removes every link without recording transactions.
+    /// </summary>
+    public void ClearTransactions()
+    {
+      this.Environment.ExecuteInMode(this.Clear, ShellExecutionMode.ForbidTransactions);
+    }
     
     #region Methods
     public KnowledgeDomain GetKnowledgeDomain(string link)

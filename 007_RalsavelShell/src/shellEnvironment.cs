@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics.Contracts;
 using System.Linq;
+using Ralsavel.ObjectModel;
 using Ralsavel.Resources;
 using Ralsavel.Shell.Console;
+using Ralsavel.Shell.History;
 using Ralsavel.Shell.Strategics;
 
 namespace Ralsavel.Shell
@@ -140,7 +142,7 @@ namespace Ralsavel.Shell
 		{
 			get
 			{
-				return (defaultConsole && (disposeFlags & EnvironmentDisposeFlags.DisposeConsole) != 0);
+				return (defaultConsole && (disposeFlags & EnvironmentDisposeFlags.ForceConsoleDisposal) != 0);
 			}
 		}
 
@@ -148,7 +150,7 @@ namespace Ralsavel.Shell
 		{
 			get
 			{
-				return (defaultResourceSystem && (disposeFlags & EnvironmentDisposeFlags.DisposeResources) != 0);
+				return (defaultResourceSystem && (disposeFlags & EnvironmentDisposeFlags.ForceResourcesDisposal) != 0);
 			}
 		}
 
@@ -164,6 +166,14 @@ namespace Ralsavel.Shell
 		protected virtual void Dispose(bool disposing)
 		{
 			CheckDisposed();
+
+			if (disposing)
+			{
+				if (ForceConsoleDisposal)
+					Console.Dispose();
+				if (ForceResourcesDisposal)
+					ResourceSystem.Dispose();
+			}
 
 			IsDisposed = true;
 		}
@@ -186,7 +196,7 @@ namespace Ralsavel.Shell
 		{
 			get
 			{
-				return (ResourceSystem.Resources);
+				return (ResourceSystem.Root);
 			}
 		}
 
@@ -249,7 +259,6 @@ namespace Ralsavel.Shell
 		{
 			get
 			{
-				CheckKnowledgeExecution();
 				CheckDisposed();
 
 				return (ruleSet);
@@ -285,7 +294,7 @@ namespace Ralsavel.Shell
 		{
 			get
 			{
-				return (CurrentStepNode == null ? null : CurrentStepNode.Value);
+				return (Steps == null ? null : Steps.LastItem);
 			}
 		}
 
@@ -341,8 +350,8 @@ namespace Ralsavel.Shell
 
 			Contract.Requires<ArgumentNullException>(fullPrecisionFactor != null);
 
-			Console = console ?? new FakeConsole();
-			VariableTypes = variableTypes ?? new VariableTypeCollection();
+			Console = console ?? ShellConsole.CreateFakeConsole();
+			VariableTypes = variableTypes ?? VariableTypeCollection.CreateDefaultTypeCollection();
 
 			defaultConsole = console == null;
 			defaultResourceSystem = resourceSystem == null;
@@ -353,10 +362,13 @@ namespace Ralsavel.Shell
 			executionModes = new Stack<ReadOnlyCollection<string>>();
 			ExecutionMode = emptyCollection;
 			currentRuleStack = new Stack<Rule>();
+			Steps = new StepStack(this);
+			History = new ShellHistory(this);
+			CurrentKnowledgeDomains = new KnowledgeDomainLinkCollection(this, null, false);
 		}
 
 		public ShellEnvironment(IConsole console = null, VariableTypeCollection variableTypes = null, ResourceSystem resourceSystem = null)
-			: this(console, variableTypes, resourceSystem, ConfidenceFactor.MinimalPrecision)
+			: this(console, variableTypes, resourceSystem, ConfidenceFactor.DefaultFullPrecisionFactor)
 		{
 		}
 
@@ -369,7 +381,8 @@ namespace Ralsavel.Shell
 		{
 			CheckDisposed();
 
-			GlobalContext.ConfidenceFactorGlobalContext.Check();
+			setupGlobals();
+			GlobalContext.ConfidenceFactorGlobalContext.Instance.Check();
 
 			Contract.Requires<KnowledgeExecutionProhibitedException>(KnowledgeExecuteState == KnowledgeExecuteState.NonExecutable, "KnowledgeExecuteState == KnowledgeExecuteState.NonExecutable");
 
@@ -455,37 +468,37 @@ namespace Ralsavel.Shell
 		[KnowledgeExecutionProhibited]
 		public bool SetGlobals(ConfidenceStrategyState state)
 		{
-			return (GlobalContext.ConfidenceFactorGlobalContext.Set(FullPrecisionFactorValue, state));
+			return (setGlobals(state));
 		}
 
 		[KnowledgeExecutionProhibited]
 		public bool ResetGlobals()
 		{
-			return (GlobalContext.ConfidenceFactorGlobalContext.Reset());
+			return (resetGlobals());
 		}
 
 		[KnowledgeExecutionProhibited]
 		public void ClearGlobals(int contextId)
 		{
-			GlobalContext.ConfidenceFactorGlobalContext.Clear(contextId);
+			clearGlobals(contextId);
 		}
 
 		[KnowledgeExecutionProhibited]
 		public void ClearGlobals()
 		{
-			GlobalContext.ConfidenceFactorGlobalContext.Clear();
+			clearGlobals(GlobalThreadSafeContextId.Current);
 		}
 
 		[KnowledgeExecutionProhibited]
 		public void InitializeGlobals(int contextId)
 		{
-			GlobalContext.ConfidenceFactorGlobalContext.Initialize(contextId);
+			initializeGlobals(contextId);
 		}
 
 		[KnowledgeExecutionProhibited]
 		public void InitializeGlobals()
 		{
-			GlobalContext.ConfidenceFactorGlobalContext.Initialize();
+			initializeGlobals(GlobalThreadSafeContextId.Current);
 		}
 
 		[KnowledgeExecutionProhibited]
@@ -501,7 +514,7 @@ namespace Ralsavel.Shell
 		{
 			Contract.Requires<ArgumentNullException>(ruleSetType != null, "ruleSetType != null");
 
-			RuleSet = RuleSet.Get(ruleSetType);
+			RuleSet = RuleSet.Get(ruleSetType, this);
 		}
 
 		[KnowledgeExecutionProhibited]
@@ -515,7 +528,7 @@ namespace Ralsavel.Shell
 		{
 			Contract.Requires<ArgumentNullException>(confidenceFactor != null, "confidenceFactor != null");
 
-			return (GlobalContext.ConfidenceFactorGlobalContext.Current(confidenceFactor).Value);
+			return (ConfidenceFactor.GetValidConfidenceFactor(confidenceFactor, FullPrecisionFactor));
 		}
 
 		/// <summary>
@@ -525,42 +538,42 @@ namespace Ralsavel.Shell
 		{
 			CheckDisposed();
 
-			Console.Write(message, false, arg);
+			Console.Print(message, arg);
 		}
 
 		public void PrintLine(string message = null, params object[] arg)
 		{
 			CheckDisposed();
 
-			Console.WriteLine(message, arg);
+			Console.PrintLine(message, arg);
 		}
 
 		public void Error(string message = null, params object[] arg)
 		{
 			CheckDisposed();
 
-			Console.WriteError(message, arg);
+			Console.Error(message, arg);
 		}
 
 		public void PrintValue(string message, VariableValue value, params object[] arg)
 		{
 			CheckDisposed();
 			
-			Console.WriteValue(message, value, arg);
+			Console.PrintValue(message, value, arg);
 		}
 
 		public void PrintValueLine(string message, VariableValue value, params object[] arg)
 		{
 			CheckDisposed();
 
-			Console.WriteValueLine(message, value, arg);
+			Console.PrintValueLine(message, value, arg);
 		}
 
 		public void ErrorValue(string message, VariableValue value, params object[] arg)
 		{
 			CheckDisposed();
 
-			Console.WriteValueError(message, value, arg);
+			Console.ErrorValue(message, value, arg);
 		}
 
 		/// <summary>
@@ -614,7 +627,7 @@ namespace Ralsavel.Shell
 		/// </summary>
 		public VariableValue Input(VariableType variableType, string message = null, params object[] arg)
 		{
-			return (Console.ReadValue(variableType, message, arg));
+			return (Console.Input(variableType, message, arg));
 		}
 
 		public VariableValue Input(string variableType, string message = null, params object[] arg)
@@ -630,42 +643,42 @@ namespace Ralsavel.Shell
 		{
 			CheckDisposed();
 
-			Console.Write(options, false, message, arg);
+			Console.Print(options, message, arg);
 		}
 
 		public void PrintLine(ConsoleOptions options, string message = null, params object[] arg)
 		{
 			CheckDisposed();
 
-			Console.WriteLine(options, message, arg);
+			Console.PrintLine(options, message, arg);
 		}
 
 		public void Error(ConsoleOptions options, string message = null, params object[] arg)
 		{
 			CheckDisposed();
 
-			Console.WriteError(options, message, arg);
+			Console.Error(options, message, arg);
 		}
 
 		public void PrintValue(ConsoleOptions options, string message, VariableValue value, params object[] arg)
 		{
 			CheckDisposed();
 
-			Console.WriteValue(options, message, value, arg);
+			Console.PrintValue(options, message, value, arg);
 		}
 
 		public void PrintValueLine(ConsoleOptions options, string message, VariableValue value, params object[] arg)
 		{
 			CheckDisposed();
 
-			Console.WriteValueLine(options, message, value, arg);
+			Console.PrintValueLine(options, message, value, arg);
 		}
 
 		public void ErrorValue(ConsoleOptions options, string message, VariableValue value, params object[] arg)
 		{
 			CheckDisposed();
 
-			Console.WriteValueError(options, message, value, arg);
+			Console.ErrorValue(options, message, value, arg);
 		}
 
 		public void Print(ConsoleOptions options, object arg)
@@ -712,7 +725,7 @@ namespace Ralsavel.Shell
 
 		public VariableValue Input(ConsoleOptions options, VariableType variableType, string message = null, params object[] arg)
 		{
-			return (Console.ReadValue(options, variableType, message, arg));
+			return (Console.Input(options, variableType, message, arg));
 		}
 
 		public VariableValue Input(ConsoleOptions options, string variableType, string message = null, params object[] arg)
@@ -736,11 +749,12 @@ namespace Ralsavel.Shell
 		[KnowledgeExecutionProhibited]
 		public void Reset()
 		{
-			// Reset here counts a restart and does not zero it; when the limit is reached,
-			// IncreaseRestarts returns false and that result is ignored.
+			// Restarts are counted by the inference unit; Reset only returns the rule set to its
+			// initial state.
 			CheckKnowledgeExecution();
 
-			RestartParameters.IncreaseRestarts();
+			if (ruleSet != null)
+				ruleSet.Reset();
 		}
 	}
 }

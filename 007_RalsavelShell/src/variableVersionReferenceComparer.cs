@@ -10,6 +10,8 @@ namespace Ralsavel.Shell
     /// </summary>
     public sealed class VariableVersionReferenceComparer : Singleton<VariableVersionReferenceComparer>, IEqualityComparer<VariableVersion>
     {
+        private VariableVersionReferenceComparer() { }
+
         public bool Equals(VariableVersion x, VariableVersion y)
         {
             return (ReferenceEquals(x, y));

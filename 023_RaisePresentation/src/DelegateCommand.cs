@@ -24,22 +24,27 @@ namespace Raise.Presentation
         {
             // A null execute throws ArgumentNullException here.
             Contract.Requires<ArgumentNullException>(execute != null);
+
+            this.execute = execute;
+            this.canExecute = canExecute;
         }
 
         [DebuggerStepThrough]
         public bool CanExecute(object parameter)
         {
-            return default(bool);
+            // Without a predicate the command can always execute.
+            return canExecute == null ? true : canExecute(parameter);
         }
 
         public event EventHandler CanExecuteChanged
         {
-            add { }
-            remove { }
+            add { CommandManager.RequerySuggested += value; }
+            remove { CommandManager.RequerySuggested -= value; }
         }
 
         public void Execute(object parameter)
         {
+            execute(parameter);
         }
     }
 }

@@ -270,6 +270,32 @@ namespace Raise.Tests
             {
                 AwaitException<T, T, T>(expected, action);
             }
+
+            /// <summary>
+            /// Runs the action and checks whether it throws one of the given exception types, as
+            /// expected says; any other exception passes through.
+            /// </summary>
+            public static void AwaitException<T1, T2, T3>(bool expected, Action action) where T1 : Exception where T2 : Exception where T3 : Exception
+            {
+                Contract.Requires(action != null);
+
+                bool thrown = false;
+                try
+                {
+                    action();
+                }
+                catch (Exception ex)
+                {
+                    if (!(ex is T1 || ex is T2 || ex is T3))
+                        throw;
+                    thrown = true;
+                    if (!expected)
+                        Assert.Fail("Unexpected exception {0}: {1}", ex.GetType().Name, ex.Message);
+                }
+
+                if (expected && !thrown)
+                    Assert.Fail("An exception {0} was expected.", typeof(T1).Name);
+            }
         }
 
         public class ItemClass

@@ -62,7 +62,7 @@ namespace Ralsavel.Shell.Console
 			// This must run before ErrorWriter is used, because Dispose(true) sets it to null.
 			CheckDisposed();
 
-			VariableVersionCollection res = new VariableVersionCollection(null, null);
+			VariableVersionCollection res = new VariableVersionCollection((VariableValue)null, null);
 
 			int versions_count = 0;
 			string inputMessage = options.GetInputMessage(ConsoleWorker.GetMessage(options, message, arg));

@@ -1,5 +1,4 @@
 using System;
-using Ralsavel.Messages;
 using Ralsavel.Shared;
 
 namespace Ralsavel.Shell.History

@@ -1,7 +1,6 @@
 using System;
 using Ralsavel.Shell.Strategics;
 using Ralsavel.Shared;
-using Ralsavel.Shared.History;
 using Ralsavel.Shared.Rules;
 
 namespace Ralsavel.Shell.History

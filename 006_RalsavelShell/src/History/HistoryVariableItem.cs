@@ -1,6 +1,5 @@
 using System;
 using Ralsavel.Shared;
-using Ralsavel.Shared.History;
 using Ralsavel.Shared.Rules;
 using Ralsavel.Shell.Console;
 

@@ -366,8 +366,8 @@ namespace Ralsavel.Shell.Inference
                 do
                 {
                     var circularityParameters = new CircularityParameters(
-                        threshold: (int)ruleSet.Metadata["CircularityThreshold"],
-                        groupThreshold: (int)ruleSet.Metadata["CircularityGroupThreshold"]);
+                        circularityThreshold: (int)ruleSet.Metadata["CircularityThreshold"],
+                        maxGroupLengthThreshold: (int)ruleSet.Metadata["CircularityGroupThreshold"]);
 
                     var executedRuleCount = this.ExecutedRules.Count;
                     InferenceCycleResult inferenceCycleResult;

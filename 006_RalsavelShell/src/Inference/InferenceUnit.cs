@@ -139,7 +139,7 @@ namespace Ralsavel.Shell.Inference
             RuleSet ruleSet = Environment.RuleSet;
             if (ReferenceEquals(ruleSet, null))
             {
-                throw new RalsavelShellException(RalsavelShellErrorType.RuleSetNotSelected);
+                throw new RalsavelShellException("RuleSetNotSelected");
             }
 
             bool inferenceSolutionFound;

@@ -1,5 +1,4 @@
 using System;
-using Ralsavel.Diagnostics;
 using Ralsavel.Resources;
 using Ralsavel.Shell.Console;
 using Ralsavel.Shared;

@@ -1,6 +1,5 @@
 using System;
 
-using Ralsavel.Shell.Threading;
 
 namespace Ralsavel.Shell.Manager
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralsavel.ObjectModel;
-using Ralsavel.RuntimeBinders;
-using Ralsavel.Shell.Aliasing;
 
 namespace Ralsavel.Shell.Manager
 {

@@ -1,6 +1,5 @@
 using System;
 
-using Ralsavel.Shell.Inference.ConflictResolution;
 
 
 
@@ -14,7 +13,7 @@ namespace Ralsavel.Shell.Strategics
         /// <summary>
         /// Вызывается, когда выбрана стратегия разрешения конфликтов.
         /// </summary>
-        protected virtual void OnStrategySelected(ConflictStrategyContext sender)
+        protected virtual void OnStrategySelected(SelectionStrategyContext sender)
         { }
         /// <summary>
         /// Обрабатывает событие выбора стратегии разрешения конфликтов.
@@ -24,9 +23,9 @@ namespace Ralsavel.Shell.Strategics
         /// </param>
         protected void StrategySelectedHandler(object sender, EventArgs e)
         {
-            // The cast assumes the sender is a ConflictStrategyContext; any other sender throws
+            // The cast assumes the sender is a SelectionStrategyContext; any other sender throws
             // InvalidCastException.
-            OnStrategySelected((ConflictStrategyContext)sender);
+            OnStrategySelected((SelectionStrategyContext)sender);
         }
         /// <summary>
         /// Инициализирует новый экземпляр класса с заданным набором обрабатываемых событий.

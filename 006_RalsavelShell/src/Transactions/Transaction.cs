@@ -9,17 +9,6 @@ using Ralsavel.ObjectModel;
 namespace Ralsavel.Shell.Transactions
 {
     /// <summary>
-    /// Undo record for one change, taken from a TransactionStack. Rollback runs at most once.
-    /// </summary>
-    public interface ITransaction
-    {
-        TransactionStack LinkedTransactionStack { get; }
-        bool IsCommited { get; }
-        void Rollback();
-        DateTime DateTime { get; }
-    }
-
-    /// <summary>
     /// Base for undo records. The timestamp is taken from the owning stack at construction, not
     /// from the time of rollback.
     /// </summary>

@@ -12,7 +12,6 @@ namespace Ralsavel.Shell.Inference
     #region Constructors
     public InferenceCycleResult(InferenceStep inferenceStep, InferenceCycleAction action, int rollbackCount = 0)
     {
-      Contract.Requires<ArgumentNullException>(inferenceStep != null, "inferenceStep");
       // The count is never negative; 0 is the default meaning nothing to undo.
       Contract.Requires<ArgumentOutOfRangeException>(rollbackCount >= 0, "rollbackCount");
 

@@ -37,5 +37,37 @@ namespace Ralsavel.Shared
 		/// Продолжить вывод.
 		/// </summary>
 		Continue,
+		/// <summary>
+		/// Вывод идет без изменений состояния.
+		/// </summary>
+		None,
+		/// <summary>
+		/// Откат всех шагов вывода.
+		/// </summary>
+		RollbackAll,
+		/// <summary>
+		/// Вывод запрещен.
+		/// </summary>
+		Forbidden,
+		/// <summary>
+		/// Нет применимых продукций.
+		/// </summary>
+		NoProduction,
+		/// <summary>
+		/// Завершение вывода.
+		/// </summary>
+		Finish,
+		/// <summary>
+		/// Прерывание вывода без выражения завершения.
+		/// </summary>
+		Interrupt,
+		/// <summary>
+		/// Вывод аварийно прерван; возможен перезапуск.
+		/// </summary>
+		Aborted,
+		/// <summary>
+		/// Вывод аварийно прерван при завершении; возможен перезапуск.
+		/// </summary>
+		AbortedAtTheEnd,
 	}
 }

@@ -16,6 +16,14 @@ namespace Ralsavel.Shared
 		/// <summary>
 		/// Режим не ведёт историю.
 		/// </summary>
-		None
+		None,
+		/// <summary>
+		/// Полный режим: записи хранят и объекты, к которым относятся.
+		/// </summary>
+		Full,
+		/// <summary>
+		/// Записи истории не создаются (сообщения выводятся после ошибки).
+		/// </summary>
+		MessagesAfterError
 	}
 }

@@ -16,6 +16,14 @@ namespace Ralsavel.Shared
 		/// <summary>
 		/// Будет искать во внешней области первым.
 		/// </summary>
-		FindFirst
+		FindFirst,
+		/// <summary>
+		/// Поиск значения разрешен сразу, как только переменная понадобилась.
+		/// </summary>
+		FindAllowed,
+		/// <summary>
+		/// Поиск значения выполняется после того, как применимые продукции исчерпаны.
+		/// </summary>
+		FindAfterFinishedRules
 	}
 }

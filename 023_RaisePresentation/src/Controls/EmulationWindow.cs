@@ -1,6 +1,5 @@
 using System.Diagnostics.Contracts;
 using System.Windows;
-using Raise.Localization;
 using Raise.Presentation.ViewModel;
 
 namespace Raise.Presentation.Controls

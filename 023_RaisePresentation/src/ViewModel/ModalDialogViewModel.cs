@@ -4,9 +4,12 @@ using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Input;
 using Raise.ObjectModel;
 using Raise.Presentation.Localization;
+using Raise.Presentation.Names;
+using Raise.Presentation.Properties;
 
 namespace Raise.Presentation.ViewModel {
     /// <summary>
@@ -61,28 +64,41 @@ namespace Raise.Presentation.ViewModel {
         /// overridable calls made during construction.
         /// </summary>
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
-        public ModalDialogViewModel(string message, DialogMode mode, params ICommand[] commands) {}
+        public ModalDialogViewModel(string message, DialogMode mode, params ICommand[] commands) {
+            this.initialize(message, ModalDialogViewModel.GetDefaultHeader(), toStrings(ModalDialogViewModel.getDefaultTranslations(mode)), commands);
+        }
 
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
-        public ModalDialogViewModel(string message, DialogMode mode, params Action[] callbacks) {}
+        public ModalDialogViewModel(string message, DialogMode mode, params Action[] callbacks) {
+            this.initialize(message, ModalDialogViewModel.GetDefaultHeader(), toStrings(ModalDialogViewModel.getDefaultTranslations(mode)), ModalDialogViewModel.CreateCommands(callbacks));
+        }
 
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
-        public ModalDialogViewModel(string message, IDictionary<string, Action> buttons) {}
+        public ModalDialogViewModel(string message, IDictionary<string, Action> buttons)
+            : this(message, ModalDialogViewModel.GetDefaultHeader(), buttons) {}
 
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public ModalDialogViewModel(string message, string header, IDictionary<string, Action> buttons) {
             // The button map must not be null, and its names become the button captions.
             Contract.Requires<ArgumentNullException>(buttons != null);
+
+            this.initialize(message, header, buttons.Keys, ModalDialogViewModel.CreateCommands(buttons.Values.ToArray()));
         }
 
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
-        public ModalDialogViewModel(string message, DialogButtons buttons, params ICommand[] commands) {}
+        public ModalDialogViewModel(string message, DialogButtons buttons, params ICommand[] commands) {
+            this.initialize(message, ModalDialogViewModel.GetDefaultHeader(), ModalDialogViewModel.GetButtonDefaultStrings(buttons), commands);
+        }
 
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
-        public ModalDialogViewModel(string message, string header, DialogButtons buttons, params ICommand[] commands) {}
+        public ModalDialogViewModel(string message, string header, DialogButtons buttons, params ICommand[] commands) {
+            this.initialize(message, header, ModalDialogViewModel.GetButtonDefaultStrings(buttons), commands);
+        }
 
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
-        public ModalDialogViewModel(string message, string header, ICollection<string> buttons, params ICommand[] commands) {}
+        public ModalDialogViewModel(string message, string header, ICollection<string> buttons, params ICommand[] commands) {
+            this.initialize(message, header, buttons, commands);
+        }
 
         /// <summary>
         /// Shared by the constructors. The message, the button names and the commands must all be
@@ -95,6 +111,17 @@ namespace Raise.Presentation.ViewModel {
             Contract.Requires<ArgumentNullException>(buttons != null);
             Contract.Requires<ArgumentNullException>(commands != null);
             Contract.Requires<ArgumentException>(buttons.Count == commands.Count);
+
+            this.DisplayName = ModalDialogViewModel.dialogDisplayName;
+            this.DialogMessage = message;
+            this.DialogHeader = header;
+
+            // The first button is the default one (Enter) and the last one the cancel one (Esc); a
+            // single button is both.
+            var buttonViewModels = buttons.Zip(commands, (name, command) => new { Name = name, Command = command })
+                .Select((b, i) => new ButtonViewModel(b.Name, b.Command, i == 0, i == buttons.Count - 1))
+                .ToList();
+            this.Commands = new ReadOnlyCollection<ButtonViewModel>(buttonViewModels);
         }
 
         /// <summary>
@@ -105,10 +132,26 @@ namespace Raise.Presentation.ViewModel {
             ModalDialogViewModel.initTranslations();
         }
 
-        private static void initTranslations() {}
+        private static void initTranslations() {
+            ModalDialogViewModel.translationsCache = new Dictionary<DialogMode, ICollection<StringProxy>> {
+                { DialogMode.OneButton, new[] { ButtonNames.OK } },
+                { DialogMode.TwoButton, new[] { ButtonNames.OK, ButtonNames.Cancel } },
+                { DialogMode.ThreeButton, new[] { ButtonNames.Yes, ButtonNames.No, ButtonNames.Cancel } },
+                { DialogMode.FourButton, new[] { ButtonNames.Yes, ButtonNames.No, ButtonNames.Defaults, ButtonNames.Cancel } },
+                { DialogMode.FiveButton, new[] { ButtonNames.Abort, ButtonNames.Retry, ButtonNames.Ignore, ButtonNames.Defaults, ButtonNames.Cancel } }
+            };
+        }
+
+        private static string[] toStrings(IEnumerable<StringProxy> proxies) {
+            return proxies.Select(proxy => (string)proxy).ToArray();
+        }
 
         public static string GetDefaultHeader() {
-            string result = null;
+            // The product name of the running application, when it declares one.
+            var entryAssembly = Assembly.GetEntryAssembly();
+            var product = entryAssembly == null ? null
+                : (AssemblyProductAttribute)Attribute.GetCustomAttribute(entryAssembly, typeof(AssemblyProductAttribute));
+            string result = product == null ? string.Empty : product.Product;
             return result;
         }
 
@@ -122,7 +165,18 @@ namespace Raise.Presentation.ViewModel {
         /// <returns>An array of newly created buttons.</returns>
         /// </overloads>
         public static IDictionary<string, Action> CreateButtons(DialogMode mode, ICollection<string> names, params Action[] callbacks) {
-            IDictionary<string, Action> result = null;
+            if (callbacks == null || callbacks.All(callback => callback == null))
+                throw new ArgumentException(Resources.Exception_ModalDialog_InvalidCallbacks, "callbacks");
+            // Without names the default captions of the mode are used.
+            var buttonNames = names ?? toStrings(ModalDialogViewModel.getDefaultTranslations(mode));
+            if (buttonNames.Count != (int)mode || callbacks.Length != (int)mode
+                || buttonNames.Any(name => !MessageHelper.MessageIsValid(name)))
+                throw new ArgumentException(Resources.Exception_ModalDialog_InvalidNames, "names");
+
+            // Insertion order is kept, so the buttons appear in the order of the names.
+            IDictionary<string, Action> result = new Dictionary<string, Action>();
+            foreach (var button in buttonNames.Zip(callbacks, (name, callback) => new { Name = name, Callback = callback }))
+                result.Add(button.Name, button.Callback);
             return result;
         }
 
@@ -131,11 +185,14 @@ namespace Raise.Presentation.ViewModel {
         /// </summary>
         /// <param name="actions">Callback delegates to assign to command delegates.</param>
         /// <returns>An array of newly created commands.</returns>
-        public static ICommand[] CreateCommands(IEnumerable<Action> actions) {
+        public static ICommand[] CreateCommands(params Action[] actions) {
             // The result is never null, even for an empty sequence of actions.
             Contract.Ensures(Contract.Result<ICommand[]>() != null);
+            if (actions == null)
+                throw new ArgumentNullException("actions");
 
-            ICommand[] result = null;
+            // A button without a callback does nothing.
+            ICommand[] result = actions.Select(action => (ICommand)new DelegateCommand(param => { if (action != null) action(); })).ToArray();
             return result;
         }
 
@@ -145,17 +202,41 @@ namespace Raise.Presentation.ViewModel {
         /// <param name="buttons">Button type to check for default values.</param>
         /// <returns>The default values for the specified button type.</returns>
         public static string[] GetButtonDefaultStrings(DialogButtons buttons) {
-            string[] result = null;
+            string[] result = toStrings(ModalDialogViewModel.getButtonDefaultProxies(buttons));
             return result;
         }
 
         private static StringProxy[] getButtonDefaultProxies(DialogButtons buttons) {
-            StringProxy[] result = null;
+            StringProxy[] result;
+            switch (buttons) {
+                case DialogButtons.Ok:
+                    result = new[] { ButtonNames.OK };
+                    break;
+                case DialogButtons.OkCancel:
+                    result = new[] { ButtonNames.OK, ButtonNames.Cancel };
+                    break;
+                case DialogButtons.YesNo:
+                    result = new[] { ButtonNames.Yes, ButtonNames.No };
+                    break;
+                case DialogButtons.YesNoCancel:
+                    result = new[] { ButtonNames.Yes, ButtonNames.No, ButtonNames.Cancel };
+                    break;
+                case DialogButtons.AbortRetryIgnore:
+                    result = new[] { ButtonNames.Abort, ButtonNames.Retry, ButtonNames.Ignore };
+                    break;
+                case DialogButtons.RetryCancel:
+                    result = new[] { ButtonNames.Retry, ButtonNames.Cancel };
+                    break;
+                default:
+                    throw new ArgumentOutOfRangeException("buttons");
+            }
             return result;
         }
 
         private static StringProxy[] getDefaultTranslations(DialogMode mode) {
-            StringProxy[] result = null;
+            StringProxy[] result;
+            lock (ModalDialogViewModel.translationsCache)
+                result = ModalDialogViewModel.translationsCache[mode].ToArray();
             return result;
         }
 
@@ -165,6 +246,11 @@ namespace Raise.Presentation.ViewModel {
         /// <param name="mode">Dialog mode to translate for.</param>
         /// <param name="translations">Translations of the default texts for the specified mode.</param>
         public static void Translate(DialogMode mode, ICollection<StringProxy> translations) {
+            Contract.Requires<ArgumentNullException>(translations != null);
+            Contract.Requires<ArgumentException>(translations.Count == (int)mode);
+
+            lock (ModalDialogViewModel.translationsCache)
+                ModalDialogViewModel.translationsCache[mode] = translations.ToArray();
         }
 
         /// <summary>
@@ -179,6 +265,7 @@ namespace Raise.Presentation.ViewModel {
                 return result;
             }
             set {
+                this.SetProperty(ref this.isErrorDialog, value, "IsErrorDialog");
             }
         }
 
@@ -192,6 +279,7 @@ namespace Raise.Presentation.ViewModel {
                 return result;
             }
             private set {
+                this.SetProperty(ref this.dialogShown, value, "DialogShown");
             }
         }
 
@@ -205,6 +293,7 @@ namespace Raise.Presentation.ViewModel {
                 return result;
             }
             private set {
+                this.SetProperty(ref this.dialogMessage, value, "DialogMessage");
             }
         }
 
@@ -220,6 +309,7 @@ namespace Raise.Presentation.ViewModel {
                 return result;
             }
             set {
+                this.SetProperty(ref this.dialogContent, value, "DialogContent");
             }
         }
 
@@ -235,6 +325,7 @@ namespace Raise.Presentation.ViewModel {
                 return result;
             }
             set {
+                this.SetProperty(ref this.dialogContentMinWidth, value, "DialogContentMinWidth");
             }
         }
 
@@ -248,6 +339,7 @@ namespace Raise.Presentation.ViewModel {
                 return result;
             }
             private set {
+                this.SetProperty(ref this.dialogHeader, value, "DialogHeader");
             }
         }
 
@@ -261,19 +353,26 @@ namespace Raise.Presentation.ViewModel {
                 return result;
             }
             private set {
+                this.SetProperty(ref this.commands, value, "Commands");
             }
         }
 
         /// <summary>
         /// Shows this modal dialog if it hasn't been shown yet; otherwise does nothing.
         /// </summary>
-        public void Show() {}
+        public void Show() {
+            if (!this.DialogShown)
+                this.DialogShown = true;
+        }
 
         /// <summary>
         /// Hides this dialog if currently shown; otherwise does nothing.
         /// </summary>
         /// <remarks><para>Usually called by button delegates.</para></remarks>
-        public void Hide() {}
+        public void Hide() {
+            if (this.DialogShown)
+                this.DialogShown = false;
+        }
 
     }
 }

@@ -347,9 +347,9 @@ namespace RaiseHardwareTest
                 owner: null,
                 width: RaiseHardwareTest.Properties.Settings.Default.MainWindow_Width,
                 height: RaiseHardwareTest.Properties.Settings.Default.MainWindow_Height,
-                resizeModeIsCanResizeWithGrip: true,
+                showInTaskbar: true,
                 startupLocation: WindowStartupLocation.CenterScreen,
-                windowConstructed: (window) =>
+                prologAction: (window) =>
                 {
                     windowSupportProvider.AddSupportForWindow(window);
                     // Attached per window so that onClosing can cancel and re-close this same

@@ -105,7 +105,7 @@ namespace RaiseHardwareTest
         /// <summary>
         ///     Округляет значение расстояния до заданного числа знаков в дробной части.
         /// </summary>
-        public static double GetRoundedDistanceValue(double value, int maxDigits)
+        public static double GetRoundedDistanceValue(this double value, int maxDigits)
         {
             Contract.Requires(maxDigits >= 0);
             // Math.Round uses banker's rounding by default, so 0.125 with 2 digits gives 0.12. A

@@ -8,8 +8,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Controls;
 using System.Windows.Markup;
 using RaiseHardwareTest.Properties;
-using Raise.Presentation.ViewModule;
-using Raise.Presentation.Extensions;
 using Raise.Presentation.ViewModel;
 using Raise.Presentation.Localization;
 using Raise.Presentation.Controls;

@@ -11,10 +11,19 @@ namespace RaiseHardwareTest.Hardware {
 	internal sealed class HardwarePluginInfoCollection : Singleton<HardwarePluginInfoCollection>,
 		IEnumerable<HardwarePluginInfo> {
 		/// <summary>
+		/// Created only through <see cref="Singleton{T}.Instance"/>.
+		/// </summary>
+		private HardwarePluginInfoCollection() {
+			this.info = new ObjectCollection<HardwarePluginInfo>();
+		}
+
+		/// <summary>
 		/// Builds plugin information from the assembly and adds it; the assembly must not be null.
 		/// </summary>
 		public void AddPluginInfo(Assembly pluginAssembly) {
 			Contract.Requires(pluginAssembly != null);
+
+			this.AddPluginInfo(new HardwarePluginInfo(pluginAssembly));
 		}
 		#region Fields
 
@@ -32,6 +41,16 @@ namespace RaiseHardwareTest.Hardware {
 		/// </summary>
 		public void AddPluginInfo(HardwarePluginInfo pluginInfo) {
 			Contract.Requires(pluginInfo != null);
+
+			this.info.Add(pluginInfo);
+		}
+
+		/// <summary>
+		/// Re-reads the localized texts of every entry (only fake entries have any).
+		/// </summary>
+		public void UpdateLocalization() {
+			foreach (var pluginInfo in this)
+				pluginInfo.UpdateLocalization();
 		}
 
 		#endregion
@@ -45,7 +64,7 @@ namespace RaiseHardwareTest.Hardware {
 		/// A <see cref="T:System.Collections.Generic.IEnumerator`1"/> that can be used to iterate through the collection.
 		/// </returns>
 		public IEnumerator<HardwarePluginInfo> GetEnumerator() {
-			return default(IEnumerator<HardwarePluginInfo>);
+			return this.info.GetEnumerator();
 		}
 
 		/// <summary>
@@ -55,7 +74,7 @@ namespace RaiseHardwareTest.Hardware {
 		/// An <see cref="T:System.Collections.IEnumerator"/> object that can be used to iterate through the collection.
 		/// </returns>
 		IEnumerator IEnumerable.GetEnumerator() {
-			return default(IEnumerator);
+			return this.GetEnumerator();
 		}
 
 		#endregion

@@ -10,5 +10,9 @@ namespace RaiseHardwareTest.View
     /// </summary>
     public partial class LabeledCommandView : UserControl
     {
+        public LabeledCommandView()
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -11,5 +11,9 @@ namespace RaiseHardwareTest.View
 	/// </summary>
 	public partial class MainView : UserControl
 	{
+		public MainView()
+		{
+			InitializeComponent();
+		}
 	}
 }

@@ -52,14 +52,36 @@ namespace RaiseHardwareTest.ViewModel {
 		/// </summary>
 		internal LanguageViewModel(LocalizationLanguage language, IEnumerable<LanguageViewModel> languageCollection = null) {
 			Contract.Requires(language != null);
+
+			this.language = language;
+			this.languageCollection = languageCollection;
+			this.icon = new Lazy<ImageSource>(() => ApplicationHelper.GetFlagIcon(language.CultureName, language.IconPath), threadSafeFieldInit);
+			this.selectCommand = new Lazy<ICommand>(this.getSelectCommand, threadSafeFieldInit);
 		}
 
 		/// <summary>
 		/// Deselects the other languages in the collection.
 		/// </summary>
-		private void updateLanguagesInCollection() {}
+		private void updateLanguagesInCollection() {
+			if (this.languageCollection != null) {
+				foreach (var other in this.languageCollection) {
+					if (!ReferenceEquals(other, this))
+						other.setSelected(false);
+				}
+			}
+		}
 
-		private void setSelected(bool value) {}
+		private void setSelected(bool value) {
+			if (this.isSelected != value) {
+				this.isSelected = value;
+				this.OnPropertyChanged("IsSelected");
+
+				if (value) {
+					this.updateLanguagesInCollection();
+					this.OnSelected();
+				}
+			}
+		}
 
 		private ICommand getSelectCommand() {
 			// The command always selects this language and ignores its parameter.
@@ -75,15 +97,25 @@ namespace RaiseHardwareTest.ViewModel {
 		/// </summary>
 		/// <value><c>true</c> if this <see cref="LanguageViewModel"/> is selected; otherwise, <c>false</c>.</value>
 		public bool IsSelected {
-			get { return default(bool); }
-			set { }
+			get { return this.isSelected; }
+			set { this.setSelected(value); }
 		}
 
 		/// <summary>
 		/// Gets the image that represents current language.
 		/// </summary>
 		/// <value>The image that represents current language.</value>
-		public ImageSource Icon {get {return default(ImageSource);}}
+		public ImageSource Icon {get {return this.icon.Value;}}
+
+		/// <summary>
+		/// Gets the command that selects this language.
+		/// </summary>
+		public ICommand SelectCommand {get {return this.selectCommand.Value;}}
+
+		/// <summary>
+		/// Gets the language this view model represents.
+		/// </summary>
+		public LocalizationLanguage Language {get {return this.language;}}
 
 		#region Methods
 
@@ -92,7 +124,7 @@ namespace RaiseHardwareTest.ViewModel {
 		/// <summary>
 		/// Language name shown in the UI.
 		/// </summary>
-		public override string DisplayName {get {return default(string);} protected set { }}
+		public override string DisplayName {get {return this.language.DisplayName;} protected set { }}
 
 		#endregion
 
@@ -106,14 +138,16 @@ namespace RaiseHardwareTest.ViewModel {
 		/// Occurs when language is selected.
 		/// </summary>
 		public event EventHandler<LocalizationLanguageEventArgs> Selected {
-			add { }
-			remove { }
+			add { this.selected += value; }
+			remove { this.selected -= value; }
 		}
 
 		/// <summary>
 		/// Handles the <see cref="Selected"/> event.
 		/// </summary>
-		private void OnSelected() {}
+		private void OnSelected() {
+			this.OnEvent(this.selected, new LocalizationLanguageEventArgs(this.language));
+		}
 
 		#endregion
 	}

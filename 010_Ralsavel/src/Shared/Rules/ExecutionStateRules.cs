@@ -15,6 +15,14 @@ namespace Ralsavel.Shared.Rules
         public const string Rollback = "Rollback";
         public const string RollbackNow = "RollbackNow";
         public const string Continue = "Continue";
+        public const string None = "None";
+        public const string RollbackAll = "RollbackAll";
+        public const string Forbidden = "Forbidden";
+        public const string NoProduction = "NoProduction";
+        public const string Finish = "Finish";
+        public const string Interrupt = "Interrupt";
+        public const string Aborted = "Aborted";
+        public const string AbortedAtTheEnd = "AbortedAtTheEnd";
 
 
         #region Interface
@@ -44,6 +52,22 @@ namespace Ralsavel.Shared.Rules
                     return ExecutionState.RollbackNow;
                 case Continue:
                     return ExecutionState.Continue;
+                case None:
+                    return ExecutionState.None;
+                case RollbackAll:
+                    return ExecutionState.RollbackAll;
+                case Forbidden:
+                    return ExecutionState.Forbidden;
+                case NoProduction:
+                    return ExecutionState.NoProduction;
+                case Finish:
+                    return ExecutionState.Finish;
+                case Interrupt:
+                    return ExecutionState.Interrupt;
+                case Aborted:
+                    return ExecutionState.Aborted;
+                case AbortedAtTheEnd:
+                    return ExecutionState.AbortedAtTheEnd;
                 default:
                     throw new ArgumentException(string.Format("Указано неверное значение свойства ExecutionState = \"{0}\".", value), "value");
             }
@@ -68,6 +92,22 @@ namespace Ralsavel.Shared.Rules
                     return RollbackNow;
                 case ExecutionState.Continue:
                     return Continue;
+                case ExecutionState.None:
+                    return None;
+                case ExecutionState.RollbackAll:
+                    return RollbackAll;
+                case ExecutionState.Forbidden:
+                    return Forbidden;
+                case ExecutionState.NoProduction:
+                    return NoProduction;
+                case ExecutionState.Finish:
+                    return Finish;
+                case ExecutionState.Interrupt:
+                    return Interrupt;
+                case ExecutionState.Aborted:
+                    return Aborted;
+                case ExecutionState.AbortedAtTheEnd:
+                    return AbortedAtTheEnd;
                 default:
                     return null;
             }

@@ -10,8 +10,12 @@ namespace Ralsavel.Shared.Rules
 
         public const string FindFirst = "FindFirst";
 
+        public const string FindAllowed = "FindAllowed";
+
+        public const string FindAfterFinishedRules = "FindAfterFinishedRules";
+
         /// <summary>
-        /// Case-sensitive; only the three constant names are accepted.
+        /// Case-sensitive; only the constant names are accepted.
         /// </summary>
         public static VariableFindMode GetFindMode(string value)
         {
@@ -29,6 +33,10 @@ namespace Ralsavel.Shared.Rules
                     return VariableFindMode.FindFirst;
                 case RulesFirst:
                     return VariableFindMode.RulesFirst;
+                case FindAllowed:
+                    return VariableFindMode.FindAllowed;
+                case FindAfterFinishedRules:
+                    return VariableFindMode.FindAfterFinishedRules;
                 default:
                     throw new ArgumentException(
                         string.Format("Указано неверное значение свойства FindMode = \"{0}\".",
@@ -49,6 +57,10 @@ namespace Ralsavel.Shared.Rules
                     return RulesFirst;
                 case VariableFindMode.Default:
                     return Default;
+                case VariableFindMode.FindAllowed:
+                    return FindAllowed;
+                case VariableFindMode.FindAfterFinishedRules:
+                    return FindAfterFinishedRules;
                 default:
                     return null;
             }

@@ -48,7 +48,7 @@ namespace RaiseHardwareTest.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Версия: {0};{1}Сборка: {2}.
+        ///   Looks up a localized string similar to Версия: {0}.
         /// </summary>
         public static string About_Dialog_ProductVersionTemplate {
             get {
@@ -183,7 +183,7 @@ namespace RaiseHardwareTest.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Обнаружено &lt;{0}&gt;.
+        ///   Looks up a localized string similar to Обнаружено &lt;{0} {1}&gt;.
         /// </summary>
         public static string DetectObstacle_DetectedTemplate {
             get {

@@ -7,7 +7,6 @@ using System.Diagnostics.Contracts;
 using System.Globalization;
 using System.Linq;
 using Raise.Presentation.Localization;
-using Raise.Presentation.ViewModel.Properties;
 using Raise.Presentation.ViewModel;
 
 namespace RaiseHardwareTest.ViewModel
@@ -287,7 +286,7 @@ namespace RaiseHardwareTest.ViewModel
         #region Contracts ObjectInvariant
 
         [ContractInvariantMethod]
-        protected override void Invariant()
+        private void ObjectInvariant()
         {
             // The selected language may be null only while the list is empty.
             Contract.Invariant(this.selectedLanguage != null || this.LanguageCount == 0);

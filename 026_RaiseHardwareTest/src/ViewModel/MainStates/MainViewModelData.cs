@@ -87,15 +87,15 @@ namespace RaiseHardwareTest.ViewModel.MainStates {
         }
 
         public void ResetHardware() {
-            this.HardwareNeedsReinit = false;
+            this.HardwareNeedsReinit = true;
         }
 
         /// <summary>
-        /// State stays null until the first SetState, so calling this earlier throws
-        /// NullReferenceException.
+        /// Rebuilds the current state from a fresh pool, so its status text comes from the current
+        /// culture; before the first SetState the key is null and GetState throws.
         /// </summary>
         public void UpdateLocalization() {
-            this.State.UpdateLocalization();
+            this.updateState();
         }
     }
 }

@@ -5,9 +5,6 @@ using Raise.Presentation;
 using Raise.ObjectModel;
 using System.Windows.Media.Media3D;
 using Raise.Presentation.ViewModel.Specialized;
-using Raise.Presentation.Controls.ModelView.Units;
-using Raise.Presentation.Controls.ModelView.Objects3D;
-using Raise.ObjectModel.Specialized;
 
 namespace Raise.Presentation.Controls
 {

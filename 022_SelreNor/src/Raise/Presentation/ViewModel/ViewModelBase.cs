@@ -23,7 +23,7 @@ namespace Raise.Presentation.ViewModel
       #endregion
 
       #region Methods
-      protected T GetNotNullProperty<T>(ref T state, string propertyName, Action<T>? newPropertyInitializer = null) where T: class, new()
+      protected T GetNotNullProperty<T>(ref T state, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null, Action<T>? newPropertyInitializer = null) where T: class, new()
       {
          Contract.Ensures(null != Contract.Result<T>());
          VerifyPropertyName(propertyName);
@@ -39,7 +39,7 @@ namespace Raise.Presentation.ViewModel
          return state;
       }
 
-      protected void SetProperty<T>(ref T state, T value, string propertyName, Action<T>? oldPropertyDeinitializer = null, Action<T>? newPropertyInitializer = null)
+      protected void SetProperty<T>(ref T state, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null, Action<T>? oldPropertyDeinitializer = null, Action<T>? newPropertyInitializer = null)
       {
          VerifyPropertyName(propertyName);
          // Static object.Equals handles null on either side. An equal value runs neither callback

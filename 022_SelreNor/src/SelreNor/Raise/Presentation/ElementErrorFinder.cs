@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace SelreNor.Raise.Presentation
+namespace Raise.Presentation
 {
 	/// <summary>
 	/// Collects validation errors of elements of type T under root in the logical tree.

@@ -346,7 +346,7 @@ namespace RaiseHardwareTest.ViewModel.Extensions
 
 				// The three buttons fill the Yes/No/Cancel slots as OK, Defaults and Cancel, in
 				// that order. The order of the actions array must match the order of the names.
-				window.ModalDialog = new ModalDialogViewModel(string.Empty, caption, ModalDialogViewModel.CreateButtons(ModalDialogViewModel.DialogMode.YesNoCancel,
+				window.ModalDialog = new ModalDialogViewModel(string.Empty, caption, ModalDialogViewModel.CreateButtons(ModalDialogViewModel.DialogMode.ThreeButton,
 					new [] { (string)ButtonNames.OK, (string)ButtonNames.Defaults, (string)ButtonNames.Cancel },
 					new Action[]
 					{
@@ -454,7 +454,7 @@ namespace RaiseHardwareTest.ViewModel.Extensions
 				};
 
 				// Diaog
-				window.ModalDialog = new ModalDialogViewModel(string.Empty, message, ModalDialogViewModel.CreateButtons(ModalDialogViewModel.DialogMode.YesNoCancel,
+				window.ModalDialog = new ModalDialogViewModel(string.Empty, message, ModalDialogViewModel.CreateButtons(ModalDialogViewModel.DialogMode.ThreeButton,
 					new [] { Resources.Button_MoveForward, Resources.Button_MoveBackward, (string)ButtonNames.Cancel },
 					new Action[]
 					{
@@ -938,7 +938,7 @@ namespace RaiseHardwareTest.ViewModel.Extensions
 			var window = viewModel.Window;
 			if (window != null)
 			{
-				window.ModalDialog = new ModalDialogViewModel(message, viewModel.DisplayName, ModalDialogViewModel.CreateButtons(ModalDialogViewModel.DialogMode.YesNoCancel,
+				window.ModalDialog = new ModalDialogViewModel(message, viewModel.DisplayName, ModalDialogViewModel.CreateButtons(ModalDialogViewModel.DialogMode.ThreeButton,
 					new [] { Resources.Button_LeftTurn, Resources.Button_RightTurn, (string)ButtonNames.Cancel },
 					new Action[]
 					{

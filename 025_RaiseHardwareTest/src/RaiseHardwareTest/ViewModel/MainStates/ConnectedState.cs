@@ -5,6 +5,12 @@ namespace RaiseHardwareTest.ViewModel.MainStates
 {
 	internal sealed partial class ConnectedState : MainState
 	{
+		public ConnectedState(string statusText)
+			: base(statusText, isConnected: true)
+		{
+			Contract.Requires(statusText != null);
+		}
+
 		public override void DisconnectHardware(MainViewModel viewModel, MainViewModelData viewModelData)
 		{
 			Contract.Requires(viewModel != null);

@@ -4,11 +4,11 @@ using Ralsavel.ObjectModel;
 
 namespace RaiseHardwareTest.ViewModel.MainStates
 {
-	internal sealed class ConnectingState : MainState
+	internal sealed partial class ConnectingState : MainState
 	{
 		#region Constructors
 		public ConnectingState(string statusText, string doneStateKey)
-			: base(statusText, doneStateKey)
+			: base(statusText, doneStateKey, isConnecting: true)
 		{
 			Contract.Requires(statusText != null);
 			Contract.Requires(doneStateKey != null);

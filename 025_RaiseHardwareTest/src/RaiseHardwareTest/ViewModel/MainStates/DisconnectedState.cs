@@ -10,6 +10,12 @@ namespace RaiseHardwareTest.ViewModel.MainStates
     /// </summary>
     internal sealed class DisconnectedState : MainState
     {
+        public DisconnectedState(string statusText)
+            : base(statusText, isDisconnected: true)
+        {
+            Contract.Requires(statusText != null);
+        }
+
         /// <summary>
         /// Moves through Connecting to Connected; on any failure except out-of-memory the state
         /// returns to Disconnected and the exception is rethrown.

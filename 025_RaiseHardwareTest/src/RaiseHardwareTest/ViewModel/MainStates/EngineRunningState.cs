@@ -7,7 +7,7 @@ namespace RaiseHardwareTest.ViewModel.MainStates
 	{
 		#region Constructors
 		public EngineRunningState(string statusText, string doneStateKey)
-			: base(statusText, doneStateKey)
+			: base(statusText, doneStateKey, isEngineRunning: true)
 		{
 			Contract.Requires(statusText != null);
 			Contract.Requires(doneStateKey != null);
@@ -33,7 +33,7 @@ namespace RaiseHardwareTest.ViewModel.MainStates
 			// The state switches to Connected before Stop, so the view leaves the running state
 			// even if Stop throws.
 			viewModelData.SetState("Connected");
-			viewModelData.Hardware.Stop();
+			viewModelData.Hardware.Engine.Stop();
 		}
 		#endregion EngineRunningState
 	}

@@ -34,6 +34,21 @@ namespace RaiseHardwareTest.ViewModel.MainStates
 
         #region Constructors
 
+        /// <summary>
+        /// Создает состояние с текстом, ключом завершающего состояния и флагами состояния.
+        /// </summary>
+        protected MainState(string statusText, string doneStateKey = null,
+            bool isConnected = false, bool isConnecting = false, bool isDisconnected = false, bool isEngineRunning = false)
+        {
+            Contract.Requires(statusText != null);
+
+            this.statusText = statusText;
+            this.doneStateKey = doneStateKey;
+            this.isConnected = isConnected;
+            this.isConnecting = isConnecting;
+            this.isDisconnected = isDisconnected;
+            this.isEngineRunning = isEngineRunning;
+        }
         #endregion
         #region Methods
 
@@ -65,6 +80,13 @@ namespace RaiseHardwareTest.ViewModel.MainStates
             Contract.Requires(viewModelData != null);
         }
         #endregion
+
+        /// <summary>
+        /// Прерывает работу двигателей; по умолчанию ничего не делает.
+        /// </summary>
+        public virtual void AbortEngineWorking(MainViewModel viewModel, MainViewModelData viewModelData)
+        {
+        }
 
         #endregion
         #region Properties
@@ -165,7 +187,7 @@ namespace RaiseHardwareTest.ViewModel.MainStates
     /// <summary>
     /// Состояние подключения к роботу.
     /// </summary>
-    internal sealed class ConnectingState : MainState
+    internal sealed partial class ConnectingState : MainState
     {
         #region Constructors
 

@@ -7,6 +7,11 @@ namespace RaiseHardwareTest.ViewModel.MainStates
 {
 	internal sealed class MainStatePool
 	{
+		public const string DisconnectedKey = MainStateKeys.Disconnected;
+		public const string DisconnectingKey = MainStateKeys.Disconnecting;
+		public const string ConnectedKey = MainStateKeys.Connected;
+		public const string ConnectingKey = MainStateKeys.Connecting;
+
 		#region Variables
 		/// <summary>
 		/// Each state is built only on first request and is then shared by every later GetState

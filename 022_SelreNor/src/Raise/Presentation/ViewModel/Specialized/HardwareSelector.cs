@@ -44,7 +44,7 @@ namespace Raise.Presentation.ViewModel.Specialized
 
             // This is reached only with a value ValueIsValid accepted, and the unit is the
             // configured DistanceMeasure.
-            Measures.Distance result = Measures.Distance.FromInternalUnsafe(
+            Measures.Distance result = new Measures.Distance(
                 measureValue, usingMeasures.DistanceMeasure);
 
             return result;
@@ -80,7 +80,7 @@ namespace Raise.Presentation.ViewModel.Specialized
 
             // The unit is taken from AngleMeasure at the time of the call.
             Measures.Angle result =
-                Measures.Angle.FromInternalUnsafe(measureValue, usingMeasures.AngleMeasure);
+                new Measures.Angle(measureValue, usingMeasures.AngleMeasure);
 
             return result;
         }
@@ -114,7 +114,7 @@ namespace Raise.Presentation.ViewModel.Specialized
             Contract.EndContractBlock();
 
             Measures.Time result =
-                Measures.Time.FromInternalUnsafe(measureValue, usingMeasures.TimeMeasure);
+                new Measures.Time(measureValue, usingMeasures.TimeMeasure);
 
             return result;
         }

@@ -1,8 +1,8 @@
 using System;
 using System.Windows;
-using SelreNor.Raise.Presentation.ViewModel;
+using Raise.Presentation.ViewModel;
 
-namespace SelreNor.Raise.Presentation.Controls
+namespace Raise.Presentation.Controls
 {
 	/// <summary>
 	/// Base window bound to a WindowViewModel, shown either for real or as an emulation that never

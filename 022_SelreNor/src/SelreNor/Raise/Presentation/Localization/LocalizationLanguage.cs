@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 
-namespace SelreNor.Raise.Presentation.Localization
+namespace Raise.Presentation.Localization
 {
 	/// <summary>
 	/// Interface language; the culture itself is held weakly and rebuilt from its name when

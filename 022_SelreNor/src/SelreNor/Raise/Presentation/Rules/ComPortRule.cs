@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Controls;
-using SelreNor.Raise.Hardware.Rules;
+using Raise.Hardware.Rules;
 
-namespace SelreNor.Raise.Presentation.Rules
+namespace Raise.Presentation.Rules
 {
 	public sealed class ComPortRule
 		: BaseValidationRule<byte>

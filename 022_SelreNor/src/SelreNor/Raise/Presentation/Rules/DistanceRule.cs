@@ -1,7 +1,7 @@
-using SelreNor.Raise.Measures;
-using SelreNor.Raise.Hardware.Rules;
+using Raise.Measures;
+using Raise.Hardware.Rules;
 
-namespace SelreNor.Raise.Presentation.Rules
+namespace Raise.Presentation.Rules
 {
 	/// <summary>
 	/// Представляет класс правила валидации значения расстояния.

@@ -1,8 +1,8 @@
 using System;
 using System.Globalization;
-using SelreNor.Raise.Hardware.Rules;
+using Raise.Hardware.Rules;
 
-namespace SelreNor.Raise.Presentation.Rules {
+namespace Raise.Presentation.Rules {
     /// <summary>
     /// Text that is negative or above 65535 fails to parse as ushort before TachoIsValid applies
     /// the hardware range.

@@ -1,8 +1,8 @@
 using System.Windows.Controls;
-using SelreNor.Raise.Hardware.Rules;
-using SelreNor.Raise.Measures;
+using Raise.Hardware.Rules;
+using Raise.Measures;
 
-namespace SelreNor.Raise.Presentation.Rules
+namespace Raise.Presentation.Rules
 {
 	public sealed class TimeRule
 		: MeasureValidationRule<double, ITimeMeasure>

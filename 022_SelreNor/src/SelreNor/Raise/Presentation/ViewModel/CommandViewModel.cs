@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Input;
 
-namespace SelreNor.Raise.Presentation.ViewModel
+namespace Raise.Presentation.ViewModel
 {
 	/// <summary>
 	/// Pairs a display name with a required command.

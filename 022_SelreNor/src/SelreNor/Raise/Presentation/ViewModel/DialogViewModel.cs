@@ -5,7 +5,7 @@ using System.Windows.Input;
 using System.Windows.Controls;
 
 
-namespace SelreNor.Raise.Presentation.ViewModel
+namespace Raise.Presentation.ViewModel
 {
     /// <summary>
     /// A window that hosts one content view model; the content gets a back reference to it and

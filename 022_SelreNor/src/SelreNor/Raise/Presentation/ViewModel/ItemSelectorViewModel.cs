@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Collections.Specialized;
 
-namespace SelreNor.Raise.Presentation.ViewModel {
+namespace Raise.Presentation.ViewModel {
     /// <summary>
     /// Allows to select one of the items present in collection.
     /// SelectedItem property raises always before SelectedIndex

@@ -3,7 +3,7 @@ using System.Linq.Expressions;
 using System.Windows;
 using System.Windows.Input;
 
-namespace SelreNor.Raise.Presentation.ViewModel
+namespace Raise.Presentation.ViewModel
 {
     /// <summary>
     /// Base for view models that can be closed; the view decides what closing means by handling

@@ -1,10 +1,10 @@
 using System;
 using System.Diagnostics.Contracts;
-using SelreNor.Raise.ObjectModel;
-using SelreNor.Raise.Presentation.Localization;
-using SelreNor.Raise.Presentation.Names;
+using Raise.ObjectModel;
+using Raise.Presentation.Localization;
+using Raise.Presentation.Names;
 
-namespace SelreNor.Raise.Presentation.ViewModel.Specialized
+namespace Raise.Presentation.ViewModel.Specialized
 {
     /// <summary>
     /// Представляет класс модели вида для работы с единицами измерения.

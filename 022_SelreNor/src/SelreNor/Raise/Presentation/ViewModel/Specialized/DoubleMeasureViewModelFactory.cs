@@ -1,9 +1,9 @@
 using Ralsavel.ObjectModel;
-using SelreNor.Raise.Measures;
-using SelreNor.Raise.ObjectModel;
-using SelreNor.Raise.Presentation.Localization;
+using Raise.Measures;
+using Raise.ObjectModel;
+using Raise.Presentation.Localization;
 
-namespace SelreNor.Raise.Presentation.ViewModel.Specialized
+namespace Raise.Presentation.ViewModel.Specialized
 {
 	/// <summary>
 	/// One shared factory per measure type; CreateOrGet reuses view models per measure.

@@ -1,9 +1,9 @@
 using System;
 using Ralsavel.ObjectModel;
-using SelreNor.Raise.Hardware;
-using SelreNor.Raise.Presentation.Localization;
+using Raise.Hardware;
+using Raise.Presentation.Localization;
 
-namespace SelreNor.Raise.Presentation.ViewModel.Specialized
+namespace Raise.Presentation.ViewModel.Specialized
 {
 	/// <summary>
 	/// Either built from a registry hardware entry or from name and description delegates; only the

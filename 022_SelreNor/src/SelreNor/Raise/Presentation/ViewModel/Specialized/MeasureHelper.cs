@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.Contracts;
 using System.Linq;
-using SelreNor.Raise.Measures;
+using Raise.Measures;
 
-namespace SelreNor.Raise.Presentation.ViewModel.Specialized
+namespace Raise.Presentation.ViewModel.Specialized
 {
 	/// <summary>
 	/// Статический вспомогательный класс для работы с единицами измерения расстояний, времени и углов.

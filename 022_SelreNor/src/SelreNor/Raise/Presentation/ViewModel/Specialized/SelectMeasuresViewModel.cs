@@ -1,9 +1,9 @@
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using SelreNor.Raise.Measures;
+using Raise.Measures;
 
-namespace SelreNor.Raise.Presentation.ViewModel.Specialized
+namespace Raise.Presentation.ViewModel.Specialized
 {
 	/// <summary>
 	/// Lets the user choose distance, time and angle units; choices go to a private copy exposed as

@@ -2,10 +2,10 @@ using System;
 using System.Collections.ObjectModel;
 using System.Diagnostics.Contracts;
 using System.Linq;
-using SelreNor.Raise.Hardware;
-using SelreNor.Raise.Measures;
+using Raise.Hardware;
+using Raise.Measures;
 
-namespace SelreNor.Raise.Presentation.ViewModel.Specialized
+namespace Raise.Presentation.ViewModel.Specialized
 {
 	/// <summary>
 	/// Представляет класс модели вида страницы настроек в параметрах аппаратной конфигурации робота.

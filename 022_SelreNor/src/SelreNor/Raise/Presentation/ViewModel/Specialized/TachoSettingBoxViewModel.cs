@@ -1,7 +1,7 @@
 using System;
-using SelreNor.Raise.Presentation.Rules;
+using Raise.Presentation.Rules;
 
-namespace SelreNor.Raise.Presentation.ViewModel.Specialized
+namespace Raise.Presentation.ViewModel.Specialized
 {
 	/// <summary>
 	/// Представляет класс модели вида текстового поля элементов пользовательского ввода для задания значения числа кодовых щелей.

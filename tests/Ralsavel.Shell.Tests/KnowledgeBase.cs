@@ -1,0 +1,143 @@
+using Ralsavel.Shell;
+
+namespace Ralsavel.Shell.Tests
+{
+    // Test knowledge bases in the shape Ralsavel.Core generates: "base.CheckMethodAccess();"
+    // then the statement text; $Name reads RuleSet.Variables["Name"].Value.
+
+    /// <summary>
+    /// Age and Income are asked at the console; Adult follows from Age, Approved (the goal) from
+    /// Adult and Income.
+    /// </summary>
+    public class LoanRuleSet : RuleSet
+    {
+        public LoanRuleSet(ShellEnvironment environment)
+            : base("Loan", "Loan", environment)
+        {
+            Variables.Add(new InputVariable("Age", "Age: ", environment, "Integer"));
+            Variables.Add(new InputVariable("Income", "Income: ", environment, "Real"));
+            Variables.Add(new PlainVariable("Adult", environment, "Boolean"));
+            Variables.Add(new PlainVariable("Approved", environment, "Boolean"));
+            Rules.Add(new AdultRule(environment));
+            Rules.Add(new ApprovalRule(environment));
+            Goals.Add("Approved");
+        }
+    }
+
+    /// <summary>
+    /// Same rules, but the inputs are known constants: no console is needed.
+    /// </summary>
+    public sealed class KnownLoanRuleSet : RuleSet
+    {
+        public KnownLoanRuleSet(ShellEnvironment environment)
+            : base("KnownLoan", "KnownLoan", environment)
+        {
+            Variables.Add(new ConstantVariable("Age", environment, "Integer", 30L));
+            Variables.Add(new ConstantVariable("Income", environment, "Real", 2500.0));
+            Variables.Add(new PlainVariable("Adult", environment, "Boolean"));
+            Variables.Add(new PlainVariable("Approved", environment, "Boolean"));
+            Rules.Add(new AdultRule(environment));
+            Rules.Add(new ApprovalRule(environment));
+            Goals.Add("Approved");
+        }
+    }
+
+    /// <summary>
+    /// The goal Approved is set by no rule, so it can't be reached.
+    /// </summary>
+    public sealed class UnreachableRuleSet : RuleSet
+    {
+        public UnreachableRuleSet(ShellEnvironment environment)
+            : base("Unreachable", "Unreachable", environment)
+        {
+            Variables.Add(new ConstantVariable("Age", environment, "Integer", 30L));
+            Variables.Add(new PlainVariable("Adult", environment, "Boolean"));
+            Variables.Add(new PlainVariable("Approved", environment, "Boolean"));
+            Rules.Add(new AdultRule(environment));
+            Goals.Add("Approved");
+        }
+    }
+
+    public sealed class InputVariable : Variable
+    {
+        public InputVariable(string name, string prompt, ShellEnvironment environment, string type)
+            : base(name, prompt, environment, type)
+        {
+        }
+
+        protected override void findStatement()
+        {
+            base.CheckMethodAccess();InputThis();
+        }
+    }
+
+    public sealed class ConstantVariable : Variable
+    {
+        private readonly VariableValue constant;
+
+        public ConstantVariable(string name, ShellEnvironment environment, string type, object constant)
+            : base(name, name, environment, type)
+        {
+            this.constant = VariableValue.Create(environment.VariableTypes[type], constant, environment.FullPrecisionFactor);
+        }
+
+        protected override void findStatement()
+        {
+            base.CheckMethodAccess();Value = constant;
+        }
+    }
+
+    public sealed class PlainVariable : Variable
+    {
+        public PlainVariable(string name, ShellEnvironment environment, string type)
+            : base(name, name, environment, type)
+        {
+        }
+    }
+
+    public sealed class AdultRule : Rule
+    {
+        public AdultRule(ShellEnvironment environment)
+            : base("AdultRule", "AdultRule", environment, new[] { "Age" }, new[] { "Adult" }, new[] { "Adult" })
+        {
+        }
+
+        protected override VariableValue ifStatement()
+        {
+            base.CheckMethodAccess();return (global::Ralsavel.Shell.VariableValue)(RuleSet.Variables["Age"].Value >= 18L);
+        }
+
+        protected override void thenStatement()
+        {
+            base.CheckMethodAccess();RuleSet.Variables["Adult"].Value = true;
+        }
+
+        protected override void elseStatement()
+        {
+            base.CheckMethodAccess();RuleSet.Variables["Adult"].Value = false;
+        }
+    }
+
+    public sealed class ApprovalRule : Rule
+    {
+        public ApprovalRule(ShellEnvironment environment)
+            : base("ApprovalRule", "ApprovalRule", environment, new[] { "Adult", "Income" }, new[] { "Approved" }, new[] { "Approved" })
+        {
+        }
+
+        protected override VariableValue ifStatement()
+        {
+            base.CheckMethodAccess();return (global::Ralsavel.Shell.VariableValue)(RuleSet.Variables["Adult"].Value && RuleSet.Variables["Income"].Value >= 1000.0);
+        }
+
+        protected override void thenStatement()
+        {
+            base.CheckMethodAccess();RuleSet.Variables["Approved"].Value = true;
+        }
+
+        protected override void elseStatement()
+        {
+            base.CheckMethodAccess();RuleSet.Variables["Approved"].Value = false;
+        }
+    }
+}

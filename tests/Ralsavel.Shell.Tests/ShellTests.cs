@@ -1,0 +1,179 @@
+using System;
+using System.IO;
+using System.Linq;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using Ralsavel.Shell.Console;
+using Ralsavel.Shell.Inference;
+using Ralsavel.Shell.Manager;
+using Ralsavel.Shell.Strategics.Custom;
+
+namespace Ralsavel.Shell.Tests
+{
+    [TestClass]
+    public class ShellTests
+    {
+        private static ShellEnvironment createEnvironment(string input, StringWriter output = null)
+        {
+            var console = new ShellConsole(new StringReader(input), output ?? new StringWriter(), new StringWriter(),
+                ConsoleDisposeFlags.None);
+            return new ShellEnvironment(console, VariableTypeCollection.CreateDefaultTypeCollection(), null,
+                ConfidenceFactor.DefaultFullPrecisionFactor);
+        }
+
+        [TestMethod]
+        public void InferenceReachesGoalFromConsoleInput()
+        {
+            using (var environment = createEnvironment("30\n2500\n"))
+            {
+                environment.SelectRuleSet<LoanRuleSet>();
+
+                Assert.IsTrue(new ForwardChainingUnit(environment).ProcessInference());
+                Assert.IsTrue(environment.RuleSet.IsSuccess);
+                Assert.IsTrue((bool)environment.RuleSet.Variables["Approved"].Value);
+            }
+        }
+
+        [TestMethod]
+        public void InferenceTakesElseBranchForMinor()
+        {
+            using (var environment = createEnvironment("15\n2500\n"))
+            {
+                environment.SelectRuleSet<LoanRuleSet>();
+
+                Assert.IsTrue(new ForwardChainingUnit(environment).ProcessInference());
+                Assert.IsFalse((bool)environment.RuleSet.Variables["Adult"].Value);
+                Assert.IsFalse((bool)environment.RuleSet.Variables["Approved"].Value);
+            }
+        }
+
+        [TestMethod]
+        public void InferenceFailsWhenGoalCannotBeReached()
+        {
+            using (var environment = createEnvironment(""))
+            {
+                environment.SelectRuleSet<UnreachableRuleSet>();
+
+                Assert.IsFalse(new ForwardChainingUnit(environment).ProcessInference());
+                Assert.IsFalse(environment.RuleSet.IsSuccess);
+                Assert.IsFalse(environment.RuleSet.Variables["Approved"].Value.IsKnown());
+                // The adult rule still fired before the dead end was found.
+                Assert.IsTrue(environment.History.OfType<History.HistoryErrorItem>()
+                    .Any(item => item.MessageType == History.HistoryErrorType.DeadEnd));
+            }
+        }
+
+        [TestMethod]
+        public void InferenceWithoutRuleSetThrows()
+        {
+            using (var environment = createEnvironment(""))
+            {
+                var exception = Assert.ThrowsException<RalsavelShellException>(
+                    () => new ForwardChainingUnit(environment).ProcessInference());
+                Assert.AreEqual("RuleSetNotSelected", exception.ExceptionType);
+            }
+        }
+
+        [TestMethod]
+        public void ConsoleInputAsksAgainForUnparsableValue()
+        {
+            var output = new StringWriter();
+            using (var environment = createEnvironment("abc\n42\n", output))
+            {
+                environment.SelectRuleSet<LoanRuleSet>();
+
+                VariableValue value = environment.Input("Integer", "N: ");
+
+                Assert.AreEqual(42L, (long)value);
+                Assert.AreEqual(2, output.ToString().Split(new[] { "N: " }, StringSplitOptions.None).Length - 1);
+            }
+        }
+
+        [TestMethod]
+        public void RollbackOfStepRestoresVariable()
+        {
+            using (var environment = createEnvironment(""))
+            {
+                environment.SelectRuleSet<LoanRuleSet>();
+                environment.Steps.Add(new Step(environment, StepType.Inference, "test", 1));
+                var age = environment.RuleSet.Variables["Age"];
+
+                age.Value = 30L;
+                Assert.IsTrue(age.Value.IsKnown());
+
+                environment.Steps.RollbackLast();
+
+                Assert.IsFalse(age.Value.IsKnown());
+                Assert.AreEqual(0, environment.Steps.Count);
+            }
+        }
+
+        [TestMethod]
+        public void RollbackOfMoreTransactionsThanRecordedThrows()
+        {
+            using (var environment = createEnvironment(""))
+            {
+                environment.SelectRuleSet<LoanRuleSet>();
+                var step = new Step(environment, StepType.Inference, "test", 1);
+                environment.Steps.Add(step);
+                environment.RuleSet.Variables["Age"].Value = 30L;
+
+                Assert.ThrowsException<ArgumentException>(() => step.Transactions.Rollback(2));
+                Assert.IsTrue(environment.RuleSet.Variables["Age"].Value.IsKnown());
+            }
+        }
+
+        [TestMethod]
+        public void ValueOfWrongTypeIsRefused()
+        {
+            using (var environment = createEnvironment(""))
+            {
+                environment.SelectRuleSet<LoanRuleSet>();
+                environment.Steps.Add(new Step(environment, StepType.Inference, "test", 1));
+
+                Assert.ThrowsException<RalsavelShellException>(
+                    () => environment.RuleSet.Variables["Age"].Value = "thirty");
+            }
+        }
+
+        [TestMethod]
+        public void ShellManagerProcessesTwoRecords()
+        {
+            using (var manager = new ShellManager())
+            {
+                manager.AddRecord<KnownLoanRuleSet>();
+                manager.AddRecord<UnreachableRuleSet>();
+
+                var result = manager.ProcessAllRecords();
+
+                Assert.AreEqual(2, result.RecordsCount);
+                Assert.IsTrue(manager.Records[0].InferenceResult);
+                Assert.IsFalse(manager.Records[1].InferenceResult);
+            }
+        }
+
+        [TestMethod]
+        public void SpecificityStrategyPutsMoreSpecificRuleFirst()
+        {
+            using (var environment = createEnvironment(""))
+            {
+                environment.SelectRuleSet<LoanRuleSet>();
+                var ruleSet = environment.RuleSet;
+                var set = new ConflictingSet(ruleSet.Rules);
+
+                set.ApplyStrategy(new SpecificityConflictStrategy(ruleSet));
+
+                CollectionAssert.AreEqual(new[] { "ApprovalRule", "AdultRule" },
+                    set.Rules.Select(rule => rule.Name).ToArray());
+            }
+        }
+
+        [TestMethod]
+        public void SelectingUnknownRuleSetTypeThrows()
+        {
+            using (var environment = createEnvironment(""))
+            {
+                Assert.ThrowsException<ArgumentException>(() => environment.SelectRuleSet(typeof(string)));
+            }
+        }
+    }
+}
