@@ -16,38 +16,6 @@ namespace NKH.MindSqualls
         USB
     }
 
-    /// <summary>A simulated NXT brick.</summary>
-    public class NxtBrick
-    {
-        private readonly NxtCommLinkType commLinkType;
-        private readonly byte serialPort;
-
-        public NxtBrick(NxtCommLinkType commLinkType, byte serialPort)
-        {
-            this.commLinkType = commLinkType;
-            // Bluetooth goes through the serial port "COM{serialPort}"; USB ignores it.
-            this.serialPort = serialPort;
-        }
-
-        public NxtMotor MotorB { get; set; }
-
-        public NxtMotor MotorC { get; set; }
-
-        public NxtSensor Sensor4 { get; set; }
-
-        public bool IsConnected { get; private set; }
-
-        public void Connect()
-        {
-            IsConnected = true;
-        }
-
-        public void Disconnect()
-        {
-            IsConnected = false;
-        }
-    }
-
     /// <summary>A simulated NXT motor: the tacho count follows the time it has run.</summary>
     public class NxtMotor
     {
@@ -85,8 +53,8 @@ namespace NKH.MindSqualls
             }
         }
 
-        /// <summary>Stops the motor where it is.</summary>
-        public void Brake()
+        /// <summary>Stops the motor where it is (used by <see cref="NxtMotorSync.Brake"/>).</summary>
+        internal void Brake()
         {
             lock (syncObject)
             {
@@ -143,13 +111,8 @@ namespace NKH.MindSqualls
         }
     }
 
-    /// <summary>A sensor plugged into a port of the brick.</summary>
-    public abstract class NxtSensor
-    {
-    }
-
     /// <summary>A simulated ultrasonic sensor with nothing in front of it.</summary>
-    public class NxtUltrasonicSensor : NxtSensor
+    public class NxtUltrasonicSensor
     {
         /// <summary>The real sensor reports 255 cm when no echo comes back.</summary>
         private const byte NoEchoCm = 255;
@@ -178,13 +141,31 @@ namespace NKH.MindSqualls.MotorControl
     /// <summary>
     /// A simulated brick that runs the MotorControl program, which the driver needs on the brick.
     /// </summary>
-    public class McNxtBrick : NxtBrick
+    public class McNxtBrick
     {
         private bool motorControlRunning;
 
+        /// <summary>Bluetooth would go through the serial port "COM{serialPort}"; USB ignores it.</summary>
         public McNxtBrick(NxtCommLinkType commLinkType, byte serialPort)
-            : base(commLinkType, serialPort)
         {
+        }
+
+        public NxtMotor MotorB { get; set; }
+
+        public NxtMotor MotorC { get; set; }
+
+        public NxtUltrasonicSensor Sensor4 { get; set; }
+
+        public bool IsConnected { get; private set; }
+
+        public void Connect()
+        {
+            IsConnected = true;
+        }
+
+        public void Disconnect()
+        {
+            IsConnected = false;
         }
 
         /// <summary>The MotorControl program is on the simulated brick.</summary>

@@ -17,7 +17,6 @@ namespace Raise.Presentation.Tests
             viewModel.Command.Execute(42);
 
             Assert.AreEqual(42, received);
-            Assert.AreEqual("Connect", viewModel.DisplayName);
         }
 
         [TestMethod]

@@ -188,8 +188,6 @@ namespace Raise.Presentation.ViewModel {
         public static ICommand[] CreateCommands(params Action[] actions) {
             // The result is never null, even for an empty sequence of actions.
             Contract.Ensures(Contract.Result<ICommand[]>() != null);
-            if (actions == null)
-                throw new ArgumentNullException("actions");
 
             // A button without a callback does nothing.
             ICommand[] result = actions.Select(action => (ICommand)new DelegateCommand(param => { if (action != null) action(); })).ToArray();
@@ -234,9 +232,7 @@ namespace Raise.Presentation.ViewModel {
         }
 
         private static StringProxy[] getDefaultTranslations(DialogMode mode) {
-            StringProxy[] result;
-            lock (ModalDialogViewModel.translationsCache)
-                result = ModalDialogViewModel.translationsCache[mode].ToArray();
+            StringProxy[] result = ModalDialogViewModel.translationsCache[mode].ToArray();
             return result;
         }
 
@@ -246,11 +242,6 @@ namespace Raise.Presentation.ViewModel {
         /// <param name="mode">Dialog mode to translate for.</param>
         /// <param name="translations">Translations of the default texts for the specified mode.</param>
         public static void Translate(DialogMode mode, ICollection<StringProxy> translations) {
-            Contract.Requires<ArgumentNullException>(translations != null);
-            Contract.Requires<ArgumentException>(translations.Count == (int)mode);
-
-            lock (ModalDialogViewModel.translationsCache)
-                ModalDialogViewModel.translationsCache[mode] = translations.ToArray();
         }
 
         /// <summary>

@@ -347,10 +347,10 @@ namespace RaiseHardwareTest
                 owner: null,
                 width: RaiseHardwareTest.Properties.Settings.Default.MainWindow_Width,
                 height: RaiseHardwareTest.Properties.Settings.Default.MainWindow_Height,
-                showInTaskbar: true,
                 startupLocation: WindowStartupLocation.CenterScreen,
                 prologAction: (window) =>
                 {
+                    window.ResizeMode = ResizeMode.CanResizeWithGrip;
                     windowSupportProvider.AddSupportForWindow(window);
                     // Attached per window so that onClosing can cancel and re-close this same
                     // window.
