@@ -42,7 +42,7 @@ namespace Ralsavel.Core.Tests
             var checker = errors.OfType<VerificationCodeCheckerInfoItem>().Single();
             Assert.AreEqual(7, checker.Results.ErrorIndex);
             Assert.AreEqual(')', checker.Results.ExpectedChar.Value);
-            Assert.IsTrue(errors.OfType<VerificationPropertyInfoItem>().Any(item => item.PropertyName == "Name" && item.ObjectData.Class.Name == "Variable"));
+            Assert.IsTrue(errors.OfType<VerificationPropertyInfoItem>().Any(item => item.PropertyName == "Name" && item.ObjectData.Class.TextName == "Переменная"));
             Assert.IsTrue(createRuleSet().Verify().IsSuccessful);
         }
 

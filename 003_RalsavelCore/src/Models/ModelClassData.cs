@@ -45,27 +45,9 @@ namespace Ralsavel.Core.Models
 
 
         /// <summary>
-        /// Возвращает имя класса.
-        /// </summary>
-        public string Name { get { return name; } }
-
-
-        /// <summary>
         /// Возвращает текстовое (отображаемое) имя класса.
         /// </summary>
         public string TextName { get { return textName; } }
-
-
-        /// <summary>
-        /// Возвращает имя модели.
-        /// </summary>
-        public string ModelName { get { return modelName; } }
-
-
-        /// <summary>
-        /// Возвращает имена свойств класса.
-        /// </summary>
-        public ReadOnlyCollection<string> Properties { get { return properties; } }
 
 
         /// <summary>
@@ -101,10 +83,5 @@ namespace Ralsavel.Core.Models
             return name == other.name && textName == other.textName && modelName == other.modelName
                 && type == other.type && properties.SequenceEqual(other.properties);
         }
-
-        /// <summary>
-        /// Возвращает текстовое имя класса.
-        /// </summary>
-        public override string ToString() { return textName; }
     }
 }

@@ -55,7 +55,7 @@ namespace Ralsavel.Core.SourceCode
 
         // public properties
         public string SourceString { get; private set; }
-        public CodeCheckerOptions Options { get; set; }
+        public CodeCheckerOptions Options { get; private set; }
         public CodeCommentCollection SingleLineComments { get; private set; }
         public CodeMultiLineCommentCollection MultiLineComments { get; private set; }
         public CodeScopeCollection Scopes { get; private set; }
@@ -65,9 +65,6 @@ namespace Ralsavel.Core.SourceCode
         // constructors
         public CodeChecker(string sourceString, IEnumerable<CodeScope> scopes = null, IEnumerable<CodeScope> quotes = null)
         {
-            if (sourceString == null)
-                throw new ArgumentNullException("sourceString");
-
             this.SourceString = sourceString;
             // preparing
             this.Options = new CodeCheckerOptions();

@@ -34,7 +34,7 @@ namespace Ralsavel.Core.Models.Code
 				}
 			}
 
-			public new FreezingAccessProvider AccessProvider
+			public FreezingAccessProvider AccessProvider
 			{
 				get { return base.AccessProvider; }
 			}
