@@ -21,10 +21,15 @@ namespace Ralsavel.Shell
 		private readonly object methodCheckingObject = new object();
 
 		/// <summary>
-		/// Условие продукции уже было вычислено в текущем логическом выводе: повторно продукция
-		/// в конфликтный набор не включается.
+		/// Отметка о выполнении продукции в транзакциях шага вывода: пока шаг не откачен, продукция
+		/// в конфликтный набор повторно не включается.
 		/// </summary>
-		private bool isExecuted;
+		private Transactions.FakeTransaction executionMark;
+
+		private bool isExecuted
+		{
+			get { return !ReferenceEquals(executionMark, null) && !executionMark.IsCommited; }
+		}
 
 		#endregion
 
@@ -190,7 +195,7 @@ namespace Ralsavel.Shell
 		public void InitializationStatement()
 		{
 			CheckKnowledgeExecution();
-			isExecuted = false;
+			executionMark = null;
 			executeStatement(initializationStatement);
 			Environment.History.AddRuleMessage(HistoryRuleType.Initialization, this);
 		}
@@ -207,7 +212,7 @@ namespace Ralsavel.Shell
 		public void Reset()
 		{
 			CheckKnowledgeExecution();
-			isExecuted = false;
+			executionMark = null;
 			IsExecutionCanceled = false;
 			ConditionConfidenceFactor = ConfidenceFactor.Unknown;
 			CurrentConfidenceFactor = ConfidenceFactor.Unknown;
@@ -269,7 +274,9 @@ namespace Ralsavel.Shell
 				rule.ConditionConfidenceFactor, rule.ConfidenceFactor);
 			history.AddRuleMessage(isTrue ? HistoryRuleType.IfSuccess : HistoryRuleType.IfFail, rule);
 
-			rule.isExecuted = true;
+			Step step = rule.Environment.CurrentStep;
+			if (!ReferenceEquals(step, null))
+				step.Transactions.Add(rule.executionMark = new Transactions.FakeTransaction(step.Transactions));
 			RuleExecutionType executionType;
 			if (isTrue)
 			{

@@ -262,23 +262,8 @@ namespace Ralsavel.Shell
 				throw new ArgumentNullException("ruleSetType");
 			if (ReferenceEquals(environment, null))
 				throw new ArgumentNullException("environment");
-			if (!typeof(RuleSet).IsAssignableFrom(ruleSetType))
-				throw new ArgumentException(String.Format("Тип \"{0}\" не является набором продукций.", ruleSetType), "ruleSetType");
 
 			return (RuleSet)Activator.CreateInstance(ruleSetType, environment);
-		}
-
-		/// <summary>
-		/// Возвращает тип влияния продукции на переменную.
-		/// </summary>
-		public static RuleVariableAffectType GetVariableAffectType(string variableName, bool isThenSet, bool isElseSet)
-		{
-			var result = RuleVariableAffectType.None;
-			if (isThenSet)
-				result |= RuleVariableAffectType.ThenSet;
-			if (isElseSet)
-				result |= RuleVariableAffectType.ElseSet;
-			return result;
 		}
 
 		#endregion

@@ -31,10 +31,6 @@ namespace Ralsavel.Shell
         }
 
         /// <summary>
-        /// Params overload forwards through the cast so it reaches the sequence constructor instead
-        /// of calling itself.
-        /// </summary>
-        /// <summary>
         /// Режимы набора в виде коллекции только для чтения.
         /// </summary>
         public System.Collections.ObjectModel.ReadOnlyCollection<string> Modes
@@ -47,6 +43,10 @@ namespace Ralsavel.Shell
         /// </summary>
         public bool AotoCheckKnowledgeExecution { get; set; }
 
+        /// <summary>
+        /// Params overload forwards through the cast so it reaches the sequence constructor instead
+        /// of calling itself.
+        /// </summary>
         public ShellExecutionMode(params string[] items)
             : this((IEnumerable<string>)items)
         { 

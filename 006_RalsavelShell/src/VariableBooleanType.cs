@@ -36,8 +36,7 @@ namespace Ralsavel.Shell
 		}
 
 		/// <summary>
-		/// Accepts the .NET spellings (true/false, any case) and the words "да"/"нет". Failure
-		/// gives null.
+		/// Accepts the .NET spellings (true/false, any case). Failure gives null.
 		/// </summary>
 		protected override object parse(string value)
 		{
@@ -45,15 +44,7 @@ namespace Ralsavel.Shell
 			if (bool.TryParse(value, out result))
 				return result;
 
-			switch (value.Trim().ToLowerInvariant())
-			{
-				case "да":
-					return true;
-				case "нет":
-					return false;
-				default:
-					return null;
-			}
+			return null;
 		}
 
 		protected override object andOperation(object obj1, object obj2, ref string resultingType)

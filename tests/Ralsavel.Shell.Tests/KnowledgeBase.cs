@@ -58,6 +58,26 @@ namespace Ralsavel.Shell.Tests
         }
     }
 
+    /// <summary>
+    /// FirstCodeRule and SecondCodeRule both set Code from Start, SecondCodeRule only while Code is
+    /// unknown; the goal Done follows from Code 2 alone. Taken in declaration order, FirstCodeRule
+    /// leads into a dead end, and the run must roll back to try SecondCodeRule.
+    /// </summary>
+    public sealed class BacktrackRuleSet : RuleSet
+    {
+        public BacktrackRuleSet(ShellEnvironment environment)
+            : base("Backtrack", "Backtrack", environment)
+        {
+            Variables.Add(new ConstantVariable("Start", environment, "Integer", 1L));
+            Variables.Add(new PlainVariable("Code", environment, "Integer"));
+            Variables.Add(new PlainVariable("Done", environment, "Boolean"));
+            Rules.Add(new FirstCodeRule(environment));
+            Rules.Add(new SecondCodeRule(environment));
+            Rules.Add(new DoneRule(environment));
+            Goals.Add("Done");
+        }
+    }
+
     public sealed class InputVariable : Variable
     {
         public InputVariable(string name, string prompt, ShellEnvironment environment, string type)
@@ -138,6 +158,55 @@ namespace Ralsavel.Shell.Tests
         protected override void elseStatement()
         {
             base.CheckMethodAccess();RuleSet.Variables["Approved"].Value = false;
+        }
+    }
+
+    public sealed class FirstCodeRule : Rule
+    {
+        public FirstCodeRule(ShellEnvironment environment)
+            : base("FirstCodeRule", "FirstCodeRule", environment, new[] { "Start" }, new[] { "Code" })
+        {
+        }
+
+        protected override void thenStatement()
+        {
+            base.CheckMethodAccess();RuleSet.Variables["Code"].Value = 1L;
+        }
+    }
+
+    public sealed class SecondCodeRule : Rule
+    {
+        public SecondCodeRule(ShellEnvironment environment)
+            : base("SecondCodeRule", "SecondCodeRule", environment, new[] { "Start" }, new[] { "Code" })
+        {
+        }
+
+        protected override bool predicateStatement()
+        {
+            base.CheckMethodAccess();return (global::System.Boolean)((global::Ralsavel.Shell.VariableValue)(!RuleSet.Variables["Code"].Value.IsKnown()));
+        }
+
+        protected override void thenStatement()
+        {
+            base.CheckMethodAccess();RuleSet.Variables["Code"].Value = 2L;
+        }
+    }
+
+    public sealed class DoneRule : Rule
+    {
+        public DoneRule(ShellEnvironment environment)
+            : base("DoneRule", "DoneRule", environment, new[] { "Code" }, new[] { "Done" })
+        {
+        }
+
+        protected override VariableValue ifStatement()
+        {
+            base.CheckMethodAccess();return (global::Ralsavel.Shell.VariableValue)(RuleSet.Variables["Code"].Value == 2L);
+        }
+
+        protected override void thenStatement()
+        {
+            base.CheckMethodAccess();RuleSet.Variables["Done"].Value = true;
         }
     }
 }

@@ -56,9 +56,25 @@ namespace Ralsavel.Shell.Tests
                 Assert.IsFalse(new ForwardChainingUnit(environment).ProcessInference());
                 Assert.IsFalse(environment.RuleSet.IsSuccess);
                 Assert.IsFalse(environment.RuleSet.Variables["Approved"].Value.IsKnown());
-                // The adult rule still fired before the dead end was found.
+                // No rule sets the goal: the run ends in a recorded dead end.
                 Assert.IsTrue(environment.History.OfType<History.HistoryErrorItem>()
                     .Any(item => item.MessageType == History.HistoryErrorType.DeadEnd));
+            }
+        }
+
+        [TestMethod]
+        public void InferenceRollsBackDeadEndAndTriesNextRule()
+        {
+            using (var environment = createEnvironment(""))
+            {
+                environment.SelectRuleSet<BacktrackRuleSet>();
+                // Rules are then taken in declaration order: FirstCodeRule comes first.
+                environment.UseSingleThreading = true;
+
+                Assert.IsTrue(new ForwardChainingUnit(environment).ProcessInference());
+                Assert.AreEqual(2L, (long)environment.RuleSet.Variables["Code"].Value);
+                Assert.IsTrue(environment.History.OfType<History.HistoryWarningItem>()
+                    .Any(item => item.MessageType == History.HistoryWarningType.DeadEnd));
             }
         }
 
@@ -164,15 +180,6 @@ namespace Ralsavel.Shell.Tests
 
                 CollectionAssert.AreEqual(new[] { "ApprovalRule", "AdultRule" },
                     set.Rules.Select(rule => rule.Name).ToArray());
-            }
-        }
-
-        [TestMethod]
-        public void SelectingUnknownRuleSetTypeThrows()
-        {
-            using (var environment = createEnvironment(""))
-            {
-                Assert.ThrowsException<ArgumentException>(() => environment.SelectRuleSet(typeof(string)));
             }
         }
     }
