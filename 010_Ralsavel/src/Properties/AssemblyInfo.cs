@@ -1,5 +1,5 @@
 using System.Reflection;
 
 // A .vrs file stores the library version and loads only under the same version
-// (VersionControl.Verify), so the version is fixed here.
-[assembly: AssemblyVersion("1.0.0.0")]
+// (VersionControl.Verify), so the version is fixed here, at the release Core carries.
+[assembly: AssemblyVersion("0.7.4.0")]
