@@ -21,6 +21,14 @@ namespace Ralsavel.Shell
 		/// </summary>
 		private readonly object methodCheckingObject = new object();
 
+		/// <summary>
+		/// Отметка о выполнении выражения поиска в транзакциях шага вывода: откат шага возвращает
+		/// переменную к поиску, как и ее найденное значение.
+		/// </summary>
+		private Transactions.FakeTransaction findMark;
+
+		private bool findStatementExecuted;
+
 		#endregion
 
 		#region Statements
@@ -100,7 +108,11 @@ namespace Ralsavel.Shell
 
 		public VariableType VariableType { get; private set; }
 
-		public bool FindStatementExecuted { get; private set; }
+		public bool FindStatementExecuted
+		{
+			get { return findStatementExecuted && (ReferenceEquals(findMark, null) || !findMark.IsCommited); }
+			private set { findStatementExecuted = value; findMark = null; }
+		}
 
 		public VariableFindMode FindMode { get; set; }
 
@@ -156,6 +168,9 @@ namespace Ralsavel.Shell
 				return;
 
 			FindStatementExecuted = true;
+			Step step = Environment.CurrentStep;
+			if (!ReferenceEquals(step, null))
+				step.Transactions.Add(findMark = new Transactions.FakeTransaction(step.Transactions));
 			executeStatement(findStatement);
 			Environment.History.AddVariableMessage(
 				Value.IsKnown() ? HistoryVariableType.FindExecuted : HistoryVariableType.FindFailed, this);

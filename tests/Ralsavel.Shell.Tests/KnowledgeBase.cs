@@ -60,8 +60,9 @@ namespace Ralsavel.Shell.Tests
 
     /// <summary>
     /// FirstCodeRule and SecondCodeRule both set Code from Start, SecondCodeRule only while Code is
-    /// unknown; the goal Done follows from Code 2 alone. Taken in declaration order, FirstCodeRule
-    /// leads into a dead end, and the run must roll back to try SecondCodeRule.
+    /// unknown; the goal Done follows from Start and Code 2 alone. Taken in declaration order,
+    /// FirstCodeRule leads into a dead end, and the run must roll back its step (Start found in it
+    /// too) to try SecondCodeRule.
     /// </summary>
     public sealed class BacktrackRuleSet : RuleSet
     {
@@ -93,17 +94,22 @@ namespace Ralsavel.Shell.Tests
 
     public sealed class ConstantVariable : Variable
     {
-        private readonly VariableValue constant;
+        private readonly string type;
 
+        private readonly object constant;
+
+        // The value is made when found: the global contexts it needs are set only while knowledge
+        // code runs, not while the rule set is built.
         public ConstantVariable(string name, ShellEnvironment environment, string type, object constant)
             : base(name, name, environment, type)
         {
-            this.constant = VariableValue.Create(environment.VariableTypes[type], constant, environment.FullPrecisionFactor);
+            this.type = type;
+            this.constant = constant;
         }
 
         protected override void findStatement()
         {
-            base.CheckMethodAccess();Value = constant;
+            base.CheckMethodAccess();Value = VariableValue.Create(Environment.VariableTypes[type], constant, Environment.FullPrecisionFactor);
         }
     }
 
@@ -195,13 +201,13 @@ namespace Ralsavel.Shell.Tests
     public sealed class DoneRule : Rule
     {
         public DoneRule(ShellEnvironment environment)
-            : base("DoneRule", "DoneRule", environment, new[] { "Code" }, new[] { "Done" })
+            : base("DoneRule", "DoneRule", environment, new[] { "Code", "Start" }, new[] { "Done" })
         {
         }
 
-        protected override VariableValue ifStatement()
+        protected override bool predicateStatement()
         {
-            base.CheckMethodAccess();return (global::Ralsavel.Shell.VariableValue)(RuleSet.Variables["Code"].Value == 2L);
+            base.CheckMethodAccess();return RuleSet.Variables["Code"].Value.IsKnown() && (global::System.Boolean)(RuleSet.Variables["Code"].Value == 2L);
         }
 
         protected override void thenStatement()

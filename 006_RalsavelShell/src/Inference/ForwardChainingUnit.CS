@@ -459,7 +459,7 @@ namespace Ralsavel.Shell.Inference
                                 success = false;
                             }
                             if (inferenceSteps.Count == 0 || 
-                                inferenceSteps.Count == 1 && closedCycle)
+                                inferenceSteps.Count == 1 && closedCycle && !object.ReferenceEquals(prevInferenceStep, null))
                             {
                                 // Количество шагов равно 0 — значит, все ветки решения перебраны
                                 //   и не было найдено успешных решений. Выводим об этом
@@ -485,6 +485,14 @@ namespace Ralsavel.Shell.Inference
                                     continue;
                                 }
                                 
+                                // Новый шаг, на котором не сработала ни одна продукция, своего шага вывода
+                                //   в стеке inferenceSteps не имеет: снимаем его, и откат начинается с шага перед ним.
+                                if (closedCycle && object.ReferenceEquals(prevInferenceStep, null))
+                                {
+                                    stepStack.RollbackLast();
+                                    closedCycle = false;
+                                }
+
                                 // Вычисляем количество продукций, которое нужно удалить из списка
                                 //   примененных продукций, при условии, что последний шаг произведен
                                 //   успешно.
