@@ -10,6 +10,7 @@ using Ralsavel.ObjectModel;
 using Raise.Hardware;
 using Raise.Hardware.Emulation;
 using Raise.Measures;
+using Raise.Presentation.Names;
 using Raise.Presentation.ViewModel;
 using Raise.Presentation.ViewModel.Extensions;
 using Raise.Presentation.ViewModel.Specialized;
@@ -213,6 +214,18 @@ namespace RaiseHardwareTest.Tests
             Assert.IsTrue(window.ModalDialog.IsErrorDialog);
             Assert.AreEqual(Resources.Error_Hardware_Caption, window.ModalDialog.DialogHeader);
             StringAssert.Contains(window.ModalDialog.DialogMessage, error.Message);
+        }
+
+        [TestMethod]
+        public void AboutShowsTheProductVersion()
+        {
+            // ShowAboutDialog builds AboutViewModel with ApplicationHelper.IssueTemplate, which is
+            // IssueNames.BetaTemplate; ApplicationHelper holds WPF images, so ProductVersion's
+            // formatting of its Version (the app assembly's) is taken here.
+            var version = typeof(MainViewModel).Assembly.GetName().Version.ToString();
+            var productVersion = string.Format(Resources.About_Dialog_ProductVersionTemplate, string.Format(IssueNames.BetaTemplate, version));
+
+            StringAssert.Contains(productVersion, version);
         }
 
         private void connect()
