@@ -16,6 +16,8 @@ namespace ShellExample
                 VariableTypeCollection.CreateDefaultTypeCollection(), null, ConfidenceFactor.DefaultFullPrecisionFactor))
             {
                 environment.SelectRuleSet<LoanRuleSet>();
+                // Variables are then asked in declaration order: Age, then Income.
+                environment.UseSingleThreading = true;
                 bool success = new ForwardChainingUnit(environment).ProcessInference();
 
                 var approved = environment.RuleSet.Variables["Approved"].Value;

@@ -26,6 +26,8 @@ namespace Ralsavel.Shell.Tests
             using (var environment = createEnvironment("30\n2500\n"))
             {
                 environment.SelectRuleSet<LoanRuleSet>();
+                // Variables are then asked in declaration order: Age, then Income.
+                environment.UseSingleThreading = true;
 
                 Assert.IsTrue(new ForwardChainingUnit(environment).ProcessInference());
                 Assert.IsTrue(environment.RuleSet.IsSuccess);
@@ -39,6 +41,8 @@ namespace Ralsavel.Shell.Tests
             using (var environment = createEnvironment("15\n2500\n"))
             {
                 environment.SelectRuleSet<LoanRuleSet>();
+                // Variables are then asked in declaration order: Age, then Income.
+                environment.UseSingleThreading = true;
 
                 Assert.IsTrue(new ForwardChainingUnit(environment).ProcessInference());
                 Assert.IsFalse((bool)environment.RuleSet.Variables["Adult"].Value);
