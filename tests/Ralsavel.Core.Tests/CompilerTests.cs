@@ -50,6 +50,28 @@ namespace Ralsavel.Core.Tests
         }
 
         [TestMethod]
+        public void ExtractUsingNamespaces_MovesNestedUsingsToFile()
+        {
+            var program = new CodeClass("Program", codeBlock: new CodeCSharpBlock("using System.Text;\npublic static int A = 1;"));
+            var generator = new CodeGenerator(new[] { new CodeNamespace("Generated", new Ralsavel.Core.SourceCode.Generators.CodeObject[] { program }) });
+
+            generator.ExtractUsingNamespaces(true);
+
+            CollectionAssert.AreEqual(new[] { "System.Text" }, generator.UsingNamespaces.ToArray());
+        }
+
+        [TestMethod]
+        public void GenericClassWithOnlyWhereClause_Compiles()
+        {
+            var generic = new CodeClass("G<T>", CodeAccessModifier.Public, whereDeclarations: new[] { "T : class" });
+            string source = new CodeGenerator(new[] { new CodeNamespace("Generated", new Ralsavel.Core.SourceCode.Generators.CodeObject[] { generic }) }).GenerateCode();
+
+            var results = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new System.CodeDom.Compiler.CompilerParameters(), source);
+
+            Assert.IsFalse(results.Errors.HasErrors, source);
+        }
+
+        [TestMethod]
         public void Definitions_BuildAndParseGlobalNames()
         {
             var unit = ModelRegistry.InferenceUnitRegistry[ModelRegistry.DefaultInferenceUnit];

@@ -94,6 +94,39 @@ namespace Ralsavel.Core.Tests
         }
 
         [TestMethod]
+        public void Rename_KnowledgeIsFoundUnderNewName()
+        {
+            var ruleSet = createRuleSet();
+            var x = ruleSet.Variables["x"];
+
+            x.Rename("z", x.FindReferences(ruleSet));
+
+            Assert.AreSame(x, ruleSet.Variables["z"]);
+            Assert.IsFalse(ruleSet.Variables.Contains("x"));
+            ruleSet.Variables.Add(new Variable("x", "Integer"));
+
+            var knowledgeBase = new KnowledgeBase("Base");
+            knowledgeBase.RuleSets.Add(ruleSet);
+            ruleSet.Rename("Set2", knowledgeBase);
+            Assert.AreSame(ruleSet, knowledgeBase.RuleSets["Set2"]);
+        }
+
+        [TestMethod]
+        public void FoundReferences_SerializeRoundTrip()
+        {
+            var ruleSet = createRuleSet();
+            var references = ruleSet.Variables["x"].FindReferences(ruleSet);
+            var stream = new MemoryStream();
+
+            references.Serialize(stream);
+            stream.Position = 0;
+            var loaded = KnowledgeReferencesFound.Deserialize(stream, references.GetModelData());
+
+            Assert.AreEqual("x", loaded.KnowledgeName);
+            Assert.AreSame(ruleSet, loaded.RuleSet);
+        }
+
+        [TestMethod]
         public void RenameAndRemove_ErrorPaths()
         {
             var ruleSet = createRuleSet();

@@ -9,5 +9,6 @@ namespace Ralsavel.Core.Models.Code
     public interface IKnowledgeCollection<out T> : IEnumerable<T> where T : Knowledge
     {
         bool Remove(Knowledge item);
+        void ChangeName(Knowledge item, string newName);
     }
 }

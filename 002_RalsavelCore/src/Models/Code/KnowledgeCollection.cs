@@ -60,6 +60,11 @@ namespace Ralsavel.Core.Models.Code
 		bool IKnowledgeCollection<T>.Remove(Knowledge item) { return Remove((T)item); }
 
 		/// <summary>
+		/// Переключает ключ элемента <paramref name="item"/> на имя <paramref name="newName"/>; вызывается до смены имени.
+		/// </summary>
+		public void ChangeName(Knowledge item, string newName) { ChangeItemKey((T)item, newName); }
+
+		/// <summary>
 		/// В производном классе, извлекает ключ из указанного элемента.
 		/// </summary>
 		/// <param name="item">Элемент, из которого нужно извлечь ключ.</param>

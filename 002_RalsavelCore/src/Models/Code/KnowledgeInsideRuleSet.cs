@@ -221,6 +221,7 @@ namespace Ralsavel.Core.Models.Code
             // Переименовываем знания и ссылки на них
             foundReferences.Rename(newName);
             // Изменяем имя текущего знания
+            collection.ChangeName(this, newName);
             Name = newName;
         }
 

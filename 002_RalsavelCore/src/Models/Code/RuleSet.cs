@@ -646,6 +646,7 @@ namespace Ralsavel.Core.Models.Code
 				string.Format("База знаний уже содержит набор продукций, имеющий устанавливаемое имя \"{0}\".", newName)
 			);
 
+			knowledgeBase.RuleSets.ChangeName(this, newName);
 			Name = newName;
 		}
 

@@ -233,14 +233,13 @@ namespace Ralsavel.Core.SourceCode.Generators
 			bool hasWheres = WhereDeclarations.Count > 0;
 
 			// For example base "B", interface "I" and one where clause give " : B, I" followed by
-			// the where output; with only where clauses, " :" is written without a type list.
+			// the where output; with only where clauses, no " :" is written.
 			if (hasBaseClass || hasInterfaces || hasWheres)
 			{
 
-				builder.Append(" :");
 				if (hasBaseClass || hasInterfaces)
 				{
-					builder.Append(" ");
+					builder.Append(" : ");
 					bool isFirst = true;
 					if (hasBaseClass)
 					{
@@ -285,7 +284,7 @@ namespace Ralsavel.Core.SourceCode.Generators
 		{
 			blocks.Add(CodeBlock);
 			Objects.GetCodeBlocks(blocks);
-			GetCodeBlocks(blocks);
+			base.getCodeBlocks(blocks);
 		}
 
 		public void ExtractConstDirectives()

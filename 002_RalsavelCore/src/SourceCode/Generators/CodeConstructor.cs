@@ -139,7 +139,7 @@ namespace Ralsavel.Core.SourceCode.Generators
 			// base-class blocks.
 			blocks.Add(CodeBlock);
 			Arguments.GetCodeBlocks(blocks);
-			GetCodeBlocks(blocks);
+			base.getCodeBlocks(blocks);
 		}
 
 		#endregion

@@ -66,7 +66,7 @@ namespace Ralsavel.Core.SourceCode.Generators
 			// Argument blocks are gathered before the member's own blocks; the order of the result
 			// follows this call order.
 			Arguments.GetCodeBlocks(blocks);
-			this.GetCodeBlocks(blocks);
+			base.getCodeBlocks(blocks);
 		}
 
 		/// <summary>

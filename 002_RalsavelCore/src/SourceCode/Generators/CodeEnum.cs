@@ -90,7 +90,7 @@ namespace Ralsavel.Core.SourceCode.Generators
 			// Item blocks are collected first and the base blocks second, so callers see them in
 			// that order.
 			Values.GetCodeBlocks(blocks);
-			GetCodeBlocks(blocks);
+			base.getCodeBlocks(blocks);
 		}
 	}
 }

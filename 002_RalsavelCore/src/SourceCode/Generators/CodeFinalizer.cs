@@ -75,7 +75,7 @@ namespace Ralsavel.Core.SourceCode.Generators
 			// CodeBlock is never null for a finalizer because of the constructor fallback, so
 			// unlike CodePropertyBlock this adds no null entry.
 			blocks.Add(CodeBlock);
-			GetCodeBlocks(blocks);
+			base.getCodeBlocks(blocks);
 		}
 
 		#region IHasLinkedObject Members

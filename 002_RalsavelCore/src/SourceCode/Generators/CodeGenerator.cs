@@ -97,7 +97,7 @@ namespace Ralsavel.Core.SourceCode.Generators
     {
       // Namespace blocks are collected before the generator's own blocks.
       Namespaces.GetCodeBlocks(blocks);
-      this.GetCodeBlocks(blocks);
+      base.getCodeBlocks(blocks);
     }
 
 

@@ -103,7 +103,7 @@ namespace Ralsavel.Core.SourceCode.Generators
 			// Get blocks come first, then set blocks, then the indexer's own blocks.
 			GetBlock.GetCodeBlocks(blocks);
 			SetBlock.GetCodeBlocks(blocks);
-			this.GetCodeBlocks(blocks);
+			base.getCodeBlocks(blocks);
 		}
 	}
 }

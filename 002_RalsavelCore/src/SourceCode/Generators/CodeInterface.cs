@@ -80,7 +80,7 @@ namespace Ralsavel.Core.SourceCode.Generators
 			// Member blocks are collected before this interface's own blocks, so the order of the
 			// blocks follows the nesting.
 			Objects.GetCodeBlocks(blocks);
-			GetCodeBlocks(blocks);
+			base.getCodeBlocks(blocks);
 		}
 	}
 }

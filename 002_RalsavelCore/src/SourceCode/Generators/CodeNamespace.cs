@@ -54,7 +54,7 @@ namespace Ralsavel.Core.SourceCode.Generators
 		{
 			blocks.Add(CodeBlock);
 			Objects.GetCodeBlocks(blocks);
-			GetCodeBlocks(blocks);
+			base.getCodeBlocks(blocks);
 		}
 
 		/// <summary>

@@ -70,7 +70,7 @@ namespace Ralsavel.Core.SourceCode.Generators
 		{
 			// The operator's own block comes before blocks collected by the base class.
 			blocks.Add(CodeBlock);
-			GetCodeBlocks(blocks);
+			base.getCodeBlocks(blocks);
 		}
 
 	}

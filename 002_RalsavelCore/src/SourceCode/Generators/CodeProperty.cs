@@ -117,7 +117,7 @@ namespace Ralsavel.Core.SourceCode.Generators
             this.GetBlock.GetCodeBlocks(blocks);
             this.SetBlock.GetCodeBlocks(blocks);
 
-            this.GetCodeBlocks(blocks);
+            base.getCodeBlocks(blocks);
         }
 
         /// <summary>

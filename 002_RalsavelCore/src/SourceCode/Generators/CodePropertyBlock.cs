@@ -66,7 +66,7 @@ namespace Ralsavel.Core.SourceCode.Generators
 			// The block is added even when it is null, so a list collected from several containers
 			// can contain null entries.
 			blocks.Add(CodeBlock);
-			GetCodeBlocks(blocks);
+			base.getCodeBlocks(blocks);
 		}
 
 		/// <summary>

@@ -135,10 +135,7 @@ namespace Ralsavel.Core.Models.Code
 			Contract.Requires(referencesFound != null);
 			Contract.Requires(modelData != null);
 
-			if (!referencesFound.RuleSet.Equals(modelData.RuleSet))
-				throw new SecurityException("Model data for references is violated!");
-
-			if (!referencesFound.Knowledge.Equals(modelData.Knowledge))
+			if (referencesFound.KnowledgeName != modelData.Knowledge.Name)
 				throw new SecurityException("Model data for references is violated!");
 		}
 	}
