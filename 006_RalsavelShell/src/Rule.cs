@@ -22,7 +22,7 @@ namespace Ralsavel.Shell
 
 		/// <summary>
 		/// Отметка о выполнении продукции в транзакциях шага вывода: пока шаг не откачен, продукция
-		/// в конфликтный набор повторно не включается.
+		/// в конфликтный набор повторно не включается, если поиск циклов (CircularityThreshold) не задан.
 		/// </summary>
 		private Transactions.FakeTransaction executionMark;
 
@@ -175,7 +175,7 @@ namespace Ralsavel.Shell
 		public bool PredicateStatement()
 		{
 			CheckKnowledgeExecution();
-			if (isExecuted || ConfidenceFactor <= ConfidenceFactor.Unknown)
+			if (isExecuted && (int)RuleSet.Metadata["CircularityThreshold"] == 0 || ConfidenceFactor <= ConfidenceFactor.Unknown)
 				return false;
 
 			MethodAccessProvider.SetCheckingObject(methodCheckingObject);

@@ -88,20 +88,20 @@ namespace Ralsavel.Shell
             return idMessage + result + this.Description;
         }
         /// <summary>
-        /// Отменяет все транзакции шага.
+        /// Отменяет транзакции шага, кроме первых <paramref name="keptCount"/>.
         /// </summary>
         [KnowledgeExecutionProhibited]
-        public void Rollback()
+        public void Rollback(int keptCount = 0)
         {
             // Rollback is refused while knowledge is executing, as the attribute also marks.
             this.Environment.CheckKnowledgeExecution();
-            // An empty stack writes no history, so rolling back a step without changes leaves no
+            // Nothing to undo writes no history, so rolling back a step without changes leaves no
             // log entries.
-            if (this.Transactions.Count > 0)
+            if (this.Transactions.Count > keptCount)
             {
                 // The history entries bracket the undo, so the log shows its start and its end.
                 Environment.History.AddStep(this, HistoryStepType.Rollbacking);
-                Transactions.Rollback();
+                Transactions.Rollback(this.Transactions.Count - keptCount);
                 Environment.History.AddStep(this, HistoryStepType.Rollbacked);
             }
         }

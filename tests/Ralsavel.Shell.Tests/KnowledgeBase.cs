@@ -61,8 +61,7 @@ namespace Ralsavel.Shell.Tests
     /// <summary>
     /// FirstCodeRule and SecondCodeRule both set Code from Start, SecondCodeRule only while Code is
     /// unknown; the goal Done follows from Start and Code 2 alone. Taken in declaration order,
-    /// FirstCodeRule leads into a dead end, and the run must roll back its step (Start found in it
-    /// too) to try SecondCodeRule.
+    /// FirstCodeRule leads into a dead end, and the run must roll back to try SecondCodeRule.
     /// </summary>
     public sealed class BacktrackRuleSet : RuleSet
     {
@@ -75,6 +74,40 @@ namespace Ralsavel.Shell.Tests
             Rules.Add(new FirstCodeRule(environment));
             Rules.Add(new SecondCodeRule(environment));
             Rules.Add(new DoneRule(environment));
+            Goals.Add("Done");
+        }
+    }
+
+    /// <summary>
+    /// BacktrackRuleSet with Start asked at the console: after FirstCodeRule's dead end,
+    /// SecondCodeRule computes Code from Start, found before the conflicting set was taken.
+    /// </summary>
+    public sealed class InputBacktrackRuleSet : RuleSet
+    {
+        public InputBacktrackRuleSet(ShellEnvironment environment)
+            : base("InputBacktrack", "InputBacktrack", environment)
+        {
+            Variables.Add(new InputVariable("Start", "Start: ", environment, "Integer"));
+            Variables.Add(new PlainVariable("Code", environment, "Integer"));
+            Variables.Add(new PlainVariable("Done", environment, "Boolean"));
+            Rules.Add(new FirstCodeRule(environment));
+            Rules.Add(new SecondCodeRule(environment));
+            Rules.Add(new DoneRule(environment));
+            Goals.Add("Done");
+        }
+    }
+
+    /// <summary>
+    /// ToggleRule flips Flag at every step, and no rule sets the goal Done.
+    /// </summary>
+    public sealed class ToggleRuleSet : RuleSet
+    {
+        public ToggleRuleSet(ShellEnvironment environment)
+            : base("Toggle", "Toggle", environment)
+        {
+            Variables.Add(new ConstantVariable("Flag", environment, "Boolean", false));
+            Variables.Add(new PlainVariable("Done", environment, "Boolean"));
+            Rules.Add(new ToggleRule(environment));
             Goals.Add("Done");
         }
     }
@@ -194,7 +227,7 @@ namespace Ralsavel.Shell.Tests
 
         protected override void thenStatement()
         {
-            base.CheckMethodAccess();RuleSet.Variables["Code"].Value = 2L;
+            base.CheckMethodAccess();RuleSet.Variables["Code"].Value = RuleSet.Variables["Start"].Value + 1L;
         }
     }
 
@@ -213,6 +246,19 @@ namespace Ralsavel.Shell.Tests
         protected override void thenStatement()
         {
             base.CheckMethodAccess();RuleSet.Variables["Done"].Value = true;
+        }
+    }
+
+    public sealed class ToggleRule : Rule
+    {
+        public ToggleRule(ShellEnvironment environment)
+            : base("ToggleRule", "ToggleRule", environment, new[] { "Flag" }, new[] { "Flag" })
+        {
+        }
+
+        protected override void thenStatement()
+        {
+            base.CheckMethodAccess();RuleSet.Variables["Flag"].Value = !RuleSet.Variables["Flag"].Value;
         }
     }
 }

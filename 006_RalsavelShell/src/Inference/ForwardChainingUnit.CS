@@ -517,9 +517,10 @@ namespace Ralsavel.Shell.Inference
                                 //Если найден circularity — откатим конкретную спавненную продукцию
                                 //   (вместе с parent родителем), иначе все спавненые продукции в найденном шаге.
                                 this.ExecutedRules.RemoveLastSteps(closedCycle ? rollbacked - 1 : rollbacked);
-                                stepStack.LastItem.Rollback();
-                                
                                 prevInferenceStep = inferenceSteps.LastItem;
+                                // Шаг этого набора откатывается до получения набора: значения, на которых
+                                //   выбраны оставшиеся продукции набора, остаются известными.
+                                stepStack.LastItem.Rollback(object.ReferenceEquals(stepStack.LastItem, prevInferenceStep.Step) ? prevInferenceStep.TransactionsCount : 0);
                             }
                             break;
                     }

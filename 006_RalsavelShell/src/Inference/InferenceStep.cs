@@ -33,6 +33,11 @@ namespace Ralsavel.Shell.Inference
 		/// </summary>
 		public long StepId { get; private set; }
 
+		/// <summary>
+		/// Возвращает количество транзакций шага на момент получения конфликтного множества
+		/// </summary>
+		public int TransactionsCount { get; private set; }
+
 		private CircularityParameters circularityParameters;
 		/// <summary>
 		/// Возвращает или задает параметры отработки циклических ситуаций
@@ -92,6 +97,7 @@ namespace Ralsavel.Shell.Inference
 			this.FindVariables = new VariableCollection(findVariables, true);
 			this.FindRules = new RuleCollection(findRules, true);
 			this.StepId = stepId;
+			this.TransactionsCount = step.Transactions.Count;
 			// Assigned through the property rather than the field, so the setter's null check also
 			// guards construction.
 			this.CircularityParameters = circularityParameters;
