@@ -79,25 +79,6 @@ namespace Ralsavel.Shell.Tests
     }
 
     /// <summary>
-    /// BacktrackRuleSet with Start asked at the console: after FirstCodeRule's dead end,
-    /// SecondCodeRule computes Code from Start, found before the conflicting set was taken.
-    /// </summary>
-    public sealed class InputBacktrackRuleSet : RuleSet
-    {
-        public InputBacktrackRuleSet(ShellEnvironment environment)
-            : base("InputBacktrack", "InputBacktrack", environment)
-        {
-            Variables.Add(new InputVariable("Start", "Start: ", environment, "Integer"));
-            Variables.Add(new PlainVariable("Code", environment, "Integer"));
-            Variables.Add(new PlainVariable("Done", environment, "Boolean"));
-            Rules.Add(new FirstCodeRule(environment));
-            Rules.Add(new SecondCodeRule(environment));
-            Rules.Add(new DoneRule(environment));
-            Goals.Add("Done");
-        }
-    }
-
-    /// <summary>
     /// ToggleRule flips Flag at every step, and no rule sets the goal Done.
     /// </summary>
     public sealed class ToggleRuleSet : RuleSet

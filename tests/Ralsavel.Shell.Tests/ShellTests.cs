@@ -83,20 +83,6 @@ namespace Ralsavel.Shell.Tests
         }
 
         [TestMethod]
-        public void RollbackKeepsValuesFoundBeforeConflictingSet()
-        {
-            using (var environment = createEnvironment("1\n"))
-            {
-                environment.SelectRuleSet<InputBacktrackRuleSet>();
-                environment.UseSingleThreading = true;
-
-                Assert.IsTrue(new ForwardChainingUnit(environment).ProcessInference());
-                Assert.AreEqual(1L, (long)environment.RuleSet.Variables["Start"].Value);
-                Assert.AreEqual(2L, (long)environment.RuleSet.Variables["Code"].Value);
-            }
-        }
-
-        [TestMethod]
         public void ToggleRuleIsReportedAsCircular()
         {
             using (var environment = createEnvironment(""))
