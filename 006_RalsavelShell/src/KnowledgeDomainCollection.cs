@@ -96,7 +96,8 @@ namespace Ralsavel.Shell
             // and no insert.
             if (!Contains(item))
             {
-                if (!IsInitializing)
+                // Domains declared in the rule set's constructor come before any step.
+                if (!IsInitializing && !ReferenceEquals(Environment.CurrentStep, null))
                 {
                     // The add transaction is recorded before the item is actually inserted.
                     Environment.CurrentStep.Transactions.AddKnowledgeDomainAddTransaction(this, item);

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using Ralsavel.ObjectModel;
 using Ralsavel.Shell.GlobalContext;
 using Ralsavel.Shell.History;
@@ -42,7 +43,9 @@ namespace Ralsavel.Shell
 		{
 			get
 			{
-				return ExecutionMode.Contains(ShellExecutionMode.KnowledgeExecution)
+				// Modes are pushed only under syncRoot (ExecuteInMode), so only the thread holding
+				// it can be the one executing knowledge.
+				return Monitor.IsEntered(syncRoot) && ExecutionMode.Contains(ShellExecutionMode.KnowledgeExecution)
 					? KnowledgeExecuteState.Executing
 					: KnowledgeExecuteState.NonExecutable;
 			}

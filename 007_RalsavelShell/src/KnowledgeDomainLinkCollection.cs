@@ -7,8 +7,8 @@ using Ralsavel.Shared;
 namespace Ralsavel.Shell
 {
   /// <summary>
-  /// Links bound to one environment. An inserted link must name an existing domain, and stored
-  /// items are always bound to this collection.
+  /// Links bound to one environment. An inserted link must name an existing domain and is bound
+  /// to this collection; the links given to the constructor are stored as given.
   /// </summary>
   [KnowledgeExecutionProhibitedCollection]
   public sealed class KnowledgeDomainLinkCollection : ObjectCollection<KnowledgeDomainLink>
@@ -25,11 +25,13 @@ namespace Ralsavel.Shell
         throw new ArgumentNullException("environment");
       }
 
-      // The environment is set before the items go in, since inserting looks the domains up in it.
       this.Environment = environment;
+      // A knowledge's own links go in as given, unchecked: the rule set declaring the domains is
+      // not selected yet. Each is checked when it joins the environment's current domains.
       if (items != null)
       {
-        this.Initialize(() => this.AddRange(items));
+        foreach (KnowledgeDomainLink item in items)
+          this.Items.Add(item);
       }
     }
 

@@ -79,6 +79,57 @@ namespace Ralsavel.Shell.Tests
         }
     }
 
+    /// <summary>
+    /// The four code rules run while the custom trigger CodeUnknown responds, DoneRule once Code
+    /// is known (VariableKnownTrigger); the goal Done follows. In the default mode the triggers
+    /// are checked on other threads while rules' predicates run.
+    /// </summary>
+    public sealed class TriggerRuleSet : RuleSet
+    {
+        public TriggerRuleSet(ShellEnvironment environment)
+            : base("Triggers", "Triggers", environment)
+        {
+            Variables.Add(new ConstantVariable("Start", environment, "Integer", 1L));
+            Variables.Add(new PlainVariable("Code", environment, "Integer"));
+            Variables.Add(new PlainVariable("Done", environment, "Boolean"));
+            CustomTriggers.Add(new CodeUnknownTrigger(environment));
+            for (int i = 1; i <= 4; i++)
+                Rules.Add(new TriggeredCodeRule("CodeRule" + i, environment, new CustomTrigger("CodeUnknown")));
+            Rules.Add(new TriggeredDoneRule(environment, new VariableKnownTrigger("Code")));
+            Goals.Add("Done");
+        }
+    }
+
+    /// <summary>
+    /// Declares the domain Loans; Start and the rule set itself are linked to it, and DoneRule
+    /// runs only while Loans is a current domain.
+    /// </summary>
+    public sealed class DomainRuleSet : RuleSet
+    {
+        public DomainRuleSet(ShellEnvironment environment)
+            : base("Domains", "Domains", environment, null, new KnowledgeDomainLink[] { "Loans" })
+        {
+            KnowledgeDomains.Add("Loans", "Loans");
+            Variables.Add(new ConstantVariable("Start", environment, "Integer", 1L, "Loans"));
+            Variables.Add(new PlainVariable("Done", environment, "Boolean"));
+            Rules.Add(new TriggeredDoneRule(environment, new KnowledgeDomainTrigger("Loans")));
+            Goals.Add("Done");
+        }
+    }
+
+    public sealed class CodeUnknownTrigger : TriggerKnowledge
+    {
+        public CodeUnknownTrigger(ShellEnvironment environment)
+            : base("CodeUnknown", "CodeUnknown", environment)
+        {
+        }
+
+        protected override bool responseStatement()
+        {
+            base.CheckMethodAccess();return !RuleSet.Variables["Code"].Value.IsKnown();
+        }
+    }
+
     public sealed class InputVariable : Variable
     {
         public InputVariable(string name, string prompt, ShellEnvironment environment, string type)
@@ -100,8 +151,8 @@ namespace Ralsavel.Shell.Tests
 
         // The value is made when found: the global contexts it needs are set only while knowledge
         // code runs, not while the rule set is built.
-        public ConstantVariable(string name, ShellEnvironment environment, string type, object constant)
-            : base(name, name, environment, type)
+        public ConstantVariable(string name, ShellEnvironment environment, string type, object constant, string domain = null)
+            : base(name, name, environment, type, knowledgeDomains: domain == null ? null : new KnowledgeDomainLink[] { domain })
         {
             this.type = type;
             this.constant = constant;
@@ -164,6 +215,32 @@ namespace Ralsavel.Shell.Tests
         protected override void elseStatement()
         {
             base.CheckMethodAccess();RuleSet.Variables["Approved"].Value = false;
+        }
+    }
+
+    public sealed class TriggeredCodeRule : Rule
+    {
+        public TriggeredCodeRule(string name, ShellEnvironment environment, ITrigger trigger)
+            : base(name, name, environment, new[] { "Start" }, new[] { "Code" }, trigger: trigger)
+        {
+        }
+
+        protected override void thenStatement()
+        {
+            base.CheckMethodAccess();RuleSet.Variables["Code"].Value = 2L;
+        }
+    }
+
+    public sealed class TriggeredDoneRule : Rule
+    {
+        public TriggeredDoneRule(ShellEnvironment environment, ITrigger trigger)
+            : base("DoneRule", "DoneRule", environment, new[] { "Start" }, new[] { "Done" }, trigger: trigger)
+        {
+        }
+
+        protected override void thenStatement()
+        {
+            base.CheckMethodAccess();RuleSet.Variables["Done"].Value = true;
         }
     }
 

@@ -79,6 +79,31 @@ namespace Ralsavel.Shell.Tests
         }
 
         [TestMethod]
+        public void TriggersGiveSameResultInDefaultMode()
+        {
+            for (int run = 0; run < 10; run++)
+                using (var environment = createEnvironment(""))
+                {
+                    environment.SelectRuleSet<TriggerRuleSet>();
+
+                    Assert.IsTrue(new ForwardChainingUnit(environment).ProcessInference());
+                    Assert.AreEqual(2L, (long)environment.RuleSet.Variables["Code"].Value);
+                }
+        }
+
+        [TestMethod]
+        public void DeclaredDomainTriggerFiresRule()
+        {
+            using (var environment = createEnvironment(""))
+            {
+                environment.SelectRuleSet<DomainRuleSet>();
+
+                Assert.IsTrue(new ForwardChainingUnit(environment).ProcessInference());
+                Assert.IsTrue((bool)environment.RuleSet.Variables["Done"].Value);
+            }
+        }
+
+        [TestMethod]
         public void InferenceWithoutRuleSetThrows()
         {
             using (var environment = createEnvironment(""))
