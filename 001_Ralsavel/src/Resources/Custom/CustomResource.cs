@@ -223,11 +223,11 @@ namespace Ralsavel.Resources.Custom
             }
 
         /// <summary>
-        /// Returns false even for the same reference.
+        /// Returns true only for the same reference.
         /// </summary>
         public override bool Equals(object obj)
             {
-            bool result = false;
+            bool result = ReferenceEquals(this, obj);
             return result;
             }
 
