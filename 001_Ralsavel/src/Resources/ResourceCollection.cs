@@ -411,7 +411,7 @@ namespace Ralsavel.Resources
 		/// Unlike getCollections, a missing segment does not stop the walk. The code asks
 		/// GetInheritedCollection for a match and uses a clone attached under the current
 		/// collection. When no inherited collection exists, TryGetValue has already set collection
-		/// to null, and that null becomes the current collection.
+		/// to null, and the walk stops with that null as the result.
 		/// </summary>
 		private ResourceCollection getCollectionExtend(string id, out string lastName)
 		{
@@ -434,6 +434,8 @@ namespace Ralsavel.Resources
 				}
 
 				c = collection;
+				if (c == null)
+					break;
 			}
 
 			lastName = path.ResourceName;
@@ -1061,8 +1063,8 @@ namespace Ralsavel.Resources
 		/// <summary>
 		/// With valueOnly, identity-like fields are skipped: name, hidden, ignore-hidden and
 		/// ignore-read-only flags, the don't-save flags, providers and parent reference. Read-only,
-		/// inner read-only, CRC flag, parent structure and contents are still compared. Parents are
-		/// compared recursively, so two equal collections also need equal ancestor chains.
+		/// inner read-only, CRC flag, presence of a parent and contents are still compared. Parents are
+		/// not compared recursively, since their contents include the compared collection.
 		/// </summary>
 		internal bool GetEquals(object obj, bool valueOnly)
 		{
@@ -1080,7 +1082,7 @@ namespace Ralsavel.Resources
 				this.useCrcSaveCheckingFlag == collection.useCrcSaveCheckingFlag &&
 				(valueOnly || this.provider == collection.provider) &&
 				(valueOnly || this.behaviour == collection.behaviour) &&
-				((valueOnly || this.parent == collection.parent) && (this.parent == null || this.parent.GetEquals(collection.parent, false))) &&
+				((valueOnly || this.parent == collection.parent) && ((this.parent == null) == (collection.parent == null))) &&
 				this.resources.CompareValues(collection.resources, valueOnly) &&
 				this.collections.CompareValues(collection.collections, valueOnly);
 		}
@@ -2140,13 +2142,14 @@ namespace Ralsavel.Resources
 
 			ResourceCollection collection;
 
-			// An empty collection path resets this collection itself.
+			// An empty collection path looks the name up among this collection's own sub-collections.
 			if (path.IsPathEmpty)
-				collection = this;
+				this.collections.TryGetValue(path.ResourceId, out collection);
 			else
 			{
 				List<ResourceCollection> collections = getCollections(path);
-				collection = collections.Count == 0 ? null : collections[0];
+				if (collections.Count == 0 || collections[0].collections.TryGetValue(path.ResourceId, out collection) == false)
+					collection = null;
 			}
 
 			if (collection == null)
@@ -3051,6 +3054,9 @@ namespace Ralsavel.Resources
 			// Children are disposed before the dictionaries are released. After this, members that
 			// use resources or collections fail, and CheckDisposed turns most of them into
 			// ObjectDisposedException.
+			if (isDisposed)
+				return;
+
 			OnDisposing(EventArgs.Empty);
 
 			foreach (KeyValuePair<Identifier, Resource> item in resources)
