@@ -116,10 +116,10 @@ namespace Ralsavel.Shared.Rules
             Contract.Ensures(Contract.Result<String>() != null);
             Contract.Ensures(Contract.Result<String>().StartsWith(ShellNamespace + Resource.IdPathDelimiter));
             Contract.Ensures(
-                Contract.Result<String>().IndexOf(Resource.IdPathDelimiter) < Contract.Result<String>().LastIndexOf(Resource.IdPathDelimiter));
+                Contract.Result<String>().IndexOf(Resource.IdPathDelimiter) == ShellNamespace.Length);
 
-            // The Ensures check that the delimiter occurs twice fails when no namespaces are
-            // given.
+            // The Ensures check that the first delimiter is the one after the shell namespace,
+            // which also holds when no namespaces are given.
             return ShellNamespace + Resource.IdPathDelimiter + GetItemFullName(name, namespaces);
         }
     }
