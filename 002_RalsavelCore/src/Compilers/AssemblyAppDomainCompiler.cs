@@ -258,9 +258,8 @@ namespace Ralsavel.Core.Compilers
 		/// <returns>Текстовое представление компилятора.</returns>
 		public override string ToString()
 		{
-			// Throws NullReferenceException when no domain is set, because AppDomain.FriendlyName
-			// is read without a check.
-			return string.Format("{0} ({1})", Name, AppDomain.FriendlyName);
+			// When no domain is set, only the name is returned.
+			return AppDomain != null ? string.Format("{0} ({1})", Name, AppDomain.FriendlyName) : Name;
 		}
 
 	}
