@@ -181,7 +181,7 @@ namespace Ralsavel.Core.Compilers
 		public bool Compile(AssemblyCompilationType compilationType = AssemblyCompilationType.Default, bool compileOnlyNew = false)
 		{
 			// With compileOnlyNew, a prior successful compilation is kept and nothing is rebuilt.
-			if (compileOnlyNew && this.CompilationInfo.IsCompiled)
+			if (compileOnlyNew && !this.HasErrors)
 				return true;
 
 			return this.compile(compilationType);
