@@ -83,8 +83,9 @@ namespace Ralsavel.Core.Models.Code
 		{
 			// After a rename, newName appears at most once, even if oldName occurred several times
 			// or newName was already present.
+			bool containedOldName = referencedCollection.Contains(oldName);
 			Remove(oldName);
-			if (!referencedCollection.Contains(newName))
+			if (containedOldName && !referencedCollection.Contains(newName))
 			{
 				referencedCollection.Add(newName);
 			}
