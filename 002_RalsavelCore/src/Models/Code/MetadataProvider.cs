@@ -34,6 +34,14 @@ namespace Ralsavel.Core.Models.Code
         public ObjectCollection<MetadataSetter> Setters { get; private set; }
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="MetadataProvider"/> class.
+        /// </summary>
+        public MetadataProvider()
+        {
+            this.Setters = new ObjectCollection<MetadataSetter>();
+        }
+
+        /// <summary>
         /// Sets the <see cref="System.Object"/> with the specified name.
         /// </summary>
         /// <value>
