@@ -15,6 +15,14 @@ namespace Ralsavel.Core.Models.Code
         public ObjectCollection<ResourceSetter> Setters { get; private set; }
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="ResourceProvider"/> class.
+        /// </summary>
+        public ResourceProvider()
+        {
+            this.Setters = new ObjectCollection<ResourceSetter>();
+        }
+
+        /// <summary>
         /// Sets the <see cref="System.Object"/> with the specified name.
         /// </summary>
         /// <value>
@@ -24,7 +32,7 @@ namespace Ralsavel.Core.Models.Code
         {
             set
             {
-                var setter = new ResourceSetter { Name = name, Type = "type", Value = value };
+                var setter = new ResourceSetter { Name = name, Type = value != null ? value.GetType().FullName : null, Value = value };
                 this.Setters.Add(setter);
             }
         }
