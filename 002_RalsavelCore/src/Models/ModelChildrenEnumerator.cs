@@ -90,7 +90,10 @@ namespace Ralsavel.Core.Models
 			bool hasNext = enumerator.MoveNext();
 			if (hasNext)
 			{
-				return processObj(enumerator.Current);
+				if (processObj(enumerator.Current))
+				{
+					return true;
+				}
 			}
 			else
 			{
