@@ -14,7 +14,7 @@ namespace Ralsavel.Core.Models
 		/// Keys for the serialized fields; the serialization constructor and GetObjectData must use
 		/// the same keys.
 		/// </summary>
-		private const string classNameKey = "ClassName";
+		private const string classNameKey = "PropertyClassName";
 		private const string propertyNameKey = "PropertyName";
 
 		private string className;
