@@ -157,11 +157,11 @@ namespace Ralsavel.Core.SourceCode
         /// <summary>
         /// The "comment" group excludes the character before "//", so removing the group leaves
         /// that character in place. The "//" must be at line start or follow a character other than
-        /// '/'. After "//" must come a character other than '/' or another "//". So "///x" is not
-        /// matched, while "////x" is. The lazy ".*?" with Multiline stops at the end of the current
-        /// line.
+        /// '/'. After "//" must come a character other than '/' or a line feed, another "//", or
+        /// the end of the line. So "///x" is not matched, while "////x" is. The lazy ".*?" with
+        /// Multiline stops at the end of the current line.
         /// </summary>
-        private static Regex singleLineComment = new Regex(@"(^|[^/])(?<comment>//([^/]|//).*?)$", RegexOptions.Multiline | RegexOptions.ExplicitCapture | RegexOptions.Compiled);
+        private static Regex singleLineComment = new Regex(@"(^|[^/])(?<comment>//([^/\n]|//|$).*?)$", RegexOptions.Multiline | RegexOptions.ExplicitCapture | RegexOptions.Compiled);
 
         /// <summary>
         /// Regular expression to match code multi-line comment. Code class may not contain comments if RemoveComments() method called before .
