@@ -60,8 +60,11 @@ namespace Ralsavel.Core.SourceCode
                 if (!group.Success) { break; }
 
                 // The +1 also skips the single character after the directive, such as a separator
-                // or line end.
-                startIndex = group.Index + group.Length + 1;
+                // or line end; whitespace before a following semicolon is skipped together with it.
+                startIndex = group.Index + group.Length;
+                int next = startIndex;
+                while (next < initialString.Length && char.IsWhiteSpace(initialString[next])) { next++; }
+                startIndex = (next < initialString.Length && initialString[next] == ';') ? next + 1 : startIndex + 1;
                 // When nothing remains after the directive, the remainder becomes empty and the
                 // nonzero startIndex ends the loop after this directive is added.
                 if (startIndex < initialString.Length) {
