@@ -92,7 +92,7 @@ namespace Ralsavel.Core.SourceCode
 		/// <returns>Защищённое строковое значение.</returns>
 		public static string GetRegexString(char value)
 		{
-			// Only the listed characters are escaped; any other character, including '[', ']' and
+			// Only the listed characters are escaped; any other character, including
 			// whitespace, is returned as is.
 			switch (value)
 			{
@@ -155,6 +155,12 @@ namespace Ralsavel.Core.SourceCode
 
 				case '#':
 					return "\\#";
+
+				case '[':
+					return "\\[";
+
+				case ']':
+					return "\\]";
 
 				default:
 					return value.ToString();
