@@ -67,9 +67,9 @@ namespace Ralsavel.Core.SourceCode
         public CodeScope(string scopeString, CodeScopeType scopeType = CodeScopeType.Normal)
         {
             // The two brackets are single characters other than dots and whitespace, joined by two
-            // or more dots. They must stand at the edges or be surrounded by whitespace, so
-            // "{...}" and "{ ... }" both parse.
-            var scopePattern = @"(^|\s)(?<leftScope>[^\.\s])\.{2,}(?<rightScope>[^\.\s])($|\s)";
+            // or more dots, optionally with whitespace around the dots. They must stand at the
+            // edges or be surrounded by whitespace, so "{...}" and "{ ... }" both parse.
+            var scopePattern = @"(^|\s)(?<leftScope>[^\.\s])\s*\.{2,}\s*(?<rightScope>[^\.\s])($|\s)";
             var scopeRegex = new Regex(scopePattern,
                                        RegexOptions.ExplicitCapture |
                                        RegexOptions.Compiled);
