@@ -39,21 +39,19 @@ namespace Ralsavel.Core.SourceCode.Generators
 			builder.Append(" interface");
 			GenerateNameCode(builder, Name);
 
-			// The " :" separator is written only when there is at least one base interface or
-			// constraint, so a bare interface gets no dangling colon.
+			// The " :" separator is written only when there is at least one base interface, so an
+			// interface without one gets no dangling colon.
 			bool hasInterfaces = Interfaces.Count > 0;
 			bool hasWhereDeclarations = WhereDeclarations.Count > 0;
 
 			if (hasInterfaces || hasWhereDeclarations)
 			{
-				builder.Append(" :");
-
-				// The space is added only before the interface list. Constraints follow directly
-				// after the colon, so any spacing for them has to come from
+				// The colon and its space are added only before the interface list. Constraints
+				// need no colon, so any spacing for them has to come from
 				// GenerateWhereDeclarationsCode.
 				if (hasInterfaces)
 				{
-					builder.Append(' ');
+					builder.Append(" : ");
 					GenerateInterfacesCode(builder, Interfaces);
 				}
 
