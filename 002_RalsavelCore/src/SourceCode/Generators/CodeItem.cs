@@ -107,7 +107,7 @@ namespace Ralsavel.Core.SourceCode.Generators
 						if (bracketLevel > 0)
 						{
 							bracketLevel--;
-							afterIdPart = false;
+							afterIdPart = (bracketLevel > 0);
 							afterGenericSign = true;
 						}
 						else
@@ -116,8 +116,8 @@ namespace Ralsavel.Core.SourceCode.Generators
 						}
 						break;
 					case ',':
-						// A comma is accepted only right after a letter or digit inside brackets,
-						// so "A<,B>" and "A,B" are both rejected.
+						// A comma is accepted only inside brackets, right after a letter, a digit or a
+						// closing bracket, so "A<,B>" and "A,B" are both rejected.
 						if (beforeIdPart || !afterIdPart)
 						{
 							return false;
