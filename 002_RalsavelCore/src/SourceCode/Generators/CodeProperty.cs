@@ -157,7 +157,7 @@ namespace Ralsavel.Core.SourceCode.Generators
             Contract.Invariant(this.PropertyAttribute != CodePropertyAttribute.AutoProperty || this.GetBlock.CodeBlock == null);
             Contract.Invariant(this.PropertyAttribute != CodePropertyAttribute.AutoProperty || this.SetBlock.CodeBlock == null);
             Contract.Invariant(this.MethodAttribute != CodeMethodAttribute.Abstract || (this.GetBlock.CodeBlock == null || this.SetBlock.CodeBlock == null));
-            Contract.Invariant(this.GetBlock.CodeBlock != null || this.SetBlock.CodeBlock != null || this.MethodAttribute == CodeMethodAttribute.Abstract);
+            Contract.Invariant(this.GetBlock.CodeBlock != null || this.SetBlock.CodeBlock != null || this.MethodAttribute == CodeMethodAttribute.Abstract || this.PropertyAttribute == CodePropertyAttribute.AutoProperty);
         }
 #endif // CONTRACTS_FULL
     }
