@@ -53,9 +53,6 @@ namespace Ralsavel.Core.Compilers
 				parameters = new AssemblyCompilerInvokeParameters();
 			else
 			{
-				if (parameters.CompilerParameters != null)
-					parameters.CompilerParameters.Setup(compilerParameters);
-
 				compilerParameters = parameters.CompilerParameters;
 			}
 
@@ -92,7 +89,8 @@ namespace Ralsavel.Core.Compilers
 
 			lock (this)
 			{
-				this.Parameters.ReferencedAssemblies.Clear();
+				if (parameters.CompilerParameters != null)
+					this.Parameters.ReferencedAssemblies.Clear();
 				this.Parameters.Setup(parameters.CompilerParameters);
 
 				bool compilationSucceeded = this.Compile();
