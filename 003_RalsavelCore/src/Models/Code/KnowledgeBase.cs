@@ -184,7 +184,13 @@ namespace Ralsavel.Core.Models.Code
 		{
 			this.AddDefaultEnvironment();
 
-			// ищем последний - приоритетом считаем добавление вновь в конец списка
+			// ищем с конца - приоритетом считаем добавление вновь в конец списка
+			string defaultName = this.DefaultEnvironmentName;
+			for (int i = this.environments.Count - 1; i >= 0; i--)
+			{
+				if (this.environments[i].Name == defaultName)
+					return this.environments[i];
+			}
 			EnvironmentInfo result = this.environments[this.environments.Count - 1];
 			return result;
 		}
