@@ -46,6 +46,10 @@ namespace Ralsavel.Core.Models.Code
 		{
 			Contract.Requires(accessProvider != null);
 			Contract.Requires(referencedKnowledge != null);
+
+			this.knowledge = referencedKnowledge;
+			this.properties = new KnowledgeReferencedPropertyCollection(accessProvider, referencedKnowledge);
+			this.triggers = new KnowledgeReferencedTriggerCollection(accessProvider, referencedKnowledge);
 		}
 
 		internal void Remove(string name)
