@@ -37,6 +37,7 @@ namespace Ralsavel.Core.Models.Code
 			Contract.Requires(referencedKnowledge != null);
 
 			this.propertyName = propertyName;
+			this.readOnlyReferencedCollection = new ReadOnlyCollection<string>(referencedKnowledge.GetObjectInfo().GetProperty<StringReferenceCollection>(propertyName));
 		}
 
 		internal void Remove(string name)
