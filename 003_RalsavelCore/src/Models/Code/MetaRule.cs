@@ -44,6 +44,7 @@ namespace Ralsavel.Core.Models.Code
 		public MetaRule(string name) : this()
 		{
 			Contract.Requires(KnowledgeRules.NameIsValid(name));
+			this.Name = name;
 		}
 
 		public IEnumerable<ITrigger> GetNestedTriggers()
@@ -66,7 +67,8 @@ namespace Ralsavel.Core.Models.Code
 			List<T> result = new List<T>();
 
 			foreach (PropertyInfo property in this.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
-				if (typeof(T).IsAssignableFrom(property.PropertyType))
+				if (typeof(T).IsAssignableFrom(property.PropertyType)
+					|| (typeof(ITrigger).IsAssignableFrom(property.PropertyType) && property.GetValue(this, null) is T))
 					result.Add((T)property.GetValue(this, null));
 
 			return result;
