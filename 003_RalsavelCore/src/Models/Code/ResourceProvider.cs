@@ -19,7 +19,7 @@ namespace Ralsavel.Core.Models.Code
 					return;
 
 				this.Setters.Add(
-					new ResourceSetter { Name = name, Type = convertedValue.ToString(), Value = convertedValue });
+					new ResourceSetter { Name = name, Type = convertedValue.GetType().FullName, Value = convertedValue });
 			}
 		}
 
