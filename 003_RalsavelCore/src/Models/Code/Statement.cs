@@ -66,7 +66,7 @@ namespace Ralsavel.Core.Models.Code
 			{
 				Contract.Requires(value != null);
 
-				this.textIsChanged = this.Text != value;
+				this.textIsChanged = this.textIsChanged || this.Text != value;
 				this.text = value;
 			}
 		}
