@@ -33,6 +33,8 @@ namespace Ralsavel.Core.Models.Registry
             // ArgumentException, not ArgumentNullException.
             Contract.Requires<ArgumentException>(!(String.IsNullOrWhiteSpace(codeDomProviderName)));
             Contract.Requires<ArgumentException>(!(String.IsNullOrWhiteSpace(sourceCodeGeneratorName)));
+            this.codeDomProviderName = codeDomProviderName;
+            this.sourceCodeGeneratorName = sourceCodeGeneratorName;
         }
     }
 }
