@@ -64,6 +64,12 @@ namespace Ralsavel.Core.Models.Registry
             Contract.Requires<ArgumentNullException>(metaRule != null);
             Contract.Requires<ArgumentNullException>(triggerKnowledge != null);
             Contract.Requires<ArgumentNullException>(variable != null);
+            this.environment = environment;
+            this.ruleSet = ruleSet;
+            this.rule = rule;
+            this.metaRule = metaRule;
+            this.triggerKnowledge = triggerKnowledge;
+            this.variable = variable;
         }
     }
 
