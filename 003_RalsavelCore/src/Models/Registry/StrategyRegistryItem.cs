@@ -25,6 +25,7 @@ namespace Ralsavel.Core.Models.Registry
             // Validity is decided by StrategyRules.NameIsValid, so the accepted names follow that
             // rule, not a local check.
             Contract.Requires(StrategyRules.NameIsValid(strategyName));
+            this.strategyName = strategyName;
         }
     }
 }
