@@ -19,13 +19,13 @@ namespace Ralsavel.Core.SourceCode
             this.InitialString = initialString;
             this.InitialStringWithoutComments = initialStringWithoutComments;
             this.ErrorIndex = errorIndex;
-            // ErrorIndex has to be inside SourceString whenever SourceString is given, or the
-            // indexer throws.
-            this.ErrorChar = sourceString != default(string) ? sourceString[errorIndex] : default(char?);
+            // ErrorChar is only read when ErrorIndex lies inside SourceString.
+            this.ErrorChar = sourceString != default(string) && errorIndex >= 0 && errorIndex < sourceString.Length
+                ? sourceString[errorIndex] : default(char?);
             this.ExpectedChar = expectedChar;
             // CodeTextPreview throws on an empty string, so an empty SourceString cannot be
             // previewed.
-            if (this.SourceString != default(string) && this.PreviewString == default(string))
+            if (this.SourceString != default(string) && this.SourceString.Length > 0 && this.PreviewString == default(string))
             {
                 var preview = new CodeTextPreview(this.SourceString, RS.ResultWindowSize);
                 this.PreviewString = preview.GetPreview();
