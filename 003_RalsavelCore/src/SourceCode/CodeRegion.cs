@@ -139,7 +139,7 @@ namespace Ralsavel.Core.SourceCode
         // search methods
         public bool IsInsideRegion(int position)
         {
-            return (position > 0 && position >= this.RegionStart && position <= this.RegionEnd);
+            return (position >= 0 && position >= this.RegionStart && position <= this.RegionEnd);
         }
     }
 }
