@@ -21,9 +21,8 @@ namespace Ralsavel.Core.SourceCode
         }
         private void checkLength(int value)
         {
-            // The length is checked against FullLength - 1, so a length equal to the full length
-            // would fail here, but Set checks it again.
-            if (Convert<int>.Exceeds(ref value, 0, this.FullLength - 1))
+            // The length is checked against FullLength, so a window may span the whole source.
+            if (Convert<int>.Exceeds(ref value, 0, this.FullLength))
                 throw new ArgumentException("The length can't be exceeded.", "length");
         }
 
