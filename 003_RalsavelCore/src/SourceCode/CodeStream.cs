@@ -45,10 +45,10 @@ namespace Ralsavel.Core.SourceCode
         public CodeStream(string sourceString)
         {
             this.sourceString = sourceString;
-            // The StreamReader detects encoding from the bytes, and with no BOM present it reads
-            // them as UTF-8.
+            // The StreamReader is given the encoding of the bytes, since no BOM is present to
+            // detect it from.
             this.stream = new MemoryStream(Encoding.Unicode.GetBytes(sourceString));
-            this.reader = new StreamReader(this.Stream);
+            this.reader = new StreamReader(this.Stream, Encoding.Unicode);
         }
 
         // IDisposable impl
