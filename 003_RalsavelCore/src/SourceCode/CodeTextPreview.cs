@@ -37,9 +37,10 @@ namespace Ralsavel.Core.SourceCode
         public CodeTextPreview(string sourceString, int maxLength = default(int), char? endOfLineReplacer = ' ')
         {
             this.SourceString = sourceString;
-            // The MaxLength setter rejects zero, so the default of 0 for maxLength throws before
-            // the fallback in GetPreview can be used.
-            this.MaxLength = maxLength;
+            // The MaxLength setter rejects zero, so the default of 0 for maxLength leaves the field
+            // unset and GetPreview uses its fallback.
+            if (maxLength != default(int))
+                this.MaxLength = maxLength;
             this.EndOfLineReplacer = endOfLineReplacer;
         }
 
