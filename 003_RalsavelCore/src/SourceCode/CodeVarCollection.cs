@@ -47,9 +47,14 @@ namespace Ralsavel.Core.SourceCode
         protected override void InsertItem(int index, CodeVar item)
         {
             // Removing the old entry first avoids the duplicate-key exception. The new item is
-            // then inserted at the index originally requested.
+            // then inserted at the requested position, adjusted for the removal.
             if (this.Contains(item.Name))
-                this.Remove(item.Name);
+            {
+                int oldIndex = this.IndexOf(this[item.Name]);
+                this.RemoveAt(oldIndex);
+                if (oldIndex < index)
+                    index--;
+            }
             base.InsertItem(index, item);
         }
         protected override void SetItem(int index, CodeVar item)
@@ -57,7 +62,12 @@ namespace Ralsavel.Core.SourceCode
             // When an item is renamed to a name another item already uses, that other item is
             // dropped.
             if (this[index].Name != item.Name && this.Contains(item.Name))
-                this.Remove(item.Name);
+            {
+                int oldIndex = this.IndexOf(this[item.Name]);
+                this.RemoveAt(oldIndex);
+                if (oldIndex < index)
+                    index--;
+            }
             base.SetItem(index, item);
         }
     }
