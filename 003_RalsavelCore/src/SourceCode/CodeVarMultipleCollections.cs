@@ -48,13 +48,23 @@ namespace Ralsavel.Core.SourceCode
             // Removing the existing entry first lets a collection with the same name replace it
             // rather than throw.
             if (this.Contains(item.Name))
+            {
+                int oldIndex = this.IndexOf(this[item.Name]);
                 this.Remove(item.Name);
+                if (oldIndex < index)
+                    index--;
+            }
             base.InsertItem(index, item);
         }
         protected override void SetItem(int index, CodeVarCollection item)
         {
             if (this[index].Name != item.Name && this.Contains(item.Name))
+            {
+                int oldIndex = this.IndexOf(this[item.Name]);
                 this.Remove(item.Name);
+                if (oldIndex < index)
+                    index--;
+            }
             base.SetItem(index, item);
         }
     }
