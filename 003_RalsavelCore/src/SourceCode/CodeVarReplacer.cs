@@ -39,7 +39,7 @@ namespace Ralsavel.Core.SourceCode
 		/// <returns></returns>
 		private static int builderReplaceSubstring(StringBuilder builder, CodeVar item, string substring, out int index)
 		{
-			index = builder.ToString().IndexOf(substring, item.Index + item.Offset);
+			index = item.Index + item.Offset;
 			// Removes item.Length characters in chunks of at most 3, the length of "{0}". For
 			// example, Length 7 removes 3, 3 and 1, the same as a single removal of 7.
 			for (int length = item.Length; length > 0; length -= DefaultReplacerTemplate.Length)
@@ -141,7 +141,7 @@ namespace Ralsavel.Core.SourceCode
 					throw new ArgumentException("Source string is does not match the source");
 
 				string substring = this.SourceString.Substring(item.Index, item.Length);
-				if (!substring.Equals(this.SourceString.Substring(item.Index)))
+				if (!substring.Equals(builder.ToString().Substring(item.Index + item.Offset, item.Length)))
 					throw new ArgumentException("Source string is unexpected");
 
 				// The template's "{0}" is replaced by the var text. For example, the template
