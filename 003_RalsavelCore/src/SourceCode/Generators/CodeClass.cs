@@ -50,7 +50,10 @@ namespace Ralsavel.Core.SourceCode.Generators
 			// The class name text comes from ObjectType, not from Name.
 			this.ObjectType.GenerateCode(builder.Append("class "));
 			// The base class is placed at position 0 so that it is written directly after " : ".
-			GenerateInterfacesCode(builder, this.Interfaces.InsertItem((this.BaseClass == null) ? this.BaseClass : this.BaseClass.CheckTemplateString(PropertyOf<CodeClass>.GetMemberName(x => x.BaseClass)), 0));
+			if (this.BaseClass == null)
+				GenerateInterfacesCode(builder, this.Interfaces);
+			else
+				GenerateInterfacesCode(builder, this.Interfaces.InsertItem(this.BaseClass.CheckTemplateString(PropertyOf<CodeClass>.GetMemberName(x => x.BaseClass)), 0));
 			GenerateWhereDeclarationsCode(builder, this.WhereDeclarations);
 			GenerateBlockCode(builder, this.CodeBlock);
 		}
