@@ -32,7 +32,8 @@ namespace Ralsavel.Core.SourceCode.Generators
 			builder.Append(" (");
 			// The argument and its type are checked before any part of the parameter is written.
 			CheckArgument(this.ConvertingArgument, PropertyOf<CodeConversionOperator>.GetMemberName(x => x.ConvertingArgument));
-			this.ConvertingArgument.ObjectType.GenerateCode(builder.Append(' ').Append(this.ConvertingArgument.Name));
+			this.ConvertingArgument.ObjectType.GenerateCode(builder);
+			builder.Append(' ').Append(this.ConvertingArgument.Name);
 			// The signature ends with ")\n". The body is not written here.
 			builder.Append(")\n");
 		}
