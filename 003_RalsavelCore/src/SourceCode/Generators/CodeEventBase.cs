@@ -23,8 +23,8 @@ namespace Ralsavel.Core.SourceCode.Generators
             this.UsingAttributes.CheckExpectedParameter(PropertyOf<CodeEventBase>.GetMemberName(x => x.UsingAttributes));
 
             GenerateUsingAttributes(builder);
-            // An override event skips the "event" keyword, the modifiers and the type, and writes
-            // only the access and the name.
+            // An override event writes the access, the "override" modifier, the "event" keyword,
+            // the type and the name.
             if (this.EventAttribute != CodeMethodAttribute.Override)
             {
                 // A new event with Default access is written as "private".
@@ -34,7 +34,12 @@ namespace Ralsavel.Core.SourceCode.Generators
                 this.ObjectType.GenerateCode(builder);
             }
             else
+            {
                 GenerateAccessCode(builder, this.AccessModifier == CodeAccessModifier.Default ? CodeAccessModifier.Default : this.AccessModifier);
+                GenerateAttributeCode(builder, this.EventAttribute);
+                builder.Append("event ");
+                this.ObjectType.GenerateCode(builder);
+            }
             // The name is surrounded by single spaces.
             builder.CheckExpectedParameter(PropertyOf<CodeEventBase>.GetMemberName(x => x.Name)).Append(' ').Append(this.Name).Append(' ');
         }
