@@ -257,8 +257,8 @@ namespace Ralsavel.Core.SourceCode.Generators
 		// ReSharper disable once CSharpWarnings::CS1573
 		public static void GenerateAccessCode(StringBuilder builder, CodeInterfaceAccessMethod accessMethod)
 		{
-			// Any value other than Gettable or Settable writes both accessors.
-			builder.CheckExpectedParameter("builder").Append((accessMethod == CodeInterfaceAccessMethod.Gettable) ? "{ get; }" : ((accessMethod == CodeInterfaceAccessMethod.Settable) ? "{ set; }" : "{ get; set; }"));
+			// Any value other than GetOnly or SetOnly writes both accessors.
+			builder.CheckExpectedParameter("builder").Append((accessMethod == CodeInterfaceAccessMethod.GetOnly) ? "{ get; }" : ((accessMethod == CodeInterfaceAccessMethod.SetOnly) ? "{ set; }" : "{ get; set; }"));
 		}
 		/// <summary>
 		/// Links instances of 'ILinkedObject' implemented class with CheckExpectedParameter<ILinkedObject>().AndFirstMatchThen((item) => item.ToInterface().LinkedObject = linkingObject).ToIndex(collection).
