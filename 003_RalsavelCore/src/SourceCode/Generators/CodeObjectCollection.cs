@@ -29,9 +29,9 @@ namespace Ralsavel.Core.SourceCode.Generators
 		{
 			builder.CheckExpectedParameter("builder");
 			item.GenerateCode(builder);
-			// In Block mode a ";" separates the items, with none after the last item. In other
+			// In CommaDivision mode a "," separates the items, with none after the last item. In other
 			// modes the items are written back to back.
-			builder.AppendIf((this.GenerationType == CodeObjectCollectionGenerationType.Block) && !isLastItem, ';');
+			builder.AppendIf((this.GenerationType == CodeObjectCollectionGenerationType.CommaDivision) && !isLastItem, ',');
 		}
 
 		/// <summary>
@@ -103,7 +103,7 @@ namespace Ralsavel.Core.SourceCode.Generators
 		public void GenerateCode(StringBuilder builder)
 		{
 			builder.CheckExpectedParameter("builder");
-			// The last-item flag lets Block mode leave out the trailing separator.
+			// The last-item flag lets CommaDivision mode leave out the trailing separator.
 			for (int index = 0; index < this.Count; index++)
 				this.GenerateItemCode(builder, this[index], index == this.Count - 1);
 		}
