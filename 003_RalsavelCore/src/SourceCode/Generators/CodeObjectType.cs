@@ -37,10 +37,9 @@ namespace Ralsavel.Core.SourceCode.Generators
 		{
 			if (objType == null)
 				return false;
-			// Only presence is compared, not the text. Any non-null string matches a non-array
-			// type, an array type matches any string containing "[", and a null string never
-			// matches.
-			return s == null ? false : (objType.IsArray ? (s.Split('[').Length > 1) : true);
+			// A non-array type matches only a string equal to its text, an array type matches
+			// any string containing "[", and a null string never matches.
+			return s == null ? false : (objType.IsArray ? (s.Split('[').Length > 1) : objType.value == s);
 		}
 
 		/// <summary>
