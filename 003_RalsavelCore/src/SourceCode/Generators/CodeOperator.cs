@@ -40,9 +40,11 @@ namespace Ralsavel.Core.SourceCode.Generators
 			// The output so far reads like "public static int operator +".
 			builder.Append(' ').Append(this.Operation);
 			CheckOperationType(this.Operation);
-			// A unary operator stops after the operation. A binary one adds a space and
-			// RightArgument, written through ToString.
-			builder.AppendIf((!this.IsUnaryOperation), ' ').AppendIf((!this.IsUnaryOperation), this.RightArgument);
+			// The parameter list follows in parentheses: LeftArgument, then for a binary
+			// operator a comma and RightArgument, each written through ToString.
+			builder.Append('(').Append(this.LeftArgument);
+			builder.AppendIf((!this.IsUnaryOperation), ',').AppendIf((!this.IsUnaryOperation), ' ').AppendIf((!this.IsUnaryOperation), this.RightArgument);
+			builder.Append(')');
 		}
 
 		/// <summary>
