@@ -59,8 +59,10 @@ namespace Ralsavel.Core.SourceCode.Generators
 		}
 		protected override void getCodeBlocks(List<CodeBlock> blocks)
 		{
-			// Both accessors must be present to collect blocks, so a get-only property fails here.
-			blocks.CheckExpectedParameter("blocks").AddRange(new CodeBlock[2] { this.GetBlock.CheckExpectedParameter(PropertyOf<CodeProperty>.GetMemberName(x => x.GetBlock)).CodeBlock, this.SetBlock.CheckExpectedParameter(PropertyOf<CodeProperty>.GetMemberName(x => x.SetBlock)).CodeBlock });
+			// The get accessor must be present to collect blocks; the set accessor is collected when present.
+			blocks.CheckExpectedParameter("blocks").Add(this.GetBlock.CheckExpectedParameter(PropertyOf<CodeProperty>.GetMemberName(x => x.GetBlock)).CodeBlock);
+			if (this.SetBlock != null)
+				blocks.Add(this.SetBlock.CodeBlock);
 		}
 	}
 }
