@@ -286,9 +286,10 @@ namespace Ralsavel.Shell
         [KnowledgeExecutionProhibited]
         protected void IgnoreFixedTransactions()
         {
-            // Only the counting side effect is needed here; it updates LastTransactionsCount. The
-            // returned stack is discarded.
+            // The counting side effect updates LastTransactionsCount, and the mark is then moved
+            // to the current end. The returned stack is discarded.
             fixedTransactionsHelper();
+            SetTransactionsPoint();
         }
 
         /// <summary>
@@ -699,10 +700,9 @@ namespace Ralsavel.Shell
         /// </summary>
         public static Boolean IsKnown(VariableValue value)
         {
-            // A null value counts as known here and returns true. Callers must not rely on null to
-            // mean unknown.
+            // A null value counts as unknown here and returns false.
             if (Object.ReferenceEquals(value, null))
-                return true;
+                return false;
 
             return value.IsKnown();
         }
