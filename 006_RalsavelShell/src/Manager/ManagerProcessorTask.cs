@@ -216,7 +216,7 @@ namespace Ralsavel.Shell.Manager
                 {
                     // The thread is created but not started here. It is handed to the returned
                     // starter with the task's priority already applied.
-                    Thread thread = new Thread(solveSync)
+                    Thread thread = new Thread(Solve)
                     {
                         Priority = ThreadPriority
                     };
