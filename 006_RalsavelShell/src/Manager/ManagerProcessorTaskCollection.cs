@@ -119,6 +119,7 @@ namespace Ralsavel.Shell.Manager
                     {
                         foreach (ManagerProcessorTask task in this)
                         {
+                            task.InitGlobalsForThread(Thread.CurrentThread);
                             task.Solve();
                         }
                     });
