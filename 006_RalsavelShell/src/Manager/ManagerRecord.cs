@@ -375,11 +375,17 @@ namespace Ralsavel.Shell.Manager
                     // Set inside the locked action, so StateChanged handlers always see Processing
                     // before the run and Idle after it.
                     State = ManagerRecordState.Processing;
-                    // The result is kept so it can be read after ProcessFinished fires.
-                    InferenceResult = InferenceUnit.ProcessInference();
-                    // ProcessFinished comes only after the state is back to Idle, so its handlers
-                    // may start the next run or clear globals on the same thread.
-                    State = ManagerRecordState.Idle;
+                    try
+                    {
+                        // The result is kept so it can be read after ProcessFinished fires.
+                        InferenceResult = InferenceUnit.ProcessInference();
+                    }
+                    finally
+                    {
+                        // ProcessFinished comes only after the state is back to Idle, so its handlers
+                        // may start the next run or clear globals on the same thread.
+                        State = ManagerRecordState.Idle;
+                    }
                     onProcessFinished();
                 }
             );
