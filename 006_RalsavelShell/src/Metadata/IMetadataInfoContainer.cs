@@ -3,7 +3,7 @@ namespace Ralsavel.Shell.Metadata
 	/// <summary>
 	/// Определяет методы получения информационного провайдера сущности метаданных.
 	/// </summary>
-	public interface IMetadataInfoContainer
+	public partial interface IMetadataInfoContainer
 	{
 		/// <summary>
 		/// Получает информационный провайдер.
