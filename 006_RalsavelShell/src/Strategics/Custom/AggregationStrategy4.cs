@@ -33,9 +33,9 @@ namespace Ralsavel.Shell.Strategics.Custom
 			var maxCf = Ralsavel.Shell.GlobalContext.ConfidenceFactorGlobalContext.FullPrecisionFactor;
 			ConfidenceFactorMutable M = maxCf.GetMutableObject();
 
-			// The result is (1 - cf1/M) * (1 - cf2/M); with M = 1, cf1 = 0.5 and cf2 = 0.4, it
-			// gives 0.5 * 0.6 = 0.3. The result is not multiplied back by M.
-			return (ConfidenceFactor)(((ConfidenceFactorMutable)1d - m1 / M) * ((ConfidenceFactorMutable)1d - m2 / M));
+			// The result is M * (1 - (1 - cf1/M) * (1 - cf2/M)); with M = 1, cf1 = 0.5 and cf2 = 0.4, it
+			// gives 1 - 0.5 * 0.6 = 0.7. The result is multiplied back by M.
+			return (ConfidenceFactor)(M * ((ConfidenceFactorMutable)1d - ((ConfidenceFactorMutable)1d - m1 / M) * ((ConfidenceFactorMutable)1d - m2 / M)));
 		}
 		
 
