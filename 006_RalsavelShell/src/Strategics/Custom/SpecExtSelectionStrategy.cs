@@ -112,6 +112,8 @@ namespace Ralsavel.Shell.Strategics.Custom
 				}
 				else
 				{
+					cancelingAndDelayedRules.Add(rule);
+					
 					conflictingSet.DelayLastRule();
 				}
 				
