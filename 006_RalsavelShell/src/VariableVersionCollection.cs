@@ -559,9 +559,9 @@ namespace Ralsavel.Shell
 		/// </summary>
 		public Object Clone()
 		{
-			// The copy is linked to the same variable, so its items pass correction again as they
-			// are added.
-			return new VariableVersionCollection(LinkedVariable, this);
+			// The copy is linked to the same variable or value; with a variable its items pass
+			// correction again as they are added.
+			return LinkedVariable != null ? new VariableVersionCollection(LinkedVariable, this) : new VariableVersionCollection(LinkedValue, this);
 		}
 		
 		/// <summary>
