@@ -98,7 +98,7 @@ namespace Ralsavel.Shell.Inference
     }
     
     /// <summary>
-    /// Pops entries from the top while their StepId matches the entry at the shrinking index, so
+    /// Pops entries from the top while their StepId matches the current top entry, so
     /// whole steps are removed together.
     /// </summary>
     public void RemoveLastSteps(int count)
@@ -108,17 +108,15 @@ namespace Ralsavel.Shell.Inference
 
       int stepsCount = getStepsCount(this.Items, count);
 
-      while (count < stepsCount)
+      while (stepsCount < this.Count)
       {
-        --stepsCount;
-        // Takes the current top each pass; popping until the stack is empty would throw on the
-        // next read.
+        // Takes the current top each pass; the stack is checked before each read so popping
+        // until it is empty does not throw.
         ExecutedRule item = this.Items[this.Count - 1];
 
-        while (item.StepId == this.Items[stepsCount].StepId)
+        while (this.Count > 0 && this.Items[this.Count - 1].StepId == item.StepId)
         {
           this.PopItem();
-          item = this.Items[this.Count - 1];
         }
       }
     }
