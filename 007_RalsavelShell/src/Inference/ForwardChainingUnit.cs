@@ -191,6 +191,11 @@ namespace Ralsavel.Shell.Inference
         }
 
         result.InferenceStep.Step.EndStatement();
+
+        if (rules.Count == 0)
+        {
+          break;
+        }
       }
 
       return result;
