@@ -80,7 +80,7 @@ namespace Ralsavel.Shell.Manager
         {
             this.CheckDisposed();
 
-            if (!(this.IsFinished || waitAction()))
+            if (!(this.IsFinished || this.tryWait(waitAction)))
             {
                 throw new TimeoutException(
                     string.Format(
@@ -90,6 +90,26 @@ namespace Ralsavel.Shell.Manager
             }
 
             return this.ProcessResult;
+        }
+
+        /// <summary>
+        /// Runs the wait. The event is closed and released only after the process has finished,
+        /// so if it is already gone the result depends on IsFinished.
+        /// </summary>
+        private bool tryWait(Func<bool> waitAction)
+        {
+            try
+            {
+                return waitAction();
+            }
+            catch (ObjectDisposedException)
+            {
+                return this.IsFinished;
+            }
+            catch (NullReferenceException)
+            {
+                return this.IsFinished;
+            }
         }
         #endregion
 
