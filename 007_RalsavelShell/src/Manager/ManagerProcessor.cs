@@ -40,9 +40,8 @@ namespace Ralsavel.Shell.Manager
         /// <returns>Result task count.</returns>
         protected int GetMaxTaskCount()
         {
-            // Counts tasks at double weight. During SetupTasks in Create this collection is still
-            // empty, so the value is 0 and every branch returns 0.
-            int recordsCount = this.Tasks.Count * 2;
+            // Uses the number of records passed to SetupTasks in Create.
+            int recordsCount = this.recordCount;
             int maxTaskCount = this.maxTaskCount;
 
             if (maxTaskCount == ManagerProcessor.AutoMaxTaskCount)
@@ -81,6 +80,8 @@ namespace Ralsavel.Shell.Manager
         #region Fields
 
         private int maxTaskCount;
+
+        private int recordCount;
         #endregion
 
         #endregion
@@ -232,6 +233,7 @@ namespace Ralsavel.Shell.Manager
                 // Null records are dropped. When no records remain, SetupTasks is skipped and the
                 // processor has no tasks.
                 ManagerRecord[] recordArray = Profile.ToReadOnlyArray(records).SelectNotNull().ToArray();
+                managerProcessor.recordCount = recordArray.Length;
                 if (recordArray.NotEmpty())
                     managerProcessor.SetupTasks(recordArray);
             }
