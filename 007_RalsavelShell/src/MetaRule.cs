@@ -239,7 +239,9 @@ namespace Ralsavel.Shell
         public static bool Execute(MetaRule metaRule, Rule rule, ref long priority)
         {
             // Calls the protected ifStatement directly, not IfStatement, so CurrentRule and the
-            // stored priority are not set by this path.
+            // stored priority are set here.
+            metaRule.priority = priority;
+            metaRule.CurrentRule = rule;
             if (!metaRule.ifStatement())
                 return false;
             metaRule.thenElseStatement(() => { }, HistoryMetaRuleType.IfStatement, rule, ref priority);
