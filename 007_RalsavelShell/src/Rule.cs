@@ -115,6 +115,7 @@ namespace Ralsavel.Shell
         {
             rule.IsConditionSuccessed = false;
             rule.IsExecutionCanceled = false;
+            rule.isSetSuccessExecuted = false;
             success = false;
             cancel = false;
             if (!predicate(rule))
@@ -407,8 +408,8 @@ namespace Ralsavel.Shell
         public void PostconditionStatement()
         {
             this.CheckMethodAccess();
-            // Once set, isSetSuccessExecuted stays true, and GetExecutionMode then always returns
-            // NormalCancel.
+            // Once set, isSetSuccessExecuted stays true until the next execution, and GetExecutionMode
+            // then returns NormalCancel.
             if (this.IsSuccess)
                 this.isSetSuccessExecuted = true;
             TriggerHelper.PostconditionRule(this.postconditionStatement, this.Metadata);
