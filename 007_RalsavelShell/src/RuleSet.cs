@@ -451,10 +451,10 @@ namespace Ralsavel.Shell
             statement.executionStateItem = new MetadataItem { Type = new VariableStringType(), Attribute = ShellMetadataConsts.ExecutionState, Value = ExecutionStateRules.GetExecutionState(statement.executionState) };
             statement.Environment = environment;
             statement.Goals = new GoalCollection();
-            statement.initHandlers();
             statement.ConflictStrategyContext = ConflictStrategyContext.CreateStandartContext();
             statement.ConfidenceStrategyContext = ConfidenceStrategyContext.CreateStandartContext();
             statement.SelectionStrategyContext = SelectionStrategyContext.CreateStandartContext();
+            statement.initHandlers();
             // The states captured here, right after the standard contexts are built, are the
             // defaults that Reset and InitializeStatement restore.
             statement.defaultConflictStrategy = statement.ConflictStrategyContext.SaveState();        
@@ -550,7 +550,7 @@ namespace Ralsavel.Shell
 
             protected override void OnStrategySelected(ConflictStrategyContext sender)
             {
-                RuleSet.knowsMap.ExecuteAction(() => ConflictStrategyItem.Value = sender.SelectedStrategy.Name);
+                ConflictStrategyItem.knowsMap.ExecuteAction(() => ConflictStrategyItem.Value = sender.SelectedStrategy.Name);
             }
         }
 
@@ -634,9 +634,9 @@ namespace Ralsavel.Shell
 
             public RuleSet RuleSet { get; private set; }
 
-            protected override void OnStrategySelected(ConflictStrategyContext sender)
+            protected override void OnStrategySelected(SelectionStrategyContext sender)
             {
-                RuleSet.knowsMap.ExecuteAction(() => SelectionStrategyItem.Value = sender.SelectedStrategy.Name);
+                SelectionStrategyItem.knowsMap.ExecuteAction(() => SelectionStrategyItem.Value = sender.SelectedStrategy.Name);
             }
         }
 
@@ -646,7 +646,7 @@ namespace Ralsavel.Shell
 
             protected override void OnValueChanged(MetadataItem sender)
             {
-                RuleSet.knowsMap.ExecuteAction(() => ConflictStrategyContext.Select((string)sender.Value));
+                sender.knowsMap.ExecuteAction(() => ConflictStrategyContext.Select((string)sender.Value));
             }
         }
 
@@ -660,7 +660,7 @@ namespace Ralsavel.Shell
 
             protected override void OnValueProcessed(MetadataItem sender)
             {
-                RuleSet.knowsMap.ExecuteAction(() => ConfidenceStrategyContext.SelectAggregation((string)sender.Value));
+                sender.knowsMap.ExecuteAction(() => ConfidenceStrategyContext.SelectAggregation((string)sender.Value));
             }
         }
 
@@ -676,7 +676,7 @@ namespace Ralsavel.Shell
 
             protected override void OnValueProcessed(MetadataItem sender)
             {
-                RuleSet.knowsMap.ExecuteAction(() => ConfidenceStrategyContext.SelectIntersection((string)sender.Value));
+                sender.knowsMap.ExecuteAction(() => ConfidenceStrategyContext.SelectIntersection((string)sender.Value));
             }
         }
 
@@ -695,7 +695,7 @@ namespace Ralsavel.Shell
 
             protected override void OnValueChanged(MetadataItem sender)
             {
-                RuleSet.knowsMap.ExecuteAction(() => Selector(ConfidenceStrategyContext, (string)sender.Value));
+                sender.knowsMap.ExecuteAction(() => Selector(ConfidenceStrategyContext, (string)sender.Value));
             }
         }
 
@@ -734,7 +734,7 @@ namespace Ralsavel.Shell
 
             protected override void OnValueChanged(MetadataItem sender)
             {
-                RuleSet.knowsMap.ExecuteAction(() => SelectionStrategyContext.Select((string)sender.Value));
+                sender.knowsMap.ExecuteAction(() => SelectionStrategyContext.Select((string)sender.Value));
             }
         }
 
