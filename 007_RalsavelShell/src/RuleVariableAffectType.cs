@@ -3,8 +3,8 @@ using System;
 namespace Ralsavel.Shell
 {
     /// <summary>
-    /// Flags; ElseSet is 3, which is Using combined with ThenSet, so a HasFlag test for ElseSet
-    /// also needs both of those bits.
+    /// Flags; each affect type has its own bit, so a HasFlag test for ElseSet
+    /// needs only that bit.
     /// </summary>
     [Flags]
     public enum RuleVariableAffectType
@@ -15,6 +15,6 @@ namespace Ralsavel.Shell
 
         ThenSet = 1 << 1,
 
-        ElseSet = 3
+        ElseSet = 1 << 2
     }
 }
