@@ -51,6 +51,8 @@ namespace Ralsavel.Shell {
 		/// </summary>
 		[OnDeserialized]
 		void onDeserialized(StreamingContext context) {
+			if (ReferenceEquals(infoProvider, null))
+				infoProvider = SystemInfoProvider.Shared;
 			foreach (var namespaceItem in Namespaces)
 				namespaceItem.SetMetadata(this);
 		}
