@@ -35,9 +35,9 @@ namespace Ralsavel.Shell.Strategics
       Contract.Requires<ArgumentNullException>(sender != null, "sender");
       Contract.Requires<ArgumentOutOfRangeException>(handlingEvents != ConfidenceStrategyContextHandlerEvents.None, "handlingEvents");
 
-      // Flags test: only subscribes when SelectedStrategyChanged is among the requested events, so
+      // Flags test: only subscribes when StrategySelected is among the requested events, so
       // other flags are ignored here.
-      if ((handlingEvents & ConfidenceStrategyContextHandlerEvents.SelectedStrategyChanged) != 0)
+      if ((handlingEvents & ConfidenceStrategyContextHandlerEvents.StrategySelected) != 0)
       {
         sender.SelectedStrategyChanged += this.StrategySelectedHandler;
       }
@@ -51,7 +51,7 @@ namespace Ralsavel.Shell.Strategics
       Contract.Requires<ArgumentOutOfRangeException>(handlingEvents != ConfidenceStrategyContextHandlerEvents.None, "handlingEvents");
 
       // Mirrors addHandlers so that the same flags unsubscribe exactly what was subscribed.
-      if ((handlingEvents & ConfidenceStrategyContextHandlerEvents.SelectedStrategyChanged) != 0)
+      if ((handlingEvents & ConfidenceStrategyContextHandlerEvents.StrategySelected) != 0)
       {
         sender.SelectedStrategyChanged -= this.StrategySelectedHandler;
       }
