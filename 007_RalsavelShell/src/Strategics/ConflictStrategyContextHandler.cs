@@ -36,9 +36,9 @@ namespace Ralsavel.Shell.Strategics
       Contract.Requires<ArgumentNullException>(sender != null, "sender");
       Contract.Requires<ArgumentOutOfRangeException>(handlingEvents != ConflictStrategyContextHandlerEvents.None, "handlingEvents");
 
-      // Only subscribes when the SelectedStrategyChanged flag is set; None is rejected by the
+      // Only subscribes when the StrategySelected flag is set; None is rejected by the
       // contract above.
-      if ((handlingEvents & ConflictStrategyContextHandlerEvents.SelectedStrategyChanged) != 0)
+      if ((handlingEvents & ConflictStrategyContextHandlerEvents.StrategySelected) != 0)
       {
         sender.SelectedStrategyChanged += this.StrategySelectedHandler;
       }
@@ -52,7 +52,7 @@ namespace Ralsavel.Shell.Strategics
       Contract.Requires<ArgumentOutOfRangeException>(handlingEvents != ConflictStrategyContextHandlerEvents.None, "handlingEvents");
 
       // Must test the same flag as addHandlers, or a subscription would be left attached.
-      if ((handlingEvents & ConflictStrategyContextHandlerEvents.SelectedStrategyChanged) != 0)
+      if ((handlingEvents & ConflictStrategyContextHandlerEvents.StrategySelected) != 0)
       {
         sender.SelectedStrategyChanged -= this.StrategySelectedHandler;
       }
