@@ -39,12 +39,12 @@ namespace Ralsavel.Shell.Strategics.Custom
             continue;
           }
 
-          // Clears the list, so rules added earlier in the outer loop are dropped; later outer
-          // iterations still append.
+          // Clears the list, so rules added earlier in the outer loop are dropped; no later outer
+          // iteration runs.
           result.Rules.Clear();
           result.IsFinal = rule.Final;
           result.Rules.Add(rule);
-          break;
+          return result;
         }
       }
 
