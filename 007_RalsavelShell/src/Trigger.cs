@@ -63,6 +63,10 @@ namespace Ralsavel.Shell {
 
 		#region NamedTrigger members
 
+		protected NamedTrigger(string name, bool expectedResult) : base(expectedResult) {
+			this.name = name;
+		}
+
 		public string Name {
 			get { return name; }
 		}
@@ -75,6 +79,8 @@ namespace Ralsavel.Shell {
 	public sealed class CustomTrigger : NamedTrigger {
 
 		#region CustomTrigger members
+
+		public CustomTrigger(string name, bool expectedResult) : base(name, expectedResult) {}
 
 		protected override bool getResult(ShellEnvironment environment) {
 			return environment.Resolve(Name);
@@ -106,6 +112,8 @@ namespace Ralsavel.Shell {
 	/// </summary>
 	public sealed class KnowledgeDomainTrigger : NamedTrigger {
 		#region KnowledgeDomainTrigger members
+
+		public KnowledgeDomainTrigger(string name, bool expectedResult) : base(name, expectedResult) {}
 
 		protected override bool getResult(ShellEnvironment environment) {
 			return environment.ResolveKnowledgeDomain(Name);
