@@ -25,17 +25,17 @@ namespace Ralsavel.Shell {
 		}
 
 		/// <summary>
-		/// Each operand is checked with GetConvertedObject but then unboxed straight to decimal, so
-		/// the comparisons assume decimal-boxed operands.
+		/// Each operand is checked with GetConvertedObject and its widened decimal value is
+		/// used for the comparison.
 		/// </summary>
 		protected override bool aboveOperation(object obj1, object obj2) {
 			if (GetConvertedObject(obj1) != null && GetConvertedObject(obj2) != null)
-				return (decimal)obj1 > (decimal)obj2;
+				return GetConvertedObject(obj1).Value > GetConvertedObject(obj2).Value;
 			return false;
 		}
 		protected override bool aboveOrEqualsOperation(object obj1, object obj2) {
 			if (GetConvertedObject(obj1) != null && GetConvertedObject(obj2) != null)
-				return (decimal)obj1 >= (decimal)obj2;
+				return GetConvertedObject(obj1).Value >= GetConvertedObject(obj2).Value;
 			return false;
 		}
 		protected override object addOperation(object obj1, object obj2, ref string resultingType) {
@@ -56,7 +56,7 @@ namespace Ralsavel.Shell {
 		}
 		protected override bool equalsOperation(object obj1, object obj2) {
 			if (GetConvertedObject(obj1) != null && GetConvertedObject(obj2) != null)
-				return (decimal)obj1 == (decimal)obj2;
+				return GetConvertedObject(obj1).Value == GetConvertedObject(obj2).Value;
 			return false;
 		}
 		protected override object incOperation(object obj, ref string resultingType) {
@@ -66,12 +66,12 @@ namespace Ralsavel.Shell {
 		}
 		protected override bool lessOperation(object obj1, object obj2) {
 			if (GetConvertedObject(obj1) != null && GetConvertedObject(obj2) != null)
-				return (decimal)obj1 < (decimal)obj2;
+				return GetConvertedObject(obj1).Value < GetConvertedObject(obj2).Value;
 			return false;
 		}
 		protected override bool lessOrEqualsOperation(object obj1, object obj2) {
 			if (GetConvertedObject(obj1) != null && GetConvertedObject(obj2) != null)
-				return (decimal)obj1 <= (decimal)obj2;
+				return GetConvertedObject(obj1).Value <= GetConvertedObject(obj2).Value;
 			return false;
 		}
 		protected override object minusOperation(object obj, ref string resultingType) {
@@ -92,7 +92,7 @@ namespace Ralsavel.Shell {
 		}
 		protected override bool notEqualsOperation(object obj1, object obj2) {
 			if (GetConvertedObject(obj1) != null && GetConvertedObject(obj2) != null)
-				return (decimal)obj1 != (decimal)obj2;
+				return GetConvertedObject(obj1).Value != GetConvertedObject(obj2).Value;
 			return false;
 		}
 		protected override object subtractOperation(object obj1, object obj2, ref string resultingType) {
