@@ -56,9 +56,9 @@ namespace Ralsavel.Shell {
 					checkOperationArguments(obj2);
 				resultingType = Resources.VariableType_UndefinedOperationResultType;
 			}
-			// The result is filtered again, so a value of a different type (such as the TimeSpan
-			// from DateTime subtraction) comes back as null.
-			return getCheckedObject(result);
+			// The result is returned as produced, so a value of a different type (such as the TimeSpan
+			// from DateTime subtraction) is kept.
+			return result;
 		}
 		object getUnaryOperationResult(object obj, out string resultingType, privateUnaryOperation operation) {
 			System.Diagnostics.Contracts.Contract.Requires(operation != null);
@@ -585,6 +585,9 @@ namespace Ralsavel.Shell {
 			set { base.Value = value; }
 		}
 		
+		public VariableDecimalValue(decimal value)
+			: base(null, value) { }
+
 		public static implicit operator VariableDecimalValue(decimal value) {
 			var result = new VariableDecimalValue(value);
 			return result;
@@ -596,6 +599,9 @@ namespace Ralsavel.Shell {
 			set { base.Value = value; }
 		}
 
+		public VariableDateTimeValue(DateTime value)
+			: base(null, value) { }
+
 		public static implicit operator VariableDateTimeValue(DateTime value) {
 			var result = new VariableDateTimeValue(value);
 			return result;
@@ -606,6 +612,9 @@ namespace Ralsavel.Shell {
 			get { return (TimeSpan)base.Value; }
 			set { base.Value = value; }
 		}
+
+		public VariableTimeSpanValue(TimeSpan value)
+			: base(null, value) { }
 
 		public static implicit operator VariableTimeSpanValue(TimeSpan value) {
 			var result = new VariableTimeSpanValue(value);
