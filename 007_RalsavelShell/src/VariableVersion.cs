@@ -123,12 +123,12 @@ namespace Ralsavel.Shell
             // is never forced into an unrelated type.
             if (other != null && shouldConvertOther)
             {
-                otherValue = getVariableType(other).Converter(otherValue);
+                otherValue = this.VariableType.Converter(otherValue);
             }
 
             if (shouldConvertThis)
             {
-                thisValue = this.VariableType.Converter(thisValue);
+                thisValue = getVariableType(other).Converter(thisValue);
             }
 
             // After conversion the runtime types must match exactly; an int and a long holding the
