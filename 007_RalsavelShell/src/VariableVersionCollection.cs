@@ -283,6 +283,7 @@ namespace Ralsavel.Shell
             else
             {
                 this.updateBestVersion();
+                this.evaluateBestVersion();
             }
         }
 
