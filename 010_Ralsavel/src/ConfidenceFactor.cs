@@ -53,11 +53,11 @@ namespace Ralsavel
         #region Открытые методы
 
         /// <summary>
-        /// The value passes through float, so precision drops: 0.1 comes back as about 0.100000001.
+        /// Returns the stored value at full double precision.
         /// </summary>
         public static explicit operator double(ConfidenceFactor confidenceFactor)
 		{
-			return (float)confidenceFactor.getValue();
+			return confidenceFactor.getValue();
 		}
 
 		/// <summary>
