@@ -69,7 +69,7 @@ namespace Ralsavel
                 // The list is read from the type that declares the member, not from the type it
                 // was reflected from. A list on a derived type does not cover members inherited
                 // from its base.
-                var attribute = (KnowledgeExecutionProhibitedMembersAttribute)memberInfo.DeclaringType.
+                var attribute = (KnowledgeExecutionProhibitedMembersAttribute)memberInfo.DeclaringType?.
                     GetCustomAttributes(typeof(KnowledgeExecutionProhibitedMembersAttribute), true).
                     FirstOrDefault();
 
