@@ -50,8 +50,8 @@ namespace Ralsavel.ObjectModel
         }
 
         /// <summary>
-        /// Detects a failing item by a null result, so with null items or value-type defaults a
-        /// failing item can be taken as success; empty input returns true.
+        /// Returns true when every item passes the check, null items and value-type defaults
+        /// included; empty input returns true.
         /// </summary>
         public static bool ContainsAll<T>(IEnumerable<T> items, Func<T, bool> contains)
         {
@@ -60,15 +60,15 @@ namespace Ralsavel.ObjectModel
                 throw new ArgumentNullException("items");
             }
 
-            T faultItem =
-                items.FirstOrDefault(item => !contains(item));
+            bool faultFound =
+                items.Any(item => !contains(item));
 
-            return object.ReferenceEquals(faultItem, null);
+            return !faultFound;
         }
 
         /// <summary>
-        /// A matching item that is null, or a value type's default, is missed; empty input returns
-        /// false.
+        /// Returns true when any item, null or a value type's default included, passes the check;
+        /// empty input returns false.
         /// </summary>
         public static bool ContainsAny<T>(IEnumerable<T> items, Func<T, bool> contains)
         {
@@ -77,10 +77,10 @@ namespace Ralsavel.ObjectModel
                 throw new ArgumentNullException("items");
             }
 
-            T resultItem =
-                items.FirstOrDefault(item => contains(item));
+            bool resultFound =
+                items.Any(item => contains(item));
 
-            return !object.ReferenceEquals(resultItem, null);
+            return resultFound;
         }
 
         /// <summary>
