@@ -71,7 +71,12 @@ namespace Ralsavel.Resources.Custom
         }
         protected virtual object clone()
         {
-            return this.MemberwiseClone();
+            CustomResource copy = (CustomResource)this.MemberwiseClone();
+            if (this.value != null)
+            {
+                copy.set(this.value, true);
+            }
+            return copy;
         }
 
         protected virtual void Dispose(bool disposing)
