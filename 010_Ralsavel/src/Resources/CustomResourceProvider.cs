@@ -488,6 +488,7 @@ namespace Ralsavel.Resources
 			inhibitedGuids = new List<Guid>(provider.inhibitedGuids);
 			throwUnknownCustomResourceExceptionFlag = provider.throwUnknownCustomResourceExceptionFlag;
 			dontLoadCustomResourcesFlag = provider.dontLoadCustomResourcesFlag;
+			dontLoadUnknownResourcesFlag = provider.dontLoadUnknownResourcesFlag;
 			dontUseTypeIdentifiersFlag = provider.dontUseTypeIdentifiersFlag;
 		}
 
