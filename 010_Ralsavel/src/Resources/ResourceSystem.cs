@@ -139,6 +139,7 @@ namespace Ralsavel.Resources
             writer.BaseStream.Position = pos2;
             writer.Write(crcLength);
             writer.Write(length);
+            writer.BaseStream.Position = pos3;
 
             // With save checking off or cancelled, both the check value and the checksum stay
             // zero. The loader reads that as "no checksum", and CRC then reports 0.
