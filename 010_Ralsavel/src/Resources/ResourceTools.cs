@@ -216,7 +216,16 @@ namespace Ralsavel.Resources
             }
 
             byte[] data = new byte[count];
-            stream.Read(data, 0, count);
+            int offset = 0;
+            while (offset < count)
+            {
+                int read = stream.Read(data, offset, count - offset);
+                if (read <= 0)
+                {
+                    break;
+                }
+                offset += read;
+            }
             return data;
         }
         public static byte[] ReadBytes(Stream stream, long count)
@@ -456,8 +465,7 @@ namespace Ralsavel.Resources
 
         public static Guid ReadGuid(Stream stream)
         {
-            byte[] data = new byte[16];
-            stream.Read(data, 0, 16);
+            byte[] data = ReadBytes(stream, 16);
 
             return new Guid(data);
         }
