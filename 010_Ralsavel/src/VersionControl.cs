@@ -46,7 +46,15 @@ namespace Ralsavel
 
             for (int i = 0; i < minimalLength; i++)
             {
-                comparisonResult = separatedVersion1[i].CompareTo(separatedVersion2[i]);
+                int number1, number2;
+                if (int.TryParse(separatedVersion1[i], out number1) && int.TryParse(separatedVersion2[i], out number2))
+                {
+                    comparisonResult = number1.CompareTo(number2);
+                }
+                else
+                {
+                    comparisonResult = separatedVersion1[i].CompareTo(separatedVersion2[i]);
+                }
                 if (comparisonResult != 0)
                 {
                     return comparisonResult;
