@@ -146,6 +146,7 @@ namespace Raise.Measures
         /// call sees the outer state again.
         /// </summary>
         private Distance(SerializationInfo info, StreamingContext context)
+            : this()
         {
             bool originalContractState = isSerializingOrDeserializing;
             isSerializingOrDeserializing = true;
