@@ -56,7 +56,7 @@ namespace Raise.Measures {
         /// </summary>
         private Angle(DoubleMeasureValue<IAngleMeasure> value) {
             Contract.Requires(!value.IsDefault(), "!value.IsDefault()");
-            this.value = default(DoubleMeasureValue<IAngleMeasure>);
+            this.value = value;
         }
 
         /// <summary>
@@ -109,11 +109,11 @@ namespace Raise.Measures {
         #region Comparison Operators
 
         public static bool operator ==(T first, T second) {
-            return false;
+            return provider.OpEquality(first.value, second.value);
         }
 
         public static bool operator !=(T first, T second) {
-            return false;
+            return provider.OpInequality(first.value, second.value);
         }
 
         public static bool operator <(T first, T second) {
