@@ -51,7 +51,7 @@ namespace Raise.Measures
         {
             get
             {
-                return UnknownValue;
+                return double.Epsilon;
             }
         }
     }
