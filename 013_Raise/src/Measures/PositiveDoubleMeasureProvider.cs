@@ -4,6 +4,7 @@ namespace Raise.Measures
     using Raise.ObjectModel;
     using System;
     using System.Diagnostics.Contracts;
+    using System.Globalization;
     using System.Runtime.Serialization;
     using System.Xml;
 
@@ -217,9 +218,10 @@ namespace Raise.Measures
             Contract.Requires(reader != null);
 
             double innerValue;
-            // Parses with the current culture. Text that fails to parse is read as the unknown
+            // Parses with the invariant culture. Text that fails to parse is read as the unknown
             // value, not as an error.
-            var success = double.TryParse(reader.ReadString(), out innerValue);
+            var success = double.TryParse(reader.ReadString(), NumberStyles.Float | NumberStyles.AllowThousands,
+                CultureInfo.InvariantCulture, out innerValue);
             if (!success)
             {
                 // Falls back to the value that marks unknown.
