@@ -14,8 +14,12 @@ namespace Raise.Measures
 
         public double GetNormalized(double measureValue)
         {
-            // Remainder by 2π keeps the input's sign, so -1 stays -1.
+            // Remainder by 2π keeps the input's sign, so a negative remainder is shifted up by one rotation.
             var result = measureValue % RadianAngleMeasure.RotationValue;
+            if (result < 0)
+            {
+                result += RadianAngleMeasure.RotationValue;
+            }
             return result;
         }
 
