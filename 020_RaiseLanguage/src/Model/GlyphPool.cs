@@ -122,6 +122,7 @@ namespace Raise.Language.Model
                 Contract.Assume(glyphContainer != null);
                 pass =
                     !this.ContainsContainer(glyphContainer) &&
+                    !this.ContainsType(glyphContainer.GlyphType) &&
                     !this.ContainsTypeName(glyphContainer.GlyphTypeName);
                 if (!pass) {
                     result = false;
@@ -149,6 +150,7 @@ namespace Raise.Language.Model
                 var glyphContainer = new T();
                 pass =
                     !this.ContainsContainer(glyphContainer) &&
+                    !this.ContainsType(glyphContainer.GlyphType) &&
                     !this.ContainsTypeName(glyphContainer.GlyphTypeName);
                 if (!pass) {
                     result = false;
