@@ -234,8 +234,8 @@ namespace Raise.Language.Model
 
 		public Glyph GetGlyph(Type glyphType, string value)
 		{
-			// Here the type name is compared with the name of the Glyph class itself.
-			Contract.Ensures(Contract.Result<Glyph>() == null || Contract.Result<Glyph>().TypeName == typeof(Glyph).Name);
+			// Here the result's type is compared with the requested glyph type.
+			Contract.Ensures(Contract.Result<Glyph>() == null || Contract.Result<Glyph>().GetType() == glyphType);
 			return null;
 		}
 
@@ -244,7 +244,7 @@ namespace Raise.Language.Model
 		/// </summary>
 		public Glyph GetSingletonGlyph(Type glyphType)
 		{
-			Contract.Ensures(Contract.Result<Glyph>() == null || Contract.Result<Glyph>().TypeName == typeof(Glyph).Name);
+			Contract.Ensures(Contract.Result<Glyph>() == null || Contract.Result<Glyph>().GetType() == glyphType);
 			return null;
 		}
 		#endregion
