@@ -25,11 +25,11 @@ namespace Raise.Language.Model
         T IGlyphContainer<T>.GetSingletonGlyph()
         {
             Contract.Requires<ArgumentNullException>(((IGlyphContainer)this).GlyphIsSingleton);
-            // Checked through the Glyph result, which holds equally for T because T derives from
+            // Checked through the T result, to which the Glyph rules apply because T derives from
             // Glyph.
-            Contract.Ensures(Contract.Result<Glyph>() != null);
-            Contract.Ensures(GlyphRules.TypeNameIsValid(Contract.Result<Glyph>().TypeName));
-            Contract.Ensures(GlyphRules.ValueIsValid(Contract.Result<Glyph>().Value));
+            Contract.Ensures(Contract.Result<T>() != null);
+            Contract.Ensures(GlyphRules.TypeNameIsValid(Contract.Result<T>().TypeName));
+            Contract.Ensures(GlyphRules.ValueIsValid(Contract.Result<T>().Value));
 
             return default(T);
         }
