@@ -12,6 +12,14 @@ namespace Raise.Language.RStates.Internal
         private IRStateContextStateContract()
         { }
 
+        public abstract CounterState CounterState { get; }
+        public abstract CounterValue CounterValue { get; }
+        public abstract CounterInitializedState CounterInitializedState { get; }
+        public abstract CurrentChain CurrentChain { get; }
+        public abstract PreviousChain PreviousChain { get; }
+        public abstract ObjectPosition ObjectPosition { get; }
+
+        public abstract IRStateContextState AsReadOnly();
         public abstract bool Equals(IRStateContextState other);
     }
 
