@@ -26,8 +26,8 @@ namespace Raise.Presentation
 		#region Private
 
 		/// <summary>
-		/// Only recurses into children of type T, so errors below other element types are not
-		/// reached.
+		/// Recurses into every dependency object child, so errors below other element types are
+		/// reached too.
 		/// </summary>
 		private static void getErrors<T>(Func<T, string> getElementText, System.Text.StringBuilder sb, DependencyObject obj)
 			where T : DependencyObject
@@ -54,9 +54,11 @@ namespace Raise.Presentation
 							sb.AppendLine(error.ErrorContent.ToString());
 						}
 					}
-
-					getErrors(getElementText, sb, elem);
 				}
+
+				DependencyObject depChild = child as DependencyObject;
+				if (depChild != null)
+					getErrors(getElementText, sb, depChild);
 			}
 		}
 
