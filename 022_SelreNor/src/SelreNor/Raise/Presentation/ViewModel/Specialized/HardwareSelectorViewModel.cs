@@ -31,6 +31,7 @@ namespace SelreNor.Raise.Presentation.ViewModel.Specialized {
         private string hardwareName;
         private string hardwareDescription;
         private int hardwareNameMinWidth;
+        private bool localizationUpdating;
 
         #endregion
 
@@ -78,7 +79,7 @@ namespace SelreNor.Raise.Presentation.ViewModel.Specialized {
         }
 
         private void itemSelector_SelectionChanged(object sender, EventArgs e) {
-            bool localizationUpdateMode = false;
+            bool localizationUpdateMode = localizationUpdating;
             OnSelectionChanged(localizationUpdateMode);
         }
 
@@ -191,7 +192,12 @@ namespace SelreNor.Raise.Presentation.ViewModel.Specialized {
         /// then refreshed without touching the default hardware.
         /// </summary>
         public void UpdateLocalization() {
-            SortHardwareItems();
+            localizationUpdating = true;
+            try {
+                SortHardwareItems();
+            } finally {
+                localizationUpdating = false;
+            }
 
             bool localizationUpdateMode = true;
             OnSelectionChanged(localizationUpdateMode);
