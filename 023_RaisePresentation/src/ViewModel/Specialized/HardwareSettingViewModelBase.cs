@@ -80,9 +80,8 @@ namespace Raise.Presentation.ViewModel.Specialized {
         /// <value>A <see cref="RegistryKey"/> specifying a full access path to a specifed <see cref="IRobotHardware{TConfiguration}">hardware implementation</see> in <see cref="RobotHardwareRegistry"/>.</value>
         public RegistryKey Key {
             get {
-                // Reads through registryItem, which the invariant allows to be null when the
-                // delegates were supplied instead.
-                RegistryKey result = this.registryItem.Key;
+                // registryItem may be null when the delegates were supplied instead; no key exists then.
+                RegistryKey result = this.registryItem != null ? this.registryItem.Key : default(RegistryKey);
                 return result;
             }
         }
