@@ -111,13 +111,15 @@ namespace RaiseHardwareTest.ViewModel
         }
 
         /// <summary>
-        /// IsConnecting and IsEngineRunning are not raised here, so bindings to them do not refresh
-        /// on a state change.
+        /// Every property that reads the state is raised here, so bindings to them refresh on a
+        /// state change.
         /// </summary>
         private void updateStateProperties()
         {
             this.OnPropertyChanged("IsConnected");
+            this.OnPropertyChanged("IsConnecting");
             this.OnPropertyChanged("IsDisconnected");
+            this.OnPropertyChanged("IsEngineRunning");
             this.OnPropertyChanged("StatusText");
         }
 
