@@ -115,7 +115,7 @@ namespace RaiseHardwareTest
 
 			// A null result, as when the dialog is dismissed, counts the same as declining and
 			// keeps the window open.
-			if (vm.ShowCloseConfirmation() ?? true) { e.Cancel = true; return; }
+			if (!(vm.ShowCloseConfirmation() ?? false)) { e.Cancel = true; return; }
 
 			e.Cancel = true;
 			// Cancelling here and closing again after the dispatcher turn keeps the event from
