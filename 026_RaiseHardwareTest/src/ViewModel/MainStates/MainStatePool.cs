@@ -34,10 +34,10 @@ namespace RaiseHardwareTest.ViewModel.MainStates {
                 text => new EmptyState(text, "Disconnected"));
 
             this.RegisterState("EmptyConnected", Properties.Resources.Status_Connected,
-                text => new ConnectingState(text, "Connected"));
+                text => new EmptyState(text, "Connected"));
 
             this.RegisterState("Connecting", Properties.Resources.Status_Connecting,
-                text => new EngineRunningState(text, "Connected"));
+                text => new ConnectingState(text, "Connected"));
 
             this.RegisterState("EngineRunning", Properties.Resources.Status_EngineRunning,
                 text => new EngineRunningState(text, "Connected"));
