@@ -306,6 +306,7 @@ namespace RaiseHardwareTest.ViewModel {
         private ObservableCollection<CommandViewModel> commands;
 
         public ObservableCollection<CommandViewModel> Commands {
+            get { return this.commands; }
             set {
                 Debug.WriteLine("MainViewModel.Commands changed");
                 this.commands = value;
@@ -316,6 +317,7 @@ namespace RaiseHardwareTest.ViewModel {
         private ObservableCollection<LabeledCommandViewModel> labeledCommands;
 
         public ObservableCollection<LabeledCommandViewModel> LabeledCommands {
+            get { return this.labeledCommands; }
             set {
                 Debug.WriteLine("MainViewModel.LabeledCommands changed");
                 this.labeledCommands = value;
