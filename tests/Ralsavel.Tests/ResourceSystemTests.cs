@@ -60,5 +60,28 @@ namespace Ralsavel.Tests
 
             Assert.ThrowsException<ResourceSystemException>(() => new ResourceSystem().LoadFrom(file));
         }
+
+        [TestMethod]
+        public void SystemsSavedWithoutChecksumOneAfterAnotherLoadBack()
+        {
+            var rs = new ResourceSystem();
+            rs.Root.Set("answer", 42);
+            rs.UseCrcSaveCheckingFlag = false;
+            var stream = new MemoryStream();
+            rs.Save(stream);
+            rs.Save(stream);
+
+            stream.Position = 0;
+            new ResourceSystem().Load(stream);
+            var second = new ResourceSystem();
+            second.Load(stream);
+            Assert.AreEqual(42, second.Root.Get("answer").Value);
+        }
+
+        [TestMethod]
+        public void VersionSegmentsCompareAsNumbers()
+        {
+            Assert.IsTrue(VersionControl.Compare("0.10.0.0", "0.9.0.0") > 0);
+        }
     }
 }
