@@ -130,5 +130,14 @@ namespace Ralsavel.Tests
                 Directory.Delete(dir, true);
             }
         }
+
+        [TestMethod]
+        public void ProviderCloneKeepsTheDontLoadUnknownFlag()
+        {
+            var provider = new CustomResourceProvider();
+            provider.DontLoadUnknownResourcesFlag = true;
+
+            Assert.IsTrue(((CustomResourceProvider)provider.Clone()).DontLoadUnknownResourcesFlag);
+        }
     }
 }
