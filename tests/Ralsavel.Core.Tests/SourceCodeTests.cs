@@ -1,6 +1,8 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Ralsavel.Core.SourceCode;
+using Ralsavel.Core.SourceCode.Generators;
 
 namespace Ralsavel.Core.Tests
 {
@@ -51,6 +53,58 @@ namespace Ralsavel.Core.Tests
             var block = new CodeCSharpBlock("$a = $b + 1;");
             block.FindAndReplaceVars("v[\"{0}\"]");
             Assert.AreEqual("v[\"a\"] = v[\"b\"] + 1;", block.SourceString);
+        }
+
+        [TestMethod]
+        public void ExtractUsingDirectives_SkipsSpaceBeforeSemicolon()
+        {
+            var block = new CodeCSharpBlock("using System ;\nusing System.Text;\nx();");
+            var results = block.ExtractUsingDirectives();
+
+            CollectionAssert.AreEqual(new[] { "System", "System.Text" }, results.Values.ToArray());
+            Assert.AreEqual("x();", block.SourceString.Trim());
+        }
+
+        [TestMethod]
+        public void CodeScope_ParsesSpacedForm()
+        {
+            var scope = new CodeScope("{ ... }");
+
+            Assert.AreEqual('{', scope.LeftScope);
+            Assert.AreEqual('}', scope.RightScope);
+        }
+
+        [TestMethod]
+        public void GetRegexString_EscapesSquareBrackets()
+        {
+            var regex = new Regex(CodeRegex.GetRegexString("a[0]"));
+
+            Assert.IsTrue(regex.IsMatch("a[0]"));
+            Assert.IsFalse(regex.IsMatch("a0"));
+        }
+
+        [TestMethod]
+        public void CheckTemplateString_AcceptsNestedGenericFirstArgument()
+        {
+            Assert.IsTrue(CodeItem.CheckTemplateString("Dictionary<List<int>,string>"));
+            Assert.IsFalse(CodeItem.CheckTemplateString("List<int>,string"));
+        }
+
+        [TestMethod]
+        public void CodeInterface_WithConstraintsOnly_HasNoColon()
+        {
+            var code = new CodeInterface("IBox<T>", CodeAccessModifier.Public, false, null, new[] { "T : class" }).GenerateCode();
+
+            StringAssert.Contains(code, "IBox<T> where T : class");
+        }
+
+        [TestMethod]
+        public void CodeStream_ReaderReturnsSource()
+        {
+            using (var stream = new CodeStream("a = 1;"))
+            {
+                Assert.AreEqual("a = 1;", stream.Reader.ReadToEnd());
+            }
         }
     }
 }
