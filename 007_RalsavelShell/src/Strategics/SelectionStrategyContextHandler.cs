@@ -11,7 +11,7 @@ namespace Ralsavel.Shell.Strategics
   /// </summary>
   public class SelectionStrategyContextHandler : ObjectHandler<SelectionStrategyContext, SelectionStrategyContextHandlerEvents>
   {
-    protected virtual void OnStrategySelected(ConflictStrategyContext sender)
+    protected virtual void OnStrategySelected(SelectionStrategyContext sender)
     {
     }
 
@@ -20,10 +20,9 @@ namespace Ralsavel.Shell.Strategics
       Contract.Requires<ArgumentNullException>(sender != null, "sender");
       Contract.Requires<ArgumentNullException>(e != null, "e");
 
-      // The sender is cast to ConflictStrategyContext although the subscribed source is a
-      // SelectionStrategyContext; the cast succeeds only if that object is also a
-      // ConflictStrategyContext.
-      this.OnStrategySelected((ConflictStrategyContext)sender);
+      // The cast assumes the event source is a SelectionStrategyContext; any other sender throws
+      // InvalidCastException.
+      this.OnStrategySelected((SelectionStrategyContext)sender);
     }
 
     protected sealed override void addHandlers(
@@ -33,8 +32,8 @@ namespace Ralsavel.Shell.Strategics
       Contract.Requires<ArgumentNullException>(sender != null, "sender");
       Contract.Requires<ArgumentOutOfRangeException>(handlingEvents != SelectionStrategyContextHandlerEvents.None, "handlingEvents");
 
-      // Only the SelectedStrategyChanged flag leads to a subscription.
-      if ((handlingEvents & SelectionStrategyContextHandlerEvents.SelectedStrategyChanged) != 0)
+      // Only the StrategySelected flag leads to a subscription.
+      if ((handlingEvents & SelectionStrategyContextHandlerEvents.StrategySelected) != 0)
       {
         sender.SelectedStrategyChanged += this.StrategySelectedHandler;
       }
@@ -48,7 +47,7 @@ namespace Ralsavel.Shell.Strategics
       Contract.Requires<ArgumentOutOfRangeException>(handlingEvents != SelectionStrategyContextHandlerEvents.None, "handlingEvents");
 
       // Must match addHandlers' flag test so the same handler is detached.
-      if ((handlingEvents & SelectionStrategyContextHandlerEvents.SelectedStrategyChanged) != 0)
+      if ((handlingEvents & SelectionStrategyContextHandlerEvents.StrategySelected) != 0)
       {
         sender.SelectedStrategyChanged -= this.StrategySelectedHandler;
       }
