@@ -224,5 +224,53 @@ namespace Ralsavel.Shell.Tests
                     set.Rules.Select(rule => rule.Name).ToArray());
             }
         }
+
+        [TestMethod]
+        public void ManagerRecordIsIdleAgainAfterFailedInference()
+        {
+            // The record disposes the environment with itself.
+            using (var record = new ManagerRecord(new ForwardChainingUnit(createEnvironment("")), System.Threading.ThreadPriority.Normal))
+            {
+                // No rule set is selected, so the inference throws.
+                Assert.ThrowsException<RalsavelShellException>(() => record.ProcessInference());
+
+                Assert.AreEqual(ManagerRecordState.Idle, record.State);
+            }
+        }
+
+        [TestMethod]
+        public void AggregationStrategy4StaysOnFullPrecisionScale()
+        {
+            using (var environment = createEnvironment(""))
+            {
+                environment.SelectRuleSet<LoanRuleSet>();
+                environment.SetGlobals(environment.RuleSet.ConfidenceStrategy.State);
+
+                // Full precision 100: 100 * (1 - 0.4 * 0.5) = 80.
+                Assert.AreEqual(80.0, (double)new AggregationStrategy4().Aggregation(60, 50), 1e-9);
+
+                environment.ResetGlobals();
+            }
+        }
+
+        [TestMethod]
+        public void VariableUsedAndThenSetIsNotElseSet()
+        {
+            using (var environment = createEnvironment(""))
+            {
+                environment.SelectRuleSet<ToggleRuleSet>();
+
+                var affectType = environment.RuleSet.Rules["ToggleRule"].GetVariableAffectType("Flag");
+
+                Assert.AreEqual(RuleVariableAffectType.Using | RuleVariableAffectType.ThenSet, affectType);
+                Assert.IsFalse(affectType.HasFlag(RuleVariableAffectType.ElseSet));
+            }
+        }
+
+        [TestMethod]
+        public void NullValueIsNotKnown()
+        {
+            Assert.IsFalse(Knowledge.IsKnown((VariableValue)null));
+        }
     }
 }
