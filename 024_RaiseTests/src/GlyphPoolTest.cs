@@ -552,6 +552,22 @@ namespace Raise.Tests
         }
 
         /// <summary>
+        ///TryRegisterContainer test: a second container for a registered glyph type under a new name
+        ///</summary>
+        [TestMethod]
+        public void TryRegisterContainerSameGlyphTypeTest()
+        {
+            GlyphPool target = new GlyphPool(false);
+            Assert.IsTrue(target.TryRegisterContainer<TestGlyphContainer>());
+
+            // The glyph type is taken, so the container is refused although its name is new.
+            Assert.IsFalse(target.TryRegisterContainer<RenamedTestGlyphContainer>());
+            Assert.IsFalse(target.TryRegisterContainer<RenamedTestGlyphContainer>(() => new RenamedTestGlyphContainer()));
+            Assert.IsFalse(target.ContainsTypeName(RenamedTestGlyphContainer.Name));
+            Assert.AreEqual(1, target.GlyphTypeCount);
+        }
+
+        /// <summary>
         ///UnregisterContainer test
         ///</summary>
         [TestMethod]
@@ -707,6 +723,19 @@ namespace Raise.Tests
                     string result = TestGlyph.Name;
                     return result;
                 }
+            }
+        }
+
+        /// <summary>
+        /// Serves TestGlyph like TestGlyphContainer, under another type name.
+        /// </summary>
+        private class RenamedTestGlyphContainer : TestGlyphContainer
+        {
+            public const string Name = "RenamedTest";
+
+            public override string GlyphTypeName
+            {
+                get { return Name; }
             }
         }
     }
