@@ -170,6 +170,7 @@ namespace Raise.Presentation.ViewModel.Specialized
         private string hardwareName;
         private string hardwareDescription;
         private int hardwareNameMinWidth;
+        private bool localizationUpdating;
         #endregion
 
         #region Constructors
@@ -262,7 +263,7 @@ namespace Raise.Presentation.ViewModel.Specialized
 
         private void itemSelector_SelectionChanged(object sender, EventArgs e)
         {
-            const bool localizationUpdateMode = false;
+            bool localizationUpdateMode = this.localizationUpdating;
             this.OnSelectionChanged(localizationUpdateMode);
         }
         #endregion
@@ -451,10 +452,18 @@ namespace Raise.Presentation.ViewModel.Specialized
         /// </summary>
         public void UpdateLocalization()
         {
-            // Sorting comes first because localized names can change the order. The selection's
-            // texts are then re-read without saving it as default or raising
-            // HardwareSelectionChanged.
-            this.SortHardwareItems();
+            // Sorting comes first because localized names can change the order; the selection
+            // changes it makes, like the selection's texts re-read after it, neither save the
+            // default nor raise HardwareSelectionChanged.
+            this.localizationUpdating = true;
+            try
+            {
+                this.SortHardwareItems();
+            }
+            finally
+            {
+                this.localizationUpdating = false;
+            }
 
             const bool localizationUpdateMode = true;
             this.OnSelectionChanged(localizationUpdateMode);
