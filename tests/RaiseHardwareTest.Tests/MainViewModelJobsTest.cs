@@ -94,6 +94,17 @@ namespace RaiseHardwareTest.Tests
         }
 
         [TestMethod]
+        public void StateChangeRaisesEveryStateProperty()
+        {
+            var raised = new ConcurrentQueue<string>();
+            vm.PropertyChanged += (s, e) => raised.Enqueue(e.PropertyName);
+
+            connect();
+
+            CollectionAssert.IsSubsetOf(new[] { "IsConnected", "IsConnecting", "IsDisconnected", "IsEngineRunning", "StatusText" }, raised.ToArray());
+        }
+
+        [TestMethod]
         public void MoveForwardAndBackRunTheEngine()
         {
             connect();
