@@ -17,6 +17,17 @@ namespace Ralsavel.Core.Tests
             return data.Assembly.GetType("Generated.Program").GetField("Answer").GetValue(null);
         }
 
+        // Runs before the test that unloads a domain: on Mono 6.8 compiling again after an unload crashes.
+        [TestMethod]
+        public void CompileOnlyNew_AfterFailedCompile_CompilesAgain()
+        {
+            var compiler = new SourceCompilerMarshalByRef();
+            compiler.Parameters.Units.Add("class X { void f( }");
+            Assert.IsFalse(compiler.Compile(AssemblyCompilationType.ClassLibrary));
+
+            Assert.IsFalse(compiler.Compile(AssemblyCompilationType.ClassLibrary, true));
+        }
+
         [TestMethod]
         public void GenerateCompileAndRun_InOwnDomain()
         {
