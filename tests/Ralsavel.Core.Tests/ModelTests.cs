@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Ralsavel.Core.Models;
 using Ralsavel.Core.Models.Code;
@@ -142,6 +143,57 @@ namespace Ralsavel.Core.Tests
             Assert.IsFalse(ruleSet.Variables.Contains(x));
             Assert.AreEqual(0, ruleSet.Goals.Count);
             Assert.AreEqual(0, ruleSet.Rules["R1"].UsingVariables.Count);
+        }
+
+        [TestMethod]
+        public void GetChildren_FilteredOutRuleDoesNotEndWalk()
+        {
+            var ruleSet = createRuleSet();
+            ruleSet.Rules.Add(new Rule { Name = "R2" });
+
+            var children = ruleSet.GetChildren(data => data.Name != "R2").ToArray();
+
+            CollectionAssert.AreEquivalent(new object[] { ruleSet.Rules["R1"], ruleSet.Variables["x"], ruleSet.Variables["y"] }, children);
+        }
+
+        [TestMethod]
+        public void Rename_LeavesPropertyWithoutOldNameAlone()
+        {
+            var ruleSet = createRuleSet();
+            var x = ruleSet.Variables["x"];
+            var references = x.FindReferences(ruleSet);
+            ruleSet.Rules["R1"].UsingVariables.Remove("x");
+
+            x.Rename("z", references);
+
+            Assert.AreEqual(0, ruleSet.Rules["R1"].UsingVariables.Count);
+            CollectionAssert.AreEqual(new[] { "z" }, ruleSet.Goals.ToArray());
+        }
+
+        [TestMethod]
+        public void PropertyException_SerializeRoundTrip()
+        {
+            var stream = new MemoryStream();
+
+            new BinaryFormatter().Serialize(stream, new RalsavelPropertyException("Variable", "Name"));
+            stream.Position = 0;
+            var loaded = (RalsavelPropertyException)new BinaryFormatter().Deserialize(stream);
+
+            Assert.AreEqual("Variable", loaded.ClassName);
+            Assert.AreEqual("Name", loaded.PropertyName);
+        }
+
+        [TestMethod]
+        public void Providers_IndexerAddsSetter()
+        {
+            var resources = new ResourceProvider();
+            var metadata = new MetadataProvider();
+
+            resources["size"] = 3;
+            metadata["author"] = "me";
+
+            Assert.AreEqual(typeof(int).FullName, resources.Setters.Single().Type);
+            Assert.AreEqual("me", metadata.Setters.Single().Value);
         }
     }
 }
