@@ -6,17 +6,17 @@ namespace Raise.Language.Model {
 		public const string Name = "Chain";
 
 		[ContractInvariantMethod]
-		protected override void __n0b645b34a53a190514324bd4() {
-			base.__n0b645b34a53a190514324bd4();
-			if ( ! i) {
-				i = true;
+		protected override void InvariantMethod() {
+			base.InvariantMethod();
+			if ( ! evaluatingInvariant) {
+				evaluatingInvariant = true;
 				try {
 					// The glyph value doubles as the chain name, so it must always pass the chain
 					// name rules.
 					Contract.Invariant(ChainRules.NameIsValid(this.Value));
 				}
 				finally {
-					i = false;
+					evaluatingInvariant = false;
 				}
 			}
 		}
@@ -31,10 +31,10 @@ namespace Raise.Language.Model {
 			// the base glyph is built.
 			Contract.Requires(ChainRules.NameIsValid(chainName));
 			bool wasEvaluatingInvariant;
-			wasEvaluatingInvariant = i;
-			i = true;
-			i = wasEvaluatingInvariant;
-			__n0b645b34a53a190514324bd4();
+			wasEvaluatingInvariant = evaluatingInvariant;
+			evaluatingInvariant = true;
+			evaluatingInvariant = wasEvaluatingInvariant;
+			InvariantMethod();
 		}
 	}
 }

@@ -19,14 +19,14 @@ namespace Raise.Language.Model {
 		}
 
 		[ContractInvariantMethod]
-		protected override void __n0b645b34a53a190514324bd4() {
-			base.__n0b645b34a53a190514324bd4();
-			if ( ! g) {
-				g = true;
+		protected override void InvariantMethod() {
+			base.InvariantMethod();
+			if ( ! evaluatingInvariant) {
+				evaluatingInvariant = true;
 				try {
 				}
 				finally {
-					g = false;
+					evaluatingInvariant = false;
 				}
 			}
 		}

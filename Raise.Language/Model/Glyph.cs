@@ -39,7 +39,7 @@ namespace Raise.Language.Model
 		/// <summary>
 		/// Re-entry guard of the subclasses' invariant methods.
 		/// </summary>
-		protected bool i;
+		protected bool evaluatingInvariant;
 
 		#endregion // Non-Serialized
 
@@ -112,7 +112,7 @@ namespace Raise.Language.Model
 		}
 
 		[ContractInvariantMethod]
-		protected virtual void __n0b645b34a53a190514324bd4()
+		protected virtual void InvariantMethod()
 		{
 			Invariant();
 		}

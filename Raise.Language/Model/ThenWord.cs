@@ -25,21 +25,21 @@ namespace Raise.Language.Model {
 			// Adds no fields of its own, so there is nothing to assign under the flag; only the
 			// base and empty local invariant checks run.
 			bool wasEvaluatingInvariant;
-			wasEvaluatingInvariant = y;
-			y = true;
-			y = wasEvaluatingInvariant;
-			__n0b645b34a53a190514324bd4();
+			wasEvaluatingInvariant = evaluatingInvariant;
+			evaluatingInvariant = true;
+			evaluatingInvariant = wasEvaluatingInvariant;
+			InvariantMethod();
 		}
 
 		[ContractInvariantMethod]
-		protected override void __n0b645b34a53a190514324bd4() {
-			base.__n0b645b34a53a190514324bd4();
-			if ( ! y) {
-				y = true;
+		protected override void InvariantMethod() {
+			base.InvariantMethod();
+			if ( ! evaluatingInvariant) {
+				evaluatingInvariant = true;
 				try {
 				}
 				finally {
-					y = false;
+					evaluatingInvariant = false;
 				}
 			}
 		}

@@ -27,7 +27,7 @@ namespace Raise.Language.Model
 		}
 
 		[ContractInvariantMethod]
-		protected virtual void __n0b645b34a53a190514324bd4()
+		protected virtual void InvariantMethod()
 		{
 			__ObjectInvariant();
 		}
@@ -35,7 +35,7 @@ namespace Raise.Language.Model
 		/// <summary>
 		/// Re-entry guard of the subclasses' invariant methods.
 		/// </summary>
-		protected bool y;
+		protected bool evaluatingInvariant;
 		#endregion // Contracts
 
 

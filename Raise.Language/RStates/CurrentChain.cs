@@ -19,21 +19,21 @@ namespace Raise.Language.RStates {
 			: base(name) {
 			Contract.Requires(ChainRules.NameIsValid(name));
 			bool wasEvaluatingInvariant;
-			wasEvaluatingInvariant = this.z;
-			this.z = true;
-			this.z = wasEvaluatingInvariant;
-			this.__n0b645b34a53a190514324bd4();
+			wasEvaluatingInvariant = this.evaluatingInvariant;
+			this.evaluatingInvariant = true;
+			this.evaluatingInvariant = wasEvaluatingInvariant;
+			this.InvariantMethod();
 		}
 
 		[ContractInvariantMethod]
-		protected override void __n0b645b34a53a190514324bd4() {
-			base.__n0b645b34a53a190514324bd4();
-			if ( ! this.z) {
-				this.z = true;
+		protected override void InvariantMethod() {
+			base.InvariantMethod();
+			if ( ! this.evaluatingInvariant) {
+				this.evaluatingInvariant = true;
 				try {
 				}
 				finally {
-					this.z = false;
+					this.evaluatingInvariant = false;
 				}
 			}
 		}

@@ -23,7 +23,7 @@ namespace Raise.Language.RStates.Internal
 		}
 
 		[ContractInvariantMethod]
-		protected virtual void __n0b645b34a53a190514324bd4()
+		protected virtual void InvariantMethod()
 		{
 			this.__ObjectInvariant();
 		}
@@ -37,7 +37,7 @@ namespace Raise.Language.RStates.Internal
 		/// <summary>
 		/// Re-entry guard of the subclasses' invariant methods.
 		/// </summary>
-		protected bool z;
+		protected bool evaluatingInvariant;
 		#endregion // Contracts
 
 		/// <summary>
