@@ -16,7 +16,7 @@ namespace Ralsavel.Shell.Inference
         /// 3, the result is 10 / 3 = 3, capped by a set maximum. The threshold is never 0 here,
         /// because FindCircularity returns before calling this when the search is off.
         /// </summary>
-        private int getGroupLengthThread(CircularityParameters circularityParameters)
+        private int getGroupLengthThreshold(CircularityParameters circularityParameters)
         {
             // A maximum of exactly 1 skips the division, so only single-rule repeats are looked
             // for.
@@ -33,16 +33,16 @@ namespace Ralsavel.Shell.Inference
         }
         /// <summary>
         /// Checks that the group of groupLength records starting at firstRule repeats
-        /// circularityThread times in a row. For example, with length 2 and threshold 3, record 0
+        /// circularityThreshold times in a row. For example, with length 2 and threshold 3, record 0
         /// is compared with records 2 and 4, and record 1 with records 3 and 5.
         /// </summary>
-        private static bool isCircularityFound(List<ExecutedRule> rules, int circularityThread, int firstRule,
+        private static bool isCircularityFound(List<ExecutedRule> rules, int circularityThreshold, int firstRule,
             int groupLength)
         {
             for (int i = 0; i < groupLength; i++)
             {
                 int currentRule = firstRule + i;
-                for (int k = 1; k < circularityThread; k++)
+                for (int k = 1; k < circularityThreshold; k++)
                 {
                     int rule = currentRule + k * groupLength;
                     // Only rule names are compared, so the same rule in different steps still
@@ -123,7 +123,7 @@ namespace Ralsavel.Shell.Inference
             {
                 return 0;
             }
-            int maxGroupLength = getGroupLengthThread(circularityParameters);
+            int maxGroupLength = getGroupLengthThreshold(circularityParameters);
             // A result of 0 happens when Count is below the threshold, so there are too few
             // records for even one full repeat.
             if (maxGroupLength < 1)

@@ -98,9 +98,9 @@ namespace Ralsavel.Shell.Manager
 
             // This is true when every record has the first record's priority. For example, Normal,
             // Normal, Highest yields false and is rejected.
-            Boolean hasDiffThreads = this.records.All(record => record.ThreadPriority == threadPriority);
+            Boolean haveSamePriority = this.records.All(record => record.ThreadPriority == threadPriority);
 
-            if (!hasDiffThreads)
+            if (!haveSamePriority)
                 throw new ArgumentException("Среди объектов ManagerRecord, ассоциированных с задачей ManagerProcessorTask, " +
                     "имеются объекты с различными приоритетами потоков ThreadPriority.", "records");
         }

@@ -131,37 +131,37 @@ namespace Ralsavel.Shell.Manager
             add
             {
                 EventHandler preHandler = _StateChanged;
-                EventHandler poshHandler;
+                EventHandler currentHandler;
 
                 // Subscribing takes no lock, so handlers may be added from any thread, including
                 // from inside a handler while an action holds syncRoot.
                 do
                 {
-                    poshHandler = preHandler;
-                    var newHandler = (EventHandler)Delegate.Combine(poshHandler, value);
+                    currentHandler = preHandler;
+                    var newHandler = (EventHandler)Delegate.Combine(currentHandler, value);
 
                     // Delegates are immutable, so Combine builds a new list; CompareExchange
                     // publishes it only if the field still holds the list it was built from, and
                     // otherwise the loop retries with the list another thread stored.
-                    preHandler = Interlocked.CompareExchange(ref _StateChanged, newHandler, poshHandler);
+                    preHandler = Interlocked.CompareExchange(ref _StateChanged, newHandler, currentHandler);
                 }
-                while (preHandler != poshHandler);
+                while (preHandler != currentHandler);
             }
             remove
             {
                 EventHandler preHandler = _StateChanged;
-                EventHandler poshHandler;
+                EventHandler currentHandler;
 
                 do
                 {
-                    poshHandler = preHandler;
-                    var newHandler = (EventHandler)Delegate.Remove(poshHandler, value);
+                    currentHandler = preHandler;
+                    var newHandler = (EventHandler)Delegate.Remove(currentHandler, value);
 
                     // Same compare-and-swap retry as subscribing; removing a handler that is not
                     // subscribed leaves the list as it was.
-                    preHandler = Interlocked.CompareExchange(ref _StateChanged, newHandler, poshHandler);
+                    preHandler = Interlocked.CompareExchange(ref _StateChanged, newHandler, currentHandler);
                 }
-                while (preHandler != poshHandler);
+                while (preHandler != currentHandler);
             }
         }
         private EventHandler _StateChanged;
@@ -178,30 +178,30 @@ namespace Ralsavel.Shell.Manager
             add
             {
                 EventHandler preHandler = _ProcessFinished;
-                EventHandler poshHandler;
+                EventHandler currentHandler;
 
                 do
                 {
-                    poshHandler = preHandler;
-                    var newHandler = (EventHandler)Delegate.Combine(poshHandler, value);
+                    currentHandler = preHandler;
+                    var newHandler = (EventHandler)Delegate.Combine(currentHandler, value);
 
-                    preHandler = Interlocked.CompareExchange(ref _ProcessFinished, newHandler, poshHandler);
+                    preHandler = Interlocked.CompareExchange(ref _ProcessFinished, newHandler, currentHandler);
                 }
-                while (preHandler != poshHandler);
+                while (preHandler != currentHandler);
             }
             remove
             {
                 EventHandler preHandler = _ProcessFinished;
-                EventHandler poshHandler;
+                EventHandler currentHandler;
 
                 do
                 {
-                    poshHandler = preHandler;
-                    var newHandler = (EventHandler)Delegate.Remove(poshHandler, value);
+                    currentHandler = preHandler;
+                    var newHandler = (EventHandler)Delegate.Remove(currentHandler, value);
 
-                    preHandler = Interlocked.CompareExchange(ref _ProcessFinished, newHandler, poshHandler);
+                    preHandler = Interlocked.CompareExchange(ref _ProcessFinished, newHandler, currentHandler);
                 }
-                while (preHandler != poshHandler);
+                while (preHandler != currentHandler);
             }
         }
         private EventHandler _ProcessFinished;

@@ -8,21 +8,21 @@ public AllSelectionStrategy() : base("All") { }
 /// </summary>
 protected override SelectionStrategyResult applyStrategy(Ralsavel.Shell.Inference.ConflictingSet conflictingSet)
 {
-bool mustInterupt = false;
-var exec_s = new RuleExecutionCollection(null, false);
+bool mustInterrupt = false;
+var executions = new RuleExecutionCollection(null, false);
 while (conflictingSet.HasUnselectedRules)
 {
 var rule = conflictingSet.SelectNextRule();
-var exec=Rule.Execute(rule).HasValue;
-exec_s.Add(rule, exec);
+var executed=Rule.Execute(rule).HasValue;
+executions.Add(rule, executed);
 // Latches: once any rule executed with a value, the result asks to interrupt.
-mustInterupt = mustInterupt ? true : exec;
+mustInterrupt = mustInterrupt ? true : executed;
 if (rule.RuleSet.IsInterruptionStateSet())
 {
 break;
 }
 }
-return new SelectionStrategyResult(exec_s, mustInterupt);
+return new SelectionStrategyResult(executions, mustInterrupt);
 }
 }
 }
