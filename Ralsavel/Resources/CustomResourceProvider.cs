@@ -199,7 +199,7 @@ namespace Ralsavel.Resources
 			// Only a wrapper whose Get() returned a non-null object has an inner type; otherwise
 			// the entry is keyed by the wrapper type alone and the id stays as given, which may be
 			// null.
-			if (innerType == null || innerType == null)
+			if (innerType == null)
 			{
 				// ICustomResource type does not define innerType (null)
 				item = new CustomResourceData(typeGuid, id, constructor);

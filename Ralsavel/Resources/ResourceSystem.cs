@@ -119,8 +119,8 @@ namespace Ralsavel.Resources
             startPos = writer.BaseStream.Position;
             ResourceTools.WriteChars(writer, sysId);
             pos1 = writer.BaseStream.Position;
-            long dummy = 0;
-            writer.Write(dummy);
+            long checkValue = 0;
+            writer.Write(checkValue);
             writer.Write(crc);
             pos2 = writer.BaseStream.Position;
             writer.Write(crcLength);
@@ -156,9 +156,9 @@ namespace Ralsavel.Resources
             // The check value is the checksum plus crcLength; for example, crc 5000 and crcLength
             // 1000 give 6000. The loader uses it to catch a damaged header before hashing the
             // body.
-            dummy = crc + crcLength;
+            checkValue = crc + crcLength;
             writer.BaseStream.Position = pos1;
-            writer.Write(dummy);
+            writer.Write(checkValue);
             writer.Write(crc);
             // Leaves the stream at the block end, so later writes follow the tree.
             writer.BaseStream.Position = pos3;
@@ -185,16 +185,16 @@ namespace Ralsavel.Resources
             if (!str.Equals(sysId)) throw new ResourceSystemException(this, ResourceSystemExceptionType.LoadError,
                 "Ошибка идентификатора раздела при загрузке ресурсов (ResourceSystem)");
 
-            long crc1, crc2;
+            long checkValue, storedCrc;
 
-            crc1 = reader.ReadInt64();
-            crc2 = reader.ReadInt64();
+            checkValue = reader.ReadInt64();
+            storedCrc = reader.ReadInt64();
             pos1 = reader.BaseStream.Position;
             crcLength = reader.ReadInt64();
             // A zero checksum means none was written, so the check value is not tested; otherwise
             // it must equal checksum plus crcLength. A stored checksum that happens to be zero is
             // treated the same way.
-            if (crc1 != crc2 + crcLength && crc2 != 0)
+            if (checkValue != storedCrc + crcLength && storedCrc != 0)
                 throw new ResourceSystemException(this, ResourceSystemExceptionType.LoadCrcError,
                     "Ошибка в контрольной сумме CRC-блока при загрузке объекта ResourceSystem");
             pos3 = reader.BaseStream.Position;
@@ -202,7 +202,7 @@ namespace Ralsavel.Resources
             // Checking needs crcLength, so it runs after that field is read. The pass rewinds to
             // pos1 and then returns to pos3, just past crcLength, so the read order below is
             // unchanged.
-            if (crc2 != 0 && useCrcLoadCheckingFlag)
+            if (storedCrc != 0 && useCrcLoadCheckingFlag)
             {
                 CancelEventArgs e = new CancelEventArgs();
                 OnCrcLoadChecking(e);
@@ -210,7 +210,7 @@ namespace Ralsavel.Resources
                 {
                     reader.BaseStream.Position = pos1;
                     crc = ResourceTools.GetCheckSum(reader.BaseStream, crcLength);
-                    if (crc != crc2) throw new ResourceSystemException(this, ResourceSystemExceptionType.LoadCrcError,
+                    if (crc != storedCrc) throw new ResourceSystemException(this, ResourceSystemExceptionType.LoadCrcError,
                         "Несовпадение подсчитанной и декларированной контрольных сумм при загрузке объекта ResourceSystem");
                     reader.BaseStream.Position = pos3;
                     OnCrcLoadChecked(new EventArgs());
