@@ -303,11 +303,11 @@ namespace RaiseHardwareTest
 
             vm.HardwareSelector.HardwareSelectionChanged += ((sender, eventArgs) =>
             {
-                var selectedHardwareKey2 = getSelectedHardwareKey(vm);
+                var selectedHardwareKey = getSelectedHardwareKey(vm);
                 // Saves only a non-empty key that differs from the stored one.
-                if (!selectedHardwareKey2.IsEmpty() && selectedHardwareKey2 != (RegistryKey)usingSettings.HardwareKey)
+                if (!selectedHardwareKey.IsEmpty() && selectedHardwareKey != (RegistryKey)usingSettings.HardwareKey)
                 {
-                    usingSettings.HardwareKey = selectedHardwareKey2.ToString();
+                    usingSettings.HardwareKey = selectedHardwareKey.ToString();
                     usingSettings.Save();
                 }
             });

@@ -419,7 +419,7 @@ namespace Raise.Presentation.ViewModel.Specialized
                 var selected = this.SelectedHardware;
                 // This holds the read-only flag itself. Read-only is lifted while items and
                 // selection are reassigned and restored in finally, even if sorting throws.
-                bool isItemSelectorEnabled = this.itemSelector.IsReadOnly;
+                bool isItemSelectorReadOnly = this.itemSelector.IsReadOnly;
                 this.itemSelector.IsReadOnly = false;
 
                 try
@@ -439,7 +439,7 @@ namespace Raise.Presentation.ViewModel.Specialized
                 }
                 finally
                 {
-                    this.itemSelector.IsReadOnly = isItemSelectorEnabled;
+                    this.itemSelector.IsReadOnly = isItemSelectorReadOnly;
                 }
             }
         }
