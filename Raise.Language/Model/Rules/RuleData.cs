@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.Contracts;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml.Serialization;
-using Access = System.Xml.Serialization.XmlElementAttribute;
 
 namespace Raise.Language.Model.Rules {
 	[Serializable]
@@ -69,7 +68,7 @@ namespace Raise.Language.Model.Rules {
 			ObjectInvariant();
 		}
 
-		[Access(ElementName = "If")]
+		[XmlElement(ElementName = "If")]
 		public WordData IfWordData {
 			get { WordData result = this.ifWordData; Contract.Ensures(result != null); return result; }
 			set {
@@ -80,7 +79,7 @@ namespace Raise.Language.Model.Rules {
 			}
 		}
 
-		[Access(ElementName = "Then")]
+		[XmlElement(ElementName = "Then")]
 		public WordData ThenWordData {
 			get { WordData result = this.thenWordData; Contract.Ensures(result != null); return result; }
 			set {
@@ -89,7 +88,7 @@ namespace Raise.Language.Model.Rules {
 			}
 		}
 
-		[Access(ElementName = "Chain")]
+		[XmlElement(ElementName = "Chain")]
 		public WordData ChainWordData {
 			get { WordData result = this.chainWordData; Contract.Ensures(result != null); return result; }
 			set {

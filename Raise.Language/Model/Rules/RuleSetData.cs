@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.Contracts;
 using System.Xml.Serialization;
 using Raise.Language.Rules;
-using Access = System.Xml.Serialization.XmlAttributeAttribute;
-using Access2 = System.Xml.Serialization.XmlElementAttribute;
 
 namespace Raise.Language.Model.Rules {
 	/// <summary>
@@ -103,7 +101,7 @@ namespace Raise.Language.Model.Rules {
 		/// Gets or sets the name.
 		/// </summary>
 		/// <value>The name.</value>
-		[Access(AttributeName = "Name")]
+		[XmlAttribute(AttributeName = "Name")]
 		public string Name {
 			get {
 				string result = this.name;
@@ -121,7 +119,7 @@ namespace Raise.Language.Model.Rules {
 		/// Gets or sets the rules of the set.
 		/// </summary>
 		/// <value>The rules of the set.</value>
-		[Access2(ElementName = "Rules")]
+		[XmlElement(ElementName = "Rules")]
 		public RuleDataCollection Rules {
 			get {
 				// Created lazily so XmlSerializer and callers always get a non-null collection to
