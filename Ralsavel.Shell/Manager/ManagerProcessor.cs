@@ -189,9 +189,7 @@ namespace Ralsavel.Shell.Manager
 		public static T Create<T>(IEnumerable<ManagerRecord> records, Action<ManagerProcessor> processorSetupAction = null)
 		where T: ManagerProcessor
 		{
-			// Goes through Object because a direct cast from the base type to the type parameter
-			// is not allowed.
-			return (T)(Object)Create(typeof(T), records, processorSetupAction);
+			return (T)Create(typeof(T), records, processorSetupAction);
 		}
 		
 	}
