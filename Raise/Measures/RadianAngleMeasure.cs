@@ -17,7 +17,7 @@ namespace Raise.Measures
         /// Defines the measure amount that rotates one complete spin around an
         /// axis.
         /// </summary>
-        public const double RotationValue = System.Math.PI * 2;
+        public const double RotationValue = AngleMeasureHelper.InvariantRotationValue;
 
         /// <summary>
         /// Private so the only instance is the Singleton one, reached through AngleMeasures.
