@@ -4,7 +4,7 @@ namespace Ralsavel.Shell.Strategics.Custom
 public sealed class AggregationStrategy2 : AggregationStrategy
 {
 public const string StrategyName = "Strategy2";
-public AggregationStrategy2() : base("Strategy2")
+public AggregationStrategy2() : base(StrategyName)
 {
 }
 protected override ConfidenceFactor getResult( ConfidenceFactor cf1, ConfidenceFactor cf2)

@@ -1,7 +1,7 @@
 namespace Ralsavel.Shell.Strategics.Custom {
 public sealed class AllSelectionStrategy : SelectionStrategy {
 public const string StrategyName = "All";
-public AllSelectionStrategy() : base("All") { }
+public AllSelectionStrategy() : base(StrategyName) { }
 /// <summary>
 /// Fires every rule in the conflicting set; stops early only when the rule's rule set requests an
 /// interruption.
