@@ -33,19 +33,19 @@ namespace RaiseHardwareTest.ViewModel.MainStates
 		{
 			// The done keys chain transitions: Connecting, Moving, Rotating and Detecting finish
 			// in Connected, and Disconnecting finishes in Disconnected.
-			RegisterState("Disconnected", Resources.Main_State_Disconnected, text => new DisconnectedState(text));
-			RegisterState("Connected", Resources.Main_State_Connected, text => new ConnectedState(text));
-			RegisterState("Disconnecting", Resources.Main_State_Disconnecting,
-				text => new EmptyState(text, doneStateKey: "Disconnected"));
+			RegisterState(MainStateKeys.Disconnected, Resources.Main_State_Disconnected, text => new DisconnectedState(text));
+			RegisterState(MainStateKeys.Connected, Resources.Main_State_Connected, text => new ConnectedState(text));
+			RegisterState(MainStateKeys.Disconnecting, Resources.Main_State_Disconnecting,
+				text => new EmptyState(text, doneStateKey: MainStateKeys.Disconnected));
 
-			RegisterState("Connecting", Resources.Main_State_Connecting,
-				text => new ConnectingState(text, doneStateKey: "Connected"));
-			RegisterState("Moving", Resources.Main_State_Moving,
-				text => new EngineRunningState(text, doneStateKey: "Connected"));
-			RegisterState("Rotating", Resources.Main_State_Rotating,
-				text => new EngineRunningState(text, doneStateKey: "Connected"));
-			RegisterState("Detecting", Resources.Main_State_Detecting,
-				text => new EmptyState(text, doneStateKey: "Connected"));
+			RegisterState(MainStateKeys.Connecting, Resources.Main_State_Connecting,
+				text => new ConnectingState(text, doneStateKey: MainStateKeys.Connected));
+			RegisterState(MainStateKeys.Moving, Resources.Main_State_Moving,
+				text => new EngineRunningState(text, doneStateKey: MainStateKeys.Connected));
+			RegisterState(MainStateKeys.Rotating, Resources.Main_State_Rotating,
+				text => new EngineRunningState(text, doneStateKey: MainStateKeys.Connected));
+			RegisterState(MainStateKeys.Detecting, Resources.Main_State_Detecting,
+				text => new EmptyState(text, doneStateKey: MainStateKeys.Connected));
 		}
 		#endregion
 
