@@ -26,8 +26,7 @@ namespace Ralsavel.Core.SourceCode
 			{
 				throw new ArgumentNullException("name");
 			}
-			// Index is a scope depth, so 0 is the outermost scope and negative values are
-			// rejected.
+			// Index is the position of the name in the source, so negative values are rejected.
 			if (index < 0)
 			{
 				throw new System.ArgumentOutOfRangeException("index");
