@@ -38,11 +38,9 @@ namespace Raise.Measures {
             Contract.Requires(ValueIsValid(measureValue));
 
             // Folds the value into [0, 360): -90 becomes 270 and 450 becomes 90.
-            var resultingValue = AngleMeasureHelper.GetNormalized(measureValue, RotationValue);
+            var result = AngleMeasureHelper.GetNormalized(measureValue, RotationValue);
 
-            Contract.Assume(ValueIsValid(resultingValue));
-
-            var result = resultingValue;
+            Contract.Assume(ValueIsValid(result));
 
             Contract.Ensures(ValueIsValid(Contract.Result<double>()));
 
