@@ -197,8 +197,7 @@ namespace Raise.Measures {
                 Contract.Ensures(!Contract.Result<DoubleMeasureValue<TMeasure>>().IsDefault());
                 // Unknown is built in the invariant unit, so it compares as unknown no matter
                 // which unit is the default.
-                var tmp = new DoubleMeasureValue<TMeasure>(UnknownValue, this.InvariantMeasure);
-                return tmp;
+                return new DoubleMeasureValue<TMeasure>(UnknownValue, this.InvariantMeasure);
             }
         }
 
