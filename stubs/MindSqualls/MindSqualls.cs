@@ -1,5 +1,5 @@
 // Stand-in for NKH.MindSqualls, the LEGO Mindstorms NXT brick library the LEGO TriBot driver
-// (018) uses. The real library talks to a brick over Bluetooth (a serial COM port) or USB; no
+// (Raise.Hardware.LegoTribot) uses. The real library talks to a brick over Bluetooth (a serial COM port) or USB; no
 // brick is attached here, so this plain stand-in simulates one, with only the members the driver
 // calls: the brick connects and reports that its MotorControl program is on board (started on
 // request); a motor counts its tacho (wheel degrees) while it runs, at a speed set by its power
