@@ -40,7 +40,7 @@ namespace Raise.Measures
 			get
 			{
 				// One microsecond when the invariant measure is the second; values closer than
-				// this are presumably treated as equal by the base provider.
+				// this are treated as equal by the base provider.
 				var result = 1e-06;
 
 				Contract.Ensures(result > 0d);
