@@ -174,7 +174,7 @@ namespace Raise.Hardware
 		/// <returns>A 32-bit signed integer hash code.</returns>
 		public override int GetHashCode()
 		{
-			// Effects
+			// Body
 			int hashCode = IRobotHardwareOptionsExtensions.GetHashCode(this);
 
 			// Assertions
