@@ -72,9 +72,7 @@ namespace RaiseHardwareTest.ViewModel.MainStates
 
 			// An unregistered key throws KeyNotFoundException. Call ContainsState first when the
 			// key is not certain to exist.
-			IMainState state = states[stateKey].Value;
-
-			return state;
+			return states[stateKey].Value;
 		}
 		#endregion MainStatePool
 	}
