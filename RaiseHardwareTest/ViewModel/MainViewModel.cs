@@ -337,9 +337,7 @@ namespace RaiseHardwareTest.ViewModel
             {
                 Contract.Ensures(Contract.Result<ObservableCollection<CommandViewModel>>() != null);
 
-                var result = GetNotNullProperty<ObservableCollection<CommandViewModel>>(ref commands, propCommands);
-                
-                return result;
+                return GetNotNullProperty<ObservableCollection<CommandViewModel>>(ref commands, propCommands);
             }
             set { base.SetProperty(ref commands, value, propCommands); }
         }
@@ -350,9 +348,7 @@ namespace RaiseHardwareTest.ViewModel
             {
                 Contract.Ensures(Contract.Result<ObservableCollection<LabeledCommandViewModel>>() != null);
 
-                var result = GetNotNullProperty<ObservableCollection<LabeledCommandViewModel>>(ref labeledCommands, propLabeledCommands);
-
-                return result;
+                return GetNotNullProperty<ObservableCollection<LabeledCommandViewModel>>(ref labeledCommands, propLabeledCommands);
             }
             set { SetProperty(ref labeledCommands, value, propLabeledCommands); }
         }
