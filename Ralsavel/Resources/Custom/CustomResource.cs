@@ -30,10 +30,10 @@ namespace Ralsavel.Resources.Custom
         {
             if (this.value != null)
             {
-                IDisposable value = this.value as IDisposable;
-                if (value != null)
+                IDisposable disposableValue = this.value as IDisposable;
+                if (disposableValue != null)
                 {
-                    value.Dispose();
+                    disposableValue.Dispose();
                 }
                 this.value = null;
             }
