@@ -77,10 +77,7 @@ namespace Ralsavel.ObjectModel
                 throw new ArgumentNullException("items");
             }
 
-            bool resultFound =
-                items.Any(item => contains(item));
-
-            return resultFound;
+            return items.Any(item => contains(item));
         }
 
         /// <summary>
