@@ -1529,11 +1529,11 @@ namespace Ralsavel.Resources
                 writer.Write(mem[0]);
 
                 // сохранение элементов
-                long rescou = writer.BaseStream.Position;
+                long resourceCountPosition = writer.BaseStream.Position;
                 // The count is written as the full dictionary size and patched below if handlers
                 // cancel some items.
                 writer.Write(resources.Count); // резервируем место под кол-во сохраняемых элементов
-                int rescou2 = 0;
+                int savedResourceCount = 0;
 
                 foreach (var kvp in resources)
                     {
@@ -1546,7 +1546,7 @@ namespace Ralsavel.Resources
 
                     if (!e.Cancel)
                         {
-                        rescou2++;
+                        savedResourceCount++;
                         writer.Write(id);   // записали идентификатор
                         long pos1 = writer.BaseStream.Position;
                         uint lenres = 0;
@@ -1569,19 +1569,19 @@ namespace Ralsavel.Resources
 
                 // Load reads exactly as many entries as the count says. When some were cancelled,
                 // the count must match what was actually written.
-                if (rescou2 != resources.Count)
+                if (savedResourceCount != resources.Count)
                     {
                     long pos = writer.BaseStream.Position;
 
-                    writer.BaseStream.Position = rescou;
-                    writer.Write(rescou2);
+                    writer.BaseStream.Position = resourceCountPosition;
+                    writer.Write(savedResourceCount);
                     writer.BaseStream.Position = pos;
                     }
 
                 // сохранение дочерних ресурсов
-                long collcou = writer.BaseStream.Position;
+                long collectionCountPosition = writer.BaseStream.Position;
                 writer.Write(collections.Count);    // резервируем место под кол-во дочерних коллекций
-                int collcou2 = 0;
+                int savedCollectionCount = 0;
 
                 foreach (var kvp in collections)
                     {
@@ -1592,7 +1592,7 @@ namespace Ralsavel.Resources
 
                     if (!e.Cancel)
                         {
-                        collcou2++;
+                        savedCollectionCount++;
                         writer.Write(id);   // записали идентификатор
                         long pos1 = writer.BaseStream.Position;
                         uint lencoll = 0;
@@ -1612,12 +1612,12 @@ namespace Ralsavel.Resources
                         }
                     }
 
-                if (collcou2 != collections.Count)
+                if (savedCollectionCount != collections.Count)
                     {
                     long pos = writer.BaseStream.Position;
 
-                    writer.BaseStream.Position = collcou;
-                    writer.Write(collcou2);
+                    writer.BaseStream.Position = collectionCountPosition;
+                    writer.Write(savedCollectionCount);
                     writer.BaseStream.Position = pos;
                     }
 
