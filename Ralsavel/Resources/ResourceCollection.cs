@@ -5363,8 +5363,7 @@ namespace Ralsavel.Resources
 
                 // A masked path only changes resources that already exist, creating nothing. Each
                 // change can be cancelled through ResourceChanging.
-                string idd = id;
-                bool iResult = resourceDoSmth(idd, (Resource resource, ResourceCollection collection, Identifier key) =>
+                bool iResult = resourceDoSmth(id, (Resource resource, ResourceCollection collection, Identifier key) =>
                     {
                     if (canApplyResourceAction(resource, reserveReadOnly))
                         {
