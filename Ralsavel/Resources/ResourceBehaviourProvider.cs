@@ -246,10 +246,10 @@ namespace Ralsavel.Resources
 		/// </summary>
 		public void Reset()
 		{
-			CancelEventArgs g = new CancelEventArgs();
+			CancelEventArgs e = new CancelEventArgs();
 			// Any Resetting handler can set Cancel to leave all values and skip Resetted.
-			OnResetting(g);
-			if (g.Cancel)
+			OnResetting(e);
+			if (e.Cancel)
 				return;
 
 			reset();
