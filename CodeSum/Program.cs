@@ -8,10 +8,10 @@ namespace CodeSum
     {
 		private static long GetLinesInFile(String filename)
 		{
-			var lines = File.ReadAllText(filename);
+			var text = File.ReadAllText(filename);
 			// Only '\n' is counted, so a final line without a trailing newline is missed. "a\nb"
 			// gives 1.
-			return lines.Where(x => x == '\n').LongCount();
+			return text.Where(x => x == '\n').LongCount();
 		}
 
 		private static void GetLinesInFiles(String path, String fileMask, out long linesTotal, out long filesTotal)
