@@ -80,7 +80,7 @@ namespace Ralsavel.Debug.Tests
         {
             var patternDictionary = resultsInnerCollection.ToDictionary(
                 item => item.TestName,
-                item => (ITestEquatableResults)item.ToEquatable());
+                item => item.ToEquatable());
 
             return new TestResultsPattern(patternDictionary);
         }
