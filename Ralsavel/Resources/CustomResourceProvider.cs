@@ -1458,14 +1458,14 @@ namespace Ralsavel.Resources
 		public void SetupEvents(IManagedEvents obj)
 		{
 			if (obj == null) throw new ArgumentNullException("SetupEvents.obj");
-			CustomResourceProvider v = obj as CustomResourceProvider;
-			if (v == null)
+			CustomResourceProvider provider = obj as CustomResourceProvider;
+			if (provider == null)
 				ResourceTools.ThrowSetupEventsException("CustomResourceProvider");
-			dontLoadCustomResourcesFlagChangedHandler = v.dontLoadCustomResourcesFlagChangedHandler;
-			dontLoadUnknownResourcesFlagChangedHandler = v.dontLoadUnknownResourcesFlagChangedHandler;
-			dontUseTypeIdentifiersFlagChangedHandler = v.dontUseTypeIdentifiersFlagChangedHandler;
-			throwUnknownCustomResourceExceptionFlagChangedHandler = v.throwUnknownCustomResourceExceptionFlagChangedHandler;
-			unknownCustomResourceFoundHandler = v.unknownCustomResourceFoundHandler;
+			dontLoadCustomResourcesFlagChangedHandler = provider.dontLoadCustomResourcesFlagChangedHandler;
+			dontLoadUnknownResourcesFlagChangedHandler = provider.dontLoadUnknownResourcesFlagChangedHandler;
+			dontUseTypeIdentifiersFlagChangedHandler = provider.dontUseTypeIdentifiersFlagChangedHandler;
+			throwUnknownCustomResourceExceptionFlagChangedHandler = provider.throwUnknownCustomResourceExceptionFlagChangedHandler;
+			unknownCustomResourceFoundHandler = provider.unknownCustomResourceFoundHandler;
 		}
 
 		#endregion
