@@ -75,39 +75,39 @@ namespace Raise.Language.Model
 		{
 			// IF
 
-			lookForNothingWordType			= new IfWordType("LookForNothing", typeof(DirectionGlyph), null, new[] { typeof(ObjectPosition) }, 10);
+			lookForNothingWordType			= new IfWordType(WordTypeNames.LookForNothing, typeof(DirectionGlyph), null, new[] { typeof(ObjectPosition) }, 10);
 			// The last argument orders only the IF word types; the values step by ten (10 to 90)
 			// but follow the glyph grouping, not the declaration order, so ObjectNear (40) comes
 			// before CounterIncrementing (60).
-			lookForObjectWordType			= new IfWordType("LookForObject", typeof(DirectionGlyph), typeof(ObjectGlyph), new[] { typeof(ObjectPosition) }, 20);
-			lookForBorderWordType			= new IfWordType("LookForBorder", typeof(DirectionGlyph), typeof(ZeroGlyph), null, 30);
-			counterIncrementingWordType		= new IfWordType("CounterIncrementing", typeof(CounterGlyph), null, null, 60);
-			counterBoundaryWordType			= new IfWordType("CounterBoundary", typeof(CounterGlyph), typeof(NumberGlyph), new[] { typeof(CounterState), typeof(CounterValue) }, 70);
-			counterInitializedWordType		= new IfWordType("CounterInitialized", typeof(CounterGlyph), typeof(ZeroGlyph), null, 80);
-			objectNearWordType				= new IfWordType("ObjectNear", typeof(ObjectGlyph), null, null, 40);
-			objectThereWordType				= new IfWordType("ObjectThere", typeof(ObjectGlyph), typeof(DirectionGlyph), null, 50);
-			comeFromChainWordType			= new IfWordType("ComeFromChain", typeof(ChainGlyph), null, null, 90);
+			lookForObjectWordType			= new IfWordType(WordTypeNames.LookForObject, typeof(DirectionGlyph), typeof(ObjectGlyph), new[] { typeof(ObjectPosition) }, 20);
+			lookForBorderWordType			= new IfWordType(WordTypeNames.LookForBorder, typeof(DirectionGlyph), typeof(ZeroGlyph), null, 30);
+			counterIncrementingWordType		= new IfWordType(WordTypeNames.CounterIncrementing, typeof(CounterGlyph), null, null, 60);
+			counterBoundaryWordType			= new IfWordType(WordTypeNames.CounterBoundary, typeof(CounterGlyph), typeof(NumberGlyph), new[] { typeof(CounterState), typeof(CounterValue) }, 70);
+			counterInitializedWordType		= new IfWordType(WordTypeNames.CounterInitialized, typeof(CounterGlyph), typeof(ZeroGlyph), null, 80);
+			objectNearWordType				= new IfWordType(WordTypeNames.ObjectNear, typeof(ObjectGlyph), null, null, 40);
+			objectThereWordType				= new IfWordType(WordTypeNames.ObjectThere, typeof(ObjectGlyph), typeof(DirectionGlyph), null, 50);
+			comeFromChainWordType			= new IfWordType(WordTypeNames.ComeFromChain, typeof(ChainGlyph), null, null, 90);
 
 			// THEN
 
-			moveWordType					= new ThenWordType("Move", typeof(DirectionGlyph), null, new[] { typeof(ObjectPosition) });
-			moveTwiceWordType				= new ThenWordType("MoveTwice", typeof(DirectionGlyph), typeof(DirectionGlyph), new[] { typeof(ObjectPosition) });
-			moveAndIncrementWordType		= new ThenWordType("MoveAndIncrement", typeof(DirectionGlyph), typeof(CounterGlyph), new[] { typeof(ObjectPosition), typeof(CounterValue) });
+			moveWordType					= new ThenWordType(WordTypeNames.Move, typeof(DirectionGlyph), null, new[] { typeof(ObjectPosition) });
+			moveTwiceWordType				= new ThenWordType(WordTypeNames.MoveTwice, typeof(DirectionGlyph), typeof(DirectionGlyph), new[] { typeof(ObjectPosition) });
+			moveAndIncrementWordType		= new ThenWordType(WordTypeNames.MoveAndIncrement, typeof(DirectionGlyph), typeof(CounterGlyph), new[] { typeof(ObjectPosition), typeof(CounterValue) });
 			// Changing chain can reset every state the chain logic touches, so both chain-jumping
 			// THEN words list all five alterable states except CounterInitializedState.
-			moveAndGoToChainWordType		= new ThenWordType("MoveAndGoToChain", typeof(DirectionGlyph), typeof(ChainGlyph), new[] { typeof(PreviousChain), typeof(CurrentChain), typeof(CounterState), typeof(CounterValue), typeof(ObjectPosition) });
-			incrementCounterWordType		= new ThenWordType("IncrementCounter", typeof(CounterGlyph), null, new[] { typeof(CounterValue) });
-			incrementCounterTwiceWordType	= new ThenWordType("IncrementCounterTwice", typeof(CounterGlyph), typeof(CounterGlyph), new[] { typeof(CounterValue) });
-			incrementAndMoveWordType		= new ThenWordType("IncrementAndMove", typeof(CounterGlyph), typeof(DirectionGlyph), new[] { typeof(CounterValue), typeof(ObjectPosition) });
-			initializeCounterWordType		= new ThenWordType("InitializeCounter", typeof(CounterGlyph), typeof(ZeroGlyph), new[] { typeof(CounterState), typeof(CounterValue), typeof(CounterInitializedState) });
-			setCounterWordType				= new ThenWordType("SetCounter", typeof(CounterGlyph), typeof(NumberGlyph), new[] { typeof(CounterValue) });
-			bypassObjectWordType			= new ThenWordType("BypassObject", typeof(ObjectGlyph), typeof(DirectionGlyph), new[] { typeof(ObjectPosition) });
-			moveToObjectWordType			= new ThenWordType("MoveToObject", typeof(DirectionGlyph), typeof(ObjectGlyph), new[] { typeof(ObjectPosition) });
-			goToChainWordType				= new ThenWordType("GoToChain", typeof(ChainGlyph), null, new[] { typeof(PreviousChain), typeof(CurrentChain), typeof(CounterState), typeof(CounterValue), typeof(ObjectPosition) });
+			moveAndGoToChainWordType		= new ThenWordType(WordTypeNames.MoveAndGoToChain, typeof(DirectionGlyph), typeof(ChainGlyph), new[] { typeof(PreviousChain), typeof(CurrentChain), typeof(CounterState), typeof(CounterValue), typeof(ObjectPosition) });
+			incrementCounterWordType		= new ThenWordType(WordTypeNames.IncrementCounter, typeof(CounterGlyph), null, new[] { typeof(CounterValue) });
+			incrementCounterTwiceWordType	= new ThenWordType(WordTypeNames.IncrementCounterTwice, typeof(CounterGlyph), typeof(CounterGlyph), new[] { typeof(CounterValue) });
+			incrementAndMoveWordType		= new ThenWordType(WordTypeNames.IncrementAndMove, typeof(CounterGlyph), typeof(DirectionGlyph), new[] { typeof(CounterValue), typeof(ObjectPosition) });
+			initializeCounterWordType		= new ThenWordType(WordTypeNames.InitializeCounter, typeof(CounterGlyph), typeof(ZeroGlyph), new[] { typeof(CounterState), typeof(CounterValue), typeof(CounterInitializedState) });
+			setCounterWordType				= new ThenWordType(WordTypeNames.SetCounter, typeof(CounterGlyph), typeof(NumberGlyph), new[] { typeof(CounterValue) });
+			bypassObjectWordType			= new ThenWordType(WordTypeNames.BypassObject, typeof(ObjectGlyph), typeof(DirectionGlyph), new[] { typeof(ObjectPosition) });
+			moveToObjectWordType			= new ThenWordType(WordTypeNames.MoveToObject, typeof(DirectionGlyph), typeof(ObjectGlyph), new[] { typeof(ObjectPosition) });
+			goToChainWordType				= new ThenWordType(WordTypeNames.GoToChain, typeof(ChainGlyph), null, new[] { typeof(PreviousChain), typeof(CurrentChain), typeof(CounterState), typeof(CounterValue), typeof(ObjectPosition) });
 
 			// CHAIN
 
-			chainNameWordType				= new ChainWordType("ChainName", typeof(ChainGlyph));
+			chainNameWordType				= new ChainWordType(WordTypeNames.ChainName, typeof(ChainGlyph));
 		}
 
 		/// <summary>
