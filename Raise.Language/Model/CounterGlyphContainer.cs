@@ -29,7 +29,7 @@ namespace Raise.Language.Model
         #region Code contracts
         Contract.Ensures(GlyphRules.TypeNameIsValid(Contract.Result<string>()));
         #endregion
-        string result = "Counter";
+        string result = CounterGlyph.Name;
         return result;
       }
     }

@@ -11,11 +11,11 @@ namespace Raise.Language.Model {
 		}
 
 		/// <summary>
-		/// The type name is a literal here, not a shared constant; it must still pass the glyph
-		/// type name rules promised by the postcondition.
+		/// The type name is the glyph's own Name constant; it must pass the glyph type name rules
+		/// promised by the postcondition.
 		/// </summary>
 		public override string GlyphTypeName {
-			get { string result = "Direction"; Contract.Ensures(GlyphRules.TypeNameIsValid(result)); return result; }
+			get { string result = DirectionGlyph.Name; Contract.Ensures(GlyphRules.TypeNameIsValid(result)); return result; }
 		}
 
 		[ContractInvariantMethod]

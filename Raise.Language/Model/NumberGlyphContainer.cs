@@ -29,7 +29,7 @@ namespace Raise.Language.Model
 		{
 			get
 			{
-				var result = "Value";
+				var result = NumberGlyph.Name;
 				Contract.Ensures(GlyphRules.TypeNameIsValid(result));
 
 				return result;

@@ -31,7 +31,7 @@ namespace Raise.Language.Model
 
 				// This name is the key under which GlyphContainerByStringCollection stores the
 				// container, so changing it changes lookups by "Object".
-				var retVal = "Object";
+				var retVal = ObjectGlyph.Name;
 				
 				return retVal;
 			}

@@ -25,7 +25,7 @@ namespace Raise.Language.Model
 		{
 			get
 			{
-				var result = "Zero";
+				var result = ZeroGlyph.Name;
 				Contract.Ensures(GlyphRules.TypeNameIsValid(result));
 
 				return result;
