@@ -36,7 +36,7 @@ namespace Raise.Language.RStates
     {
       chainStates = new ChainContainerStateCollection<PreviousChain>();
       // None is built before the named states but never added to chainStates.
-      noneState = new PreviousChain("None");
+      noneState = new PreviousChain(SharedChainData.NoneChainName);
 
       // The set of states is fixed once here; no other code in this class adds to chainStates.
       foreach(string chainName in SharedChainData.AllowedChainNames)
