@@ -108,8 +108,8 @@ namespace Raise.Language.RStates
 			// relies on this ordering.
 			for ( int i = 0; i < CounterValue.MaxValue; i++ )
 			{
-				// Note: Assign 1..9 to the value in. (1 + 0) .. (1 + 8).
-				int value = (1 + ( i * 1 ));
+				// Assigns the values 1..9: MinValue + 0 .. MinValue + 8.
+				int value = CounterValue.MinValue + i;
 				valueStates.Add( new CounterValue( value ) );
 			}
 			// The cache is filled once and never changed afterwards, so instances can be compared
@@ -280,7 +280,7 @@ namespace Raise.Language.RStates
 		{
 			// Out-of-range input, including 0, throws here; callers must use None for the state
 			// without a value.
-			if ( !( 1 <= value && value <= 9 ) )
+			if ( !( CounterValue.MinValue <= value && value <= CounterValue.MaxValue ) )
 			{
 				throw new ArgumentOutOfRangeException( "value" );
 			}
