@@ -53,8 +53,8 @@ namespace Raise.Language.Model
 
                 // Returns the stored direction; the invariant guarantees it is a defined
                 // DirectionType member.
-                var deniedCondition = this.directionType;
-                return deniedCondition;
+                var result = this.directionType;
+                return result;
             }
         }
         

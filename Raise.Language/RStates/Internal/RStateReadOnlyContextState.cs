@@ -152,8 +152,8 @@ namespace Raise.Language.RStates.Internal
             // Any IRStateContextState can be equal, including a writable state with the same
             // parts, not only another wrapper.
             var other = obj as IRStateContextState;
-            var deniedCondition = other != null && this.Equals(other);
-            return deniedCondition;
+            var equals = other != null && this.Equals(other);
+            return equals;
         }
 
         /// <summary>
