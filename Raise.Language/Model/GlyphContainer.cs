@@ -181,7 +181,7 @@ namespace Raise.Language.Model
 			Contract.Ensures(Contract.Result<Glyph>().GetType() == ((IGlyphContainer)this).GlyphType);
 			Contract.Ensures(Contract.Result<Glyph>().TypeName == ((IGlyphContainer)this).GlyphTypeName);
 
-			var result = (Glyph)GetGlyph(value);
+			Glyph result = GetGlyph(value);
 			return result;
 		}
 
@@ -194,7 +194,7 @@ namespace Raise.Language.Model
 			Contract.Ensures(Contract.Result<Glyph>().GetType() == ((IGlyphContainer)this).GlyphType);
 			Contract.Ensures(Contract.Result<Glyph>().TypeName == ((IGlyphContainer)this).GlyphTypeName);
 
-			var result = (Glyph)GetSingletonGlyph();
+			Glyph result = GetSingletonGlyph();
 			return result;
 		}
 

@@ -131,7 +131,7 @@ namespace Raise.Language.Model {
 				secondaryGlyphType != null ? this.getGlyph(secondaryGlyphType, secondaryGlyphValue) : null;
 			Contract.Assume(secondaryGlyph == null || secondaryGlyph.GetType() == wordType.SecondaryGlyphType);
 			T wordInstance;
-			wordInstance = (T)Word.Create<T>(wordType, primaryGlyph, secondaryGlyph);
+			wordInstance = Word.Create<T>(wordType, primaryGlyph, secondaryGlyph);
 			T result = wordInstance;
 			Contract.Ensures(result != null);
 			evaluatingInvariant = wasEvaluatingInvariant;
