@@ -60,19 +60,16 @@ namespace Raise.Language.Model
             {
                 Contract.Ensures(Contract.Result<int>() >= 0);
 
-                var result = this.glyphContainersByType.Count;
-                return result;
+                return this.glyphContainersByType.Count;
             }
         }
 
         [Pure]
         public bool ContainsContainer(IGlyphContainer glyphContainer)
         {
-            var pass =
+            return
                 this.glyphContainersByType.Contains(glyphContainer) ||
                 this.glyphContainersByTypeName.Contains(glyphContainer);
-
-            return pass;
         }
 
         public void RegisterContainer(IGlyphContainer glyphContainer)
@@ -272,9 +269,7 @@ namespace Raise.Language.Model
         [Pure]
         public bool ContainsTypeName(string glyphTypeName)
         {
-            var pass = this.glyphContainersByTypeName.Contains(glyphTypeName);
-
-            return pass;
+            return this.glyphContainersByTypeName.Contains(glyphTypeName);
         }
 
         public Glyph GetGlyph(string glyphTypeName, string value)
@@ -354,9 +349,7 @@ namespace Raise.Language.Model
         [Pure]
         public bool ContainsType(Type glyphType)
         {
-            var pass = this.glyphContainersByType.Contains(glyphType);
-
-            return pass;
+            return this.glyphContainersByType.Contains(glyphType);
         }
 
         public Glyph GetGlyph(Type glyphType, string value)
