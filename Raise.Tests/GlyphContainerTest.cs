@@ -41,14 +41,12 @@ namespace Raise.Tests
          IList<string> expectedValues;
          IList<string> values;
 
-         // Activate allowing negated glyphs in the pool
+         // Register the default glyph containers in the pool
          //
-         bool allowsNegatedGlyphs = true;
-         // The flag is passed in, but the expected lists below hold no negated forms, so none may
-         // be listed.
-         pool = new GlyphPool(allowsNegatedGlyphs);
+         bool registerDefaultContainers = true;
+         pool = new GlyphPool(registerDefaultContainers);
 
-         // Ensure direction glyph items are properly gotten together with their negated variants
+         // Ensure direction glyph items are properly gotten
          //
          target = pool.GetContainer<DirectionGlyph>();
          // The order is not checked; only the count and membership of these four values are.
@@ -59,7 +57,7 @@ namespace Raise.Tests
          values = target.GetAllowedGlyphValues();
          assertListsAreEquivalent( expectedValues , values );
 
-         // Test the same as above, but with clean glyphs only
+         // Test the same as above for the zero glyph container
          //
          target = pool.GetContainer<ZeroGlyph>();
          expectedValues = new[]
