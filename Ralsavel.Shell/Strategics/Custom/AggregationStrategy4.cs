@@ -30,7 +30,7 @@ namespace Ralsavel.Shell.Strategics.Custom
 			ConfidenceFactorMutable m2 = cf2.GetMutableObject();
 
 			// Both factors are scaled by the full-precision maximum M before being combined.
-			var maxCf = Ralsavel.Shell.GlobalContext.ConfidenceFactorGlobalContext.FullPrecisionFactor;
+			var maxCf = GlobalContext.ConfidenceFactorGlobalContext.FullPrecisionFactor;
 			ConfidenceFactorMutable M = maxCf.GetMutableObject();
 
 			// The result is M * (1 - (1 - cf1/M) * (1 - cf2/M)); with M = 1, cf1 = 0.5 and cf2 = 0.4, it
