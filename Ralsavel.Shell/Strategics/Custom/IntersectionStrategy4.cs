@@ -33,7 +33,7 @@ namespace Ralsavel.Shell.Strategics.Custom
             // Adding max and min equals cf1 + cf2; ordering the operands does not change the sum.
             // Example: 0.6 and 0.3 give 0.9.
             // The sum is computed on mutable copies and then converted back to ConfidenceFactor.
-            // Any range check or clamping of the result happens in that conversion, not here.
+            // That conversion makes no range check; the result is capped by GetResult in the base class.
             return (ConfidenceFactor)(ConfidenceFactor.Max(cf1, cf2).GetMutableObject() + ConfidenceFactor.Min(cf1, cf2).GetMutableObject());
         }
     }
