@@ -27,7 +27,6 @@ namespace Ralsavel.Shell.Strategics.Custom
 
         #endregion
 
-        // См. ConfidenceFactorIntersectionStrategy.
         protected override ConfidenceFactor getResult(ConfidenceFactor cf1, ConfidenceFactor cf2)
         {
             // Adding max and min equals cf1 + cf2; ordering the operands does not change the sum.
