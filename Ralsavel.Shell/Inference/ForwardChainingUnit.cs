@@ -133,17 +133,17 @@ namespace Ralsavel.Shell.Inference
         
         private void FindVariables(ICollection<Variable> findVariables)
         {
-            var rules = findVariables.ToList();
+            var variables = findVariables.ToList();
             var ruleSet = this.Environment.RuleSet;
             var removeList = new System.Collections.Generic.List<Variable>();
             do
             {
                 removeList.Clear();
-                foreach (var variable in rules)
+                foreach (var variable in variables)
                 {
-                    var frees = variable.FindUsingVariables;
+                    var findUsingVariables = variable.FindUsingVariables;
                     // проверяем, известны ли все переменные, используемые для поиска
-                    if (frees.All(variableName => ruleSet.IsKnown(variableName)))
+                    if (findUsingVariables.All(variableName => ruleSet.IsKnown(variableName)))
                     {
                         // если все переменные, используемого для поиска, известны — выполняем этот execute
                         removeList.Add(variable);
@@ -153,7 +153,7 @@ namespace Ralsavel.Shell.Inference
                 // все, что выполнено, удаляем из списка поиска
                 foreach (var variable in removeList)
                 {
-                    rules.Remove(variable);
+                    variables.Remove(variable);
                 }
             }
             while (removeList.Count > 0);
@@ -174,8 +174,8 @@ namespace Ralsavel.Shell.Inference
                 
                 foreach (var rule in findRules)
                 {
-                    var varFr = rule.UsingVariables;
-                    if (varFr.All(variableName => notEmptyVariableNames.Contains(variableName)))
+                    var usingVariables = rule.UsingVariables;
+                    if (usingVariables.All(variableName => notEmptyVariableNames.Contains(variableName)))
                     {
                         // Если продукция в Conditions содержит все используемые переменные, заводим
                         //   для нее преусловия.
@@ -279,8 +279,8 @@ namespace Ralsavel.Shell.Inference
             var findRules = new System.Collections.Generic.List<Rule>();
             foreach (var rule in availableRules)
             {
-                var varFr = rule.UsingVariables;
-                if (varFr.All(variableName => notEmptyVariableNames.Contains(variableName)))
+                var usingVariables = rule.UsingVariables;
+                if (usingVariables.All(variableName => notEmptyVariableNames.Contains(variableName)))
                 {
                     // Если продукция в Conditions содержит все используемые переменные, заводим
                     //   для нее преусловия.
