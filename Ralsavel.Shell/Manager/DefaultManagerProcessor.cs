@@ -38,7 +38,7 @@ return;
 }
 var listOfLists = groupedRecords.Select(recordsGroup => recordsGroup.ToList()).ToList();
 // Halves the largest group until there are tasksCount groups, e.g. 9 records in one group for 3
-// tasks give 5, 2, 2.
+// tasks give 3, 4, 2.
 while (listOfLists.Count < tasksCount)
 {
 var larger = getLargerList(listOfLists);
