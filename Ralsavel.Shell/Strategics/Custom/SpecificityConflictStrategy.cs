@@ -35,7 +35,7 @@ namespace Ralsavel.Shell.Strategics.Custom
 
         #region Protected Members
 
-        // См. IConflictOrderStrategy.
+        // См. ConflictOrderStrategy.
         protected override void SetupRulesOrder(IEnumerable<Rule> rules,Int32 count,Queue<Rule> rulesOrder)
         {
            // OrderByDescending is a stable sort, so rules with equal specificity keep the relative
