@@ -46,8 +46,7 @@ namespace Ralsavel.Shell
     #region Methods
     public KnowledgeDomain GetKnowledgeDomain(string link)
     {
-      KnowledgeDomain result = this.Environment.GetKnowledgeDomain(link);
-      return result;
+      return this.Environment.GetKnowledgeDomain(link);
     }
 
     #region ObjectCollection methods
