@@ -23,7 +23,7 @@ namespace Ralsavel.Shell.Transactions
 		public bool NewIsAchieved { get; private set; }
 
 		public GoalTransaction(
-			Ralsavel.Shell.Transactions.TransactionStack linkedTransactionStack,
+			TransactionStack linkedTransactionStack,
 			Goal goal,
 			bool newIsAchieved)
 			: base(
