@@ -57,13 +57,13 @@ namespace Ralsavel.Shell.Strategics
                     RuleExecutionType? execType;
                     if (isSpecMode == false)
                     {
-                        execType = Ralsavel.Shell.Rule.Execute(rule);
+                        execType = Rule.Execute(rule);
                     }
                     else
                     {
                         // The filter predicate is built once and then reused. It reads
                         // specVariables, which is filled only once, when spec mode starts.
-                        execType = Ralsavel.Shell.Rule.Execute(rule, containsSpecVariables ?? (containsSpecVariables = r => contains(r, specVariables)));
+                        execType = Rule.Execute(rule, containsSpecVariables ?? (containsSpecVariables = r => contains(r, specVariables)));
                     }
                     bool executed = execType.HasValue;
                     // Cancelled rules are neither recorded nor allowed to start spec mode.
