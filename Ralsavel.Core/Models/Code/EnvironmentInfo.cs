@@ -65,7 +65,7 @@ namespace Ralsavel.Core.Models.Code
 	public class EnvironmentInfo : CodeObject, IModelContainerExtension, IVerifiableRoot
 	{
 		///<summary>
-		///Idx
+		///Представляет имя свойства <see cref="Name"/>.
 		///</summary>
 		public const string NameProperty = "Name";
 
