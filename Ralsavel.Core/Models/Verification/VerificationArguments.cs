@@ -97,7 +97,7 @@ namespace Ralsavel.Core.Models.Verification
 		/// </summary>
 		/// <param name="verifiableRoot">Корневой верифицируемый объект.</param>
 		public VerificationArguments(IVerifiableRoot verifiableRoot)
-			: this(verifiableRoot, (IVerifiable)verifiableRoot)
+			: this(verifiableRoot, verifiableRoot)
 		{
 		}
 
