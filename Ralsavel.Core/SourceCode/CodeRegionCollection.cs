@@ -25,8 +25,7 @@ namespace Ralsavel.Core.SourceCode
 				list.Add((T)item.AsReadOnly());
 			}
 
-			var readOnlyCollection = new CodeRegionCollection<T>(list, isReadOnly: true);
-			return readOnlyCollection;
+			return new CodeRegionCollection<T>(list, isReadOnly: true);
 		}
 
 		public string[] GetSubstrings(string sourceString)

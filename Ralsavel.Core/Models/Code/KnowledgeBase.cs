@@ -363,9 +363,7 @@ namespace Ralsavel.Core.Models.Code
         public static KnowledgeBase Deserialize(Stream serializationStream)
         {
             var formatter = new BinaryFormatter();
-            var knowledgeBase = (KnowledgeBase)formatter.Deserialize(serializationStream);
-            
-            return knowledgeBase;
+            return (KnowledgeBase)formatter.Deserialize(serializationStream);
         }
     }
 }

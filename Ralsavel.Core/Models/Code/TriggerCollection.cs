@@ -107,9 +107,7 @@ namespace Ralsavel.Core.Models.Code
 			// getObjectData.
 			this.updateObjectData();
 			
-			var result = ModelRules.Verify(arguments, new ModelRules.VerifyAction(this.verify));
-
-			return result;
+			return ModelRules.Verify(arguments, new ModelRules.VerifyAction(this.verify));
 		}
 	}
 }
