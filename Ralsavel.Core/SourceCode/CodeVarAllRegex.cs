@@ -5,10 +5,9 @@ namespace Ralsavel.Core.SourceCode {
     public CodeVarAllRegex(string varPrefix = "$", string groupName = "var") : base(varPrefix, groupName) { }
     protected override void ConstructTemplateBuilder(StringBuilder builder) => AddAnyTemplateToBuilder(builder);
     /// <summary>
-    /// Hides the base Create so callers get a CodeVarAllRegex; keep defaults matching the
-    /// constructor.
+    /// Creates a CodeVarAllRegex; the defaults match the constructor's.
     /// </summary>
-    public static new CodeVarAllRegex Create(string varPrefix = "$", string groupName = "var") =>
+    public static CodeVarAllRegex Create(string varPrefix = "$", string groupName = "var") =>
       new CodeVarAllRegex(varPrefix, groupName);
   }
 }

@@ -31,7 +31,7 @@ namespace Ralsavel.Core.SourceCode.Generators
 		/// <param name="usingAttributes">Совокупность атрибутов класса, которые указывают на необходимость задания вместе с финализатором.</param>
 		/// <exception cref="RalsavelModelException">Хотя бы один пользовательский атрибут имеет значение <see langword="null"/>.</exception>
 		public CodeFinalizer(CodeBlock codeBlock = null, params string[] usingAttributes)
-			: base("fin", CodeNameType.Default, usingAttributes)
+			: base(FinalizerName, CodeNameType.Default, usingAttributes)
 		{
 			// A missing block is replaced by an empty C# block, so CodeBlock is never null and
 			// generation always produces a body, even an empty "{ }".
