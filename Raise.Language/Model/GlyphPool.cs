@@ -72,6 +72,19 @@ namespace Raise.Language.Model
                 this.glyphContainersByTypeName.Contains(glyphContainer);
         }
 
+        /// <summary>
+        /// A container can be registered if neither it, its glyph type nor its glyph type name is
+        /// registered yet, so each type and each name maps to exactly one container.
+        /// </summary>
+        [Pure]
+        private bool canRegister(IGlyphContainer glyphContainer)
+        {
+            return
+                !this.ContainsContainer(glyphContainer) &&
+                !this.ContainsType(glyphContainer.GlyphType) &&
+                !this.ContainsTypeName(glyphContainer.GlyphTypeName);
+        }
+
         public void RegisterContainer(IGlyphContainer glyphContainer)
         {
             var pass = glyphContainer != null;
@@ -79,12 +92,7 @@ namespace Raise.Language.Model
                 throw new ArgumentNullException("glyphContainer");
             }
 
-            // A container is rejected if it, its glyph type or its glyph type name is already
-            // registered, so each type and each name maps to exactly one container.
-            pass =
-                !this.ContainsContainer(glyphContainer) &&
-                !this.ContainsType(glyphContainer.GlyphType) &&
-                !this.ContainsTypeName(glyphContainer.GlyphTypeName);
+            pass = this.canRegister(glyphContainer);
             if (!pass) {
                 throw new ArgumentException("glyphContainer");
             }
@@ -115,12 +123,9 @@ namespace Raise.Language.Model
             else {
                 var glyphContainer = glyphContainerFactory();
                 // The factory's result is assumed non-null for the static checker; a null result
-                // fails on the GlyphTypeName read below.
+                // fails in canRegister.
                 Contract.Assume(glyphContainer != null);
-                pass =
-                    !this.ContainsContainer(glyphContainer) &&
-                    !this.ContainsType(glyphContainer.GlyphType) &&
-                    !this.ContainsTypeName(glyphContainer.GlyphTypeName);
+                pass = this.canRegister(glyphContainer);
                 if (!pass) {
                     result = false;
                 }
@@ -145,10 +150,7 @@ namespace Raise.Language.Model
             }
             else {
                 var glyphContainer = new T();
-                pass =
-                    !this.ContainsContainer(glyphContainer) &&
-                    !this.ContainsType(glyphContainer.GlyphType) &&
-                    !this.ContainsTypeName(glyphContainer.GlyphTypeName);
+                pass = this.canRegister(glyphContainer);
                 if (!pass) {
                     result = false;
                 }
