@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Ralsavel.Resources;
+using Ralsavel.Resources.Custom;
 
 namespace Ralsavel.Tests
 {
@@ -138,6 +139,14 @@ namespace Ralsavel.Tests
             provider.DontLoadUnknownResourcesFlag = true;
 
             Assert.IsTrue(((CustomResourceProvider)provider.Clone()).DontLoadUnknownResourcesFlag);
+        }
+
+        [TestMethod]
+        public void UnknownResourceFromTheProviderLoads()
+        {
+            var unknown = (UnknownCustomResource)new CustomResourceProvider().Construct("UNKNOWN")();
+            unknown.Load(new MemoryStream());
+            Assert.AreEqual(0, unknown.Data.Length);
         }
     }
 }

@@ -98,12 +98,13 @@ namespace Ralsavel.Resources.Custom
 		{ }
 
 		/// <summary>
-		/// Builds an instance with no stored value; load fills in the data, but the size and key
-		/// must already be set for load to read the right byte count.
+		/// Builds an instance holding an empty value with no key and size 0; load fills in the data,
+		/// but the size and key must already be set for load to read the right byte count.
 		/// </summary>
 		internal static UnknownCustomResource Construct()
 		{
 			UnknownCustomResource resource = new UnknownCustomResource();
+			resource.innerValue = new UnknownCustomResourceInfo();
 
 			return resource;
 		}
