@@ -215,7 +215,7 @@ namespace Ralsavel.ObjectModel
 
         /// <summary>
         /// Throws only when DontThrowOnDuplicates is false. Otherwise it returns, and the caller
-        /// goes on to insert or set the duplicate item.
+        /// leaves the collection unchanged.
         /// </summary>
         private void throwItemExists(string itemString)
         {
@@ -228,9 +228,8 @@ namespace Ralsavel.ObjectModel
         #region Properties
 
         /// <summary>
-        /// Assigned only after the base constructor has finished its initial fill. During that fill
-        /// it is still false, so duplicates among the constructor's items always throw, whatever
-        /// value is passed.
+        /// Assigned before the constructor's initial fill, so duplicates among the constructor's
+        /// items are skipped too when it is true.
         /// </summary>
         protected bool DontThrowOnDuplicates { get; private set; }
 
@@ -251,7 +250,11 @@ namespace Ralsavel.ObjectModel
         /// The value indicating whether it does not sensitive on duplications. If <c>true</c> then exception is not thrown on adding duplications.
         /// </param>
         public UniqueObjectCollection(IEnumerable<T> items = null, bool isReadOnly = false, bool dontThrowOnDuplicates = false)
-            : base(items, isReadOnly) => DontThrowOnDuplicates = dontThrowOnDuplicates;
+            : base(null, isReadOnly)
+        {
+            DontThrowOnDuplicates = dontThrowOnDuplicates;
+            Initialize(() => AddRange(items));
+        }
 
         #endregion
 
@@ -271,7 +274,10 @@ namespace Ralsavel.ObjectModel
             // The duplicate check runs before the base read-only check. When both would fail, the
             // duplicate error is the one reported.
             if (Contains(item))
+            {
                 throwItemExists(item.ToString());
+                return;
+            }
 
             base.InsertItem(index, item);
         }
@@ -293,7 +299,10 @@ namespace Ralsavel.ObjectModel
             var currentIndex = IndexOf(item);
 
             if ((currentIndex >= 0) && (currentIndex != index))
+            {
                 throwItemExists(item.ToString());
+                return;
+            }
 
             base.SetItem(index, item);
         }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using Ralsavel.ObjectModel;
 using Ralsavel.Resources;
 using Ralsavel.Resources.Custom;
 
@@ -147,6 +148,14 @@ namespace Ralsavel.Tests
             var unknown = (UnknownCustomResource)new CustomResourceProvider().Construct("UNKNOWN")();
             unknown.Load(new MemoryStream());
             Assert.AreEqual(0, unknown.Data.Length);
+        }
+
+        [TestMethod]
+        public void UniqueCollectionWithoutThrowingSkipsDuplicates()
+        {
+            var items = new UniqueObjectCollection<int>(new[] { 1, 1 }, false, true);
+            items.Add(1);
+            CollectionAssert.AreEqual(new[] { 1 }, items);
         }
     }
 }
