@@ -810,12 +810,12 @@ namespace Ralsavel.Resources
         }
 
         /// <summary>
-        /// Получает хеш-код коллекции.
+        /// Получает хеш-код по имени файла, поэтому равные системы имеют равный хеш-код.
         /// </summary>
         public override int GetHashCode()
         {
             CheckDisposed();
-            return base.GetHashCode();
+            return filename.GetHashCode();
         }
 
         /// <summary>

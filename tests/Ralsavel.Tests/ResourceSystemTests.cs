@@ -83,5 +83,16 @@ namespace Ralsavel.Tests
         {
             Assert.IsTrue(VersionControl.Compare("0.10.0.0", "0.9.0.0") > 0);
         }
+
+        [TestMethod]
+        public void EqualSystemsHaveEqualHashCodes()
+        {
+            var a = new ResourceSystem();
+            var b = new ResourceSystem();
+            b.UseCrcSaveCheckingFlag = false;
+            Assert.AreEqual(a, b);
+            Assert.AreEqual(a.GetHashCode(), b.GetHashCode());
+            Assert.AreEqual(a.Root.GetHashCode(), b.Root.GetHashCode());
+        }
     }
 }

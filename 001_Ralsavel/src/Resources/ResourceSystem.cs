@@ -1102,8 +1102,7 @@ namespace Ralsavel.Resources
         public override bool Equals(object obj) { return GetEquals(obj, false); }
 
         /// <summary>
-        /// This mixes fields such as crc and the flags that Equals ignores. The results agree with
-        /// Equals only while those fields also match.
+        /// Mixes only the filename and the root that Equals compares, so equal systems hash alike.
         /// </summary>
         public override int GetHashCode()
         {
@@ -1113,12 +1112,6 @@ namespace Ralsavel.Resources
 
                 flag = flag * 0x5 ^ (filename != null ? filename.GetHashCode() : 0);
                 flag = flag * 0x5 ^ root.GetHashCode();
-                flag = flag * 0x5 ^ crc.GetHashCode();
-                flag = flag * 0x5 ^ length.GetHashCode();
-                flag = flag * 0x5 ^ crcLength.GetHashCode();
-                flag = flag * 0x5 ^ removeGarbageOnSavingFlag.GetHashCode();
-                flag = flag * 0x5 ^ useCrcSaveCheckingFlag.GetHashCode();
-                flag = flag * 0x5 ^ useCrcLoadCheckingFlag.GetHashCode();
 
                 return flag;
             }
