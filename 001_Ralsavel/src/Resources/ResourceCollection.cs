@@ -1457,9 +1457,8 @@ namespace Ralsavel.Resources
 			if (readOnlyFlag && ignoreReadOnlyCommandFlag == false)
 				return false;
 
-			// When inner read-only flags are ignored on a writable collection, the loop is skipped
-			// and true is returned with nothing removed.
-			bool result = ignoreInnerReadOnlyCommandFlag;
+			// True only when a resource was removed.
+			bool result = false;
 
 			if (!result || readOnlyFlag)
 			{
