@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Ralsavel.Core.Models;
@@ -125,6 +126,18 @@ namespace Ralsavel.Core.Tests
 
             Assert.AreEqual("x", loaded.KnowledgeName);
             Assert.AreSame(ruleSet, loaded.RuleSet);
+        }
+
+        [TestMethod]
+        public void Deserialize_RefusesTypesOutsideTheModel()
+        {
+            var stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, new System.Version(1, 2));
+
+            stream.Position = 0;
+            Assert.ThrowsException<SerializationException>(() => KnowledgeBase.Deserialize(stream));
+            stream.Position = 0;
+            Assert.ThrowsException<SerializationException>(() => RuleSet.Deserialize(stream));
         }
 
         [TestMethod]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Ralsavel.ObjectModel;
 using Ralsavel.Resources;
@@ -110,6 +111,15 @@ namespace Ralsavel.Tests
             Assert.IsTrue(unknown.Root.HasUnknownCustomInfo(false));
             ResourceSystem again = reload(unknown, s => s.CustomProvider.Register(typeof(Point)));
             Assert.AreEqual(point, again.Root.Get("p").Value);
+        }
+
+        [TestMethod]
+        public void SerializableResourceRefusesTypesOutsideTheAllowedOnes()
+        {
+            var stream = new MemoryStream();
+            new SerializableResource(new Version(1, 2)).Save(stream);
+            stream.Position = 0;
+            Assert.ThrowsException<SerializationException>(() => new SerializableResource("x").Load(stream));
         }
 
         [TestMethod]

@@ -363,6 +363,7 @@ namespace Ralsavel.Core.Models.Code
         public static KnowledgeBase Deserialize(Stream serializationStream)
         {
             var formatter = new BinaryFormatter();
+            formatter.Binder = new RalsavelSerializationBinder();
             return (KnowledgeBase)formatter.Deserialize(serializationStream);
         }
     }

@@ -831,6 +831,7 @@ namespace Ralsavel.Core.Models.Code
 		public static RuleSet Deserialize(System.IO.Stream serializationStream)
 		{
 			var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+			formatter.Binder = new RalsavelSerializationBinder();
 			return (RuleSet)formatter.Deserialize(serializationStream);
 		}
 		#endregion

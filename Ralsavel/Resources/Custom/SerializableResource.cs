@@ -8,12 +8,13 @@ namespace Ralsavel.Resources.Custom
 {
     /// <summary>
     /// Нестадартный ресурс, который содержит объект любого типа, который может быть сериализирован посредством <see cref="BinaryFormatter"/>.
+    /// Форматтер по умолчанию загружает только типы, допускаемые <see cref="RalsavelSerializationBinder"/>.
     /// </summary>
     public sealed class SerializableResource : CustomResource
     {
         #region Fields
 
-        IFormatter formatter = new BinaryFormatter();
+        IFormatter formatter = new BinaryFormatter { Binder = new RalsavelSerializationBinder() };
 
         #endregion
         #region Private constructors
@@ -85,7 +86,7 @@ namespace Ralsavel.Resources.Custom
             }
             if (this.formatter == null)
             {
-                this.formatter = new BinaryFormatter();
+                this.formatter = new BinaryFormatter { Binder = new RalsavelSerializationBinder() };
             }
 
             formatter.Serialize(writer.BaseStream, this.value);
@@ -94,7 +95,7 @@ namespace Ralsavel.Resources.Custom
         {
             if (this.formatter == null)
             {
-                this.formatter = new BinaryFormatter();
+                this.formatter = new BinaryFormatter { Binder = new RalsavelSerializationBinder() };
             }
 
             this.value = formatter.Deserialize(reader.BaseStream);
