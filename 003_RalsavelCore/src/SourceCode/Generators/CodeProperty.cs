@@ -44,11 +44,12 @@ namespace Ralsavel.Core.SourceCode.Generators
 			// The body opens on a new line, for example "int Count \n{\n".
 			builder.Append(' ').Append(this.Name).Append(" \n{\n");
 
-            // When no accessor has its own modifier, each present block generates itself.
+            // When no accessor has its own modifier, a present get block generates itself (a block
+            // always writes the get keyword) and a present set block is written with the set keyword.
             // Otherwise both go through GeneratePropertyBlockCode with an explicit get or set
             // keyword.
             if (this.SetBlock.CheckEvaluate((block) => block.CheckExpectedParameter().Access == CodeAccessModifier.Default) && this.GetBlock.CheckEvaluate((block) => (block.CheckExpectedParameter().Access == CodeAccessModifier.Default)))
-				builder.AppendIf(this.GetBlock != null, () => this.GetBlock.GenerateCode(builder)).AppendIf(this.SetBlock != null, () => this.SetBlock.GenerateCode(builder));
+				builder.AppendIf(this.GetBlock != null, () => this.GetBlock.GenerateCode(builder)).AppendIf(this.SetBlock != null, () => CodePropertyBlock.GeneratePropertyBlockCode(builder, this.SetBlock, false));
 			else
 			{
 				CodePropertyBlock.GeneratePropertyBlockCode(builder, this.GetBlock, true);
