@@ -131,12 +131,6 @@ namespace Ralsavel.Shell
                         braces = true;
                     }
                 }
-                if (braces)
-                {
-                    // The opening parenthesis is written before the delimiter, so a nested group
-                    // yields "a(||b)" rather than "a||(b)".
-                    builder.Append('(');
-                }
                 if (!first)
                 {
                     builder.Append(Delimiter);
@@ -144,6 +138,12 @@ namespace Ralsavel.Shell
                 else
                 {
                     first = false;
+                }
+                if (braces)
+                {
+                    // The opening parenthesis is written after the delimiter, so a nested group
+                    // yields "a||(b)".
+                    builder.Append('(');
                 }
                 // The inner collection's own ToString supplies its delimiter between its items.
                 builder.Append(item.ToString());

@@ -272,5 +272,14 @@ namespace Ralsavel.Shell.Tests
         {
             Assert.IsFalse(Knowledge.IsKnown((VariableValue)null));
         }
+
+        [TestMethod]
+        public void NestedGroupIsWrappedAfterDelimiter()
+        {
+            var nested = new TriggerConjunctor(new ITrigger[] { new VariableKnownTrigger("B"), new VariableKnownTrigger("C") });
+            var trigger = new TriggerDisjunctor(new ITrigger[] { new VariableKnownTrigger("A"), nested });
+
+            Assert.AreEqual("IsKnown(\"A\")||(IsKnown(\"B\")&&IsKnown(\"C\"))", trigger.ToString());
+        }
     }
 }
