@@ -17,11 +17,10 @@ namespace Ralsavel.Shell
             {
                 foreach (var rule in this)
                 {
-                    // Initialization, console condition setup and completion run per rule in this
-                    // order under the lock.
+                    // Initialization and console condition setup run per rule in this order under
+                    // the lock; completion is left to CompletionStatement.
                     rule.InitializationStatement();
                     rule.ConsoleOptionsMap.ConditionInitializationStatement();
-                    rule.CompletionStatement();
                 }
             }
         }

@@ -66,11 +66,10 @@ namespace Ralsavel.Shell
             {
                 foreach (var variable in this)
                 {
-                    // Per variable: initialization, console condition setup, then completion, all
-                    // under the lock.
+                    // Per variable: initialization, then console condition setup, both under the
+                    // lock; completion is left to CompletionStatement.
                     variable.InitializationStatement();
                     variable.ConsoleOptionsMap.ConditionInitializationStatement();
-                    variable.CompletionStatement();
                 }
             }
         }
