@@ -187,17 +187,20 @@ namespace Ralsavel.Shell
         
         /// <summary>
         /// Runs when the knowledge changes; any sender that is not a RuleSet is ignored. The modes
-        /// are assigned before the state becomes Idle, because the mode setters throw once the
-        /// state is Idle.
+        /// are written to their fields, past the setters' Idle check, so this also runs on an
+        /// Idle rule set.
         /// </summary>
         private static void resetMetadata(Object sender, EventArgs e)
         {
             RuleSet ruleSet;
             if (TryCast(sender, out ruleSet))
             {
-                ruleSet.FindMode = VariableFindMode.Optimistic;
-                ruleSet.SetMode = VariableSetMode.Direct;
-                ruleSet.ExecutionMode = RuleExecutionMode.Optimistic;
+                ruleSet.findMode = VariableFindMode.Optimistic;
+                ruleSet.onFindModeChanged();
+                ruleSet.setMode = VariableSetMode.Direct;
+                ruleSet.onSetModeChanged();
+                ruleSet.executionMode = RuleExecutionMode.Optimistic;
+                ruleSet.onExecutionModeChanged();
                 ruleSet.ExecutionState = ExecutionState.Idle;
             }
         }
@@ -332,13 +335,13 @@ namespace Ralsavel.Shell
         /// variable finding mode, variable setting mode, etc.</summary>
         public void InitializeStatement()
         {
-            // The modes are assigned before ExecutionState changes, so this method succeeds only
-            // if the rule set is not Idle when it is called.
+            // The state leaves Idle before the modes are assigned, since the mode setters throw
+            // while it is Idle.
             IsSuccess = false;
+            ExecutionState = ExecutionState.Initializing;
             FindMode = VariableFindMode.Optimistic;
             SetMode = VariableSetMode.Direct;
             ExecutionMode = RuleExecutionMode.Optimistic;
-            ExecutionState = ExecutionState.Initializing;
             selectDefaultConfidenceStrategy();
             setDefaultConflictStrategy();
             setDefaultSelectionStrategy();
@@ -408,11 +411,14 @@ namespace Ralsavel.Shell
             ConflictStrategyContext.SetState(defaultConflictStrategy);
             SelectionStrategyContext.SetState(defaultSelectionStrategy);
             IsSuccess = false;
-            // As in InitializeStatement, the modes are set while the state is not yet Idle;
-            // calling Reset on an Idle rule set throws at this line.
-            FindMode = VariableFindMode.Optimistic;
-            SetMode = VariableSetMode.Direct;
-            ExecutionMode = RuleExecutionMode.Optimistic;
+            // The modes are written to their fields, past the setters' Idle check, so Reset also
+            // runs on an Idle rule set.
+            findMode = VariableFindMode.Optimistic;
+            onFindModeChanged();
+            setMode = VariableSetMode.Direct;
+            onSetModeChanged();
+            executionMode = RuleExecutionMode.Optimistic;
+            onExecutionModeChanged();
             ExecutionState = ExecutionState.Idle;
             Exception = null;
             var increasedRules = AbundantsPart.IncreasedRules;
