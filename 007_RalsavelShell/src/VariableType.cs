@@ -289,6 +289,7 @@ namespace Ralsavel.Shell {
 
 		protected VariableType(string name, IEnumerable<VariableTypeContractItem> contractItems, IEnumerable<VariableTypeConversion> conversions = null) {
 			Name = name;
+			contractManager = new VariableTypeContractManager(contractItems);
 			// A null sequence shares the static empty collection instead of allocating a new one.
 			TypeConversions = conversions != null ? new ReadOnlyCollection<VariableTypeConversion>(conversions.ToArray()) : emptyTypeConversions;
 		}
