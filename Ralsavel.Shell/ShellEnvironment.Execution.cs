@@ -89,6 +89,10 @@ namespace Ralsavel.Shell
 
 					operation();
 				}
+
+				// On success the mode is popped inside postExecuteInMode, and the rule is popped
+				// afterwards; an exception from postExecuteInMode is unwound by the catch below.
+				postExecuteInMode(executionMode);
 			}
 			catch
 			{
@@ -101,10 +105,6 @@ namespace Ralsavel.Shell
 				throw;
 			}
 
-			// On success the mode is popped inside postExecuteInMode, and the rule is popped
-			// afterwards.
-			postExecuteInMode(executionMode);
-
 			if (currentRule != null)
 				currentRuleStack.Pop();
 		}
@@ -114,8 +114,8 @@ namespace Ralsavel.Shell
 			Contract.Requires<ArgumentNullException>(executionMode != null, "executionMode != null");
 
 			// Fails when the flattened modes outnumber this level's own modes, that is, when outer
-			// levels are still active. An exception thrown here leaves the mode and rule stacks
-			// pushed.
+			// levels are still active. An exception thrown here, before the pop, is unwound by
+			// preExecuteInMode's catch.
 			if (getExecutionModes().Skip(executionMode.Modes.Count).Any())
 				throw new RalsavelShellException(RalsavelShellException.ExecutionStateChangingFailed);
 

@@ -281,5 +281,19 @@ namespace Ralsavel.Shell.Tests
 
             Assert.AreEqual("IsKnown(\"A\")||(IsKnown(\"B\")&&IsKnown(\"C\"))", trigger.ToString());
         }
+
+        [TestMethod]
+        public void FailedNestedModeLeavesNoStaleMode()
+        {
+            using (var environment = createEnvironment(""))
+            {
+                environment.SelectRuleSet<LoanRuleSet>();
+                environment.Steps.Add(new Step(environment, StepType.Inference, "test", 1));
+
+                Assert.ThrowsException<RalsavelShellException>(() => environment.ExecuteInMode(
+                    () => environment.ExecuteInMode(() => { }, "ForbidTransactions"), "ForbidTransactions"));
+                Assert.AreEqual(0, environment.ExecutionMode.Count);
+            }
+        }
     }
 }
