@@ -206,12 +206,15 @@ namespace Ralsavel.Shell.Inference
       Contract.Requires<ArgumentNullException>(inferenceStep != null, "inferenceStep");
 
       InferenceCycleResult result;
+      List<Variable> findVariables = inferenceStep.InferenceImplementationArguments.FindVariables.ToList();
+      List<Rule> findRules = inferenceStep.InferenceImplementationArguments.FindRules.ToList();
 
       while (true)
       {
-        // The rules found here are not passed on; ExecuteRules re-runs the same inferenceStep.
-        List<Rule> rules = this.FindRules(inferenceStep.InferenceImplementationArguments.FindVariables.ToList(), inferenceStep.InferenceImplementationArguments.FindRules.ToList());
-        result = this.ExecuteRules(inferenceStep);
+        // The rules found here go to a new step under the stored step's id and parameters, and
+        // findVariables keeps what FindRules refreshed for the next pass.
+        List<Rule> rules = this.FindRules(findVariables, findRules);
+        result = this.ExecuteRules(inferenceStep.StepId, inferenceStep.CircularityParameters, rules, findVariables, findRules);
 
         if (result.Action != InferenceCycleAction.Conitinue)
         {
@@ -219,6 +222,11 @@ namespace Ralsavel.Shell.Inference
         }
 
         result.InferenceStep.Step.EndStatement();
+
+        if (rules.Count == 0)
+        {
+          break;
+        }
       }
 
       return result;
