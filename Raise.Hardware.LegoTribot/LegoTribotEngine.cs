@@ -106,14 +106,14 @@ namespace Raise.Hardware.LegoTribot {
         case RotationDirection.Right:
           turnTacho = options.RightTurnTacho;
           // Negating one wheel's power spins the wheels in opposite directions, so the robot turns
-          // in place. For a right turn, the left wheel is reversed.
-          leftTurnPower *= -1;
+          // in place. For a right turn, the right wheel is reversed.
+          rightTurnPower *= -1;
           break;
         case RotationDirection.Left:
         // Any unrecognized direction is treated as a left turn.
         default:
           turnTacho = options.LeftTurnTacho;
-          rightTurnPower *= -1;
+          leftTurnPower *= -1;
           break;
       }
       var normalizedRotationAngle = rotationAngle.GetNormalized();

@@ -1,4 +1,6 @@
+using System.Reflection;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using NKH.MindSqualls.MotorControl;
 using Raise.Hardware.LegoTribot;
 using Raise.Measures;
 
@@ -21,6 +23,23 @@ namespace Raise.Hardware.Tests
             // Nothing stands within the obstacle distance (25 cm).
             Assert.IsTrue(hardware.Sensor.DetectObstacle().IsUnknown);
             hardware.Disconnect();
+        }
+
+        [TestMethod]
+        public void RightTurnDrivesLeftWheelForward()
+        {
+            var hardware = new LegoTribotUSBHardware();
+            hardware.Initialize(RobotHardwareOptions.Default);
+            hardware.Connect();
+            var brick = (McNxtBrick)typeof(LegoTribotHardwareBase)
+                .GetField("brick", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(hardware);
+
+            hardware.Engine.Rotate(Angle.DefineInDegree(90), RotationDirection.Right);
+
+            // Left wheel on port B, right wheel on port C.
+            brick.MotorB.Poll();
+            brick.MotorC.Poll();
+            Assert.IsTrue(brick.MotorB.TachoCount > 0 && brick.MotorC.TachoCount < 0);
         }
 
         [TestMethod]
