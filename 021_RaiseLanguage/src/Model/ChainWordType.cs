@@ -7,7 +7,7 @@ namespace Raise.Language.Model
 	{
 		protected override WordContext context
 		{
-			get { return default(WordContext); }
+			get { return WordContext.Chain; }
 		}
 	}
 }
