@@ -57,9 +57,8 @@ namespace SelreNor.Raise.Measures
 			if (timeoutInMilliseconds > 0)
 			{
 				bool initialState = false;
-				// The handle is created here and is only signaled by this same thread after the
-				// wait, so the wait always runs the full timeout. It is given out only after the
-				// wait has ended.
+				// The out parameter writes straight to the caller's variable, so the handle is given
+				// out before the wait and another thread can set it to end the wait early.
 				waitHandle = new ManualResetEvent(initialState);
 				waitHandle.WaitOne(timeoutInMilliseconds);
 			}
