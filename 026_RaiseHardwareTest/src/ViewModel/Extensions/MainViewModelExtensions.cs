@@ -505,14 +505,14 @@ namespace RaiseHardwareTest.ViewModel.Extensions
 					Caption = Resources.Rotate_Dialog_Left,
 					Placement = CommandPlacement.LeftBottom,
 					Action =
-						() => window.ModalDialogOk(() => action(RotationDirection.Right)),
+						() => window.ModalDialogOk(() => action(RotationDirection.Left)),
 				};
 			var rightCommand = new ModalDialogCommand
 				{
 					Caption = Resources.Rotate_Dialog_Right,
 					Placement = CommandPlacement.RightBottom,
 					Action =
-						() => window.ModalDialogOk(() => action(RotationDirection.Left)),
+						() => window.ModalDialogOk(() => action(RotationDirection.Right)),
 				};
 			var buttonsPanel = new CommandsPanel { Commands = new[] { leftCommand, rightCommand }, Margin = new Thickness(10) };
 
