@@ -178,8 +178,9 @@ namespace RaiseHardwareTest.ViewModel.Extensions
 
 			// The distance lives in this local and is reached through the getter and setter
 			// closures below. The input control and moveAction therefore both read the same
-			// current value.
-			Distance distance = Distance.Unknown;
+			// current value. It starts at the wheel run distance from the options, so a move
+			// pressed before anything is entered still gets a known distance.
+			Distance distance = viewModel.Options.WheelRunDistance;
 			Func<Distance> getDistance = () => distance;
 			Action<Distance> setDistance = d => distance = d;
 			Action<MovementDirection> moveAction = direction =>
@@ -190,9 +191,8 @@ namespace RaiseHardwareTest.ViewModel.Extensions
 					{
 						// NOTE: иначе диалоговое окно перекрывает окно "Выполняется"
 						window.ModalDialog.Hide();
-						// This passes the last value written by the input control. It stays
-						// Distance.Unknown if nothing was entered, although RobotMove requires a
-						// known distance.
+						// This passes the last value written by the input control, or the
+						// starting distance if nothing was entered.
 						action(distance, direction);
 					}
 					else
