@@ -41,9 +41,9 @@ namespace Ralsavel.ObjectModel
 
             bool accessTypeChanged = false;
 
-            freezeItemAccess(freezingAccessType, FreezingAccessType.DenyAddition,
+            freezeItemAccess(freezingAccessType, FreezingAccessType.Addition,
                              ref additionWasFrozen, ref accessTypeChanged);
-            freezeItemAccess(freezingAccessType, FreezingAccessType.DenyRemoving,
+            freezeItemAccess(freezingAccessType, FreezingAccessType.Removing,
                              ref removingWasFrozen, ref accessTypeChanged);
 
             return accessTypeChanged;
@@ -85,10 +85,10 @@ namespace Ralsavel.ObjectModel
             FreezingAccessType result = FreezingAccessType.None;
 
             checkItemAccess(
-                checkingAccessType, FreezingAccessType.DenyAddition, ref additionWasFrozen,
+                checkingAccessType, FreezingAccessType.Addition, ref additionWasFrozen,
                              ref result);
             checkItemAccess(
-                checkingAccessType, FreezingAccessType.DenyRemoving, ref removingWasFrozen,
+                checkingAccessType, FreezingAccessType.Removing, ref removingWasFrozen,
                              ref result);
 
             return result;
@@ -103,8 +103,8 @@ namespace Ralsavel.ObjectModel
             FreezingAccessType checkingAccessItemType, ref bool accessFlag,
             ref FreezingAccessType accessErrorType)
         {
-            // All matches every item even if its bits are not laid out as a sum of them.
-            if ((checkingAccessType == FreezingAccessType.All ||
+            // Modification matches every item even if its bits are not laid out as a sum of them.
+            if ((checkingAccessType == FreezingAccessType.Modification ||
                  accessTypeContainsItem(checkingAccessType, checkingAccessItemType))
                  && accessFlag)
             {

@@ -10,6 +10,13 @@ namespace Ralsavel.Resources
    {
       private BinaryWriter writer;
 
+      public SaveCancelEventArgs()
+      {
+      }
+      public SaveCancelEventArgs(BinaryWriter writer)
+      {
+      }
+
       public BinaryWriter Writer
       {
          get
