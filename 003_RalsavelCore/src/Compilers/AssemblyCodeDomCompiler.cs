@@ -6,6 +6,10 @@ namespace Ralsavel.Core.Compilers
     /// <typeparam name="TUnit">Тип единицы компиляции.</typeparam>
     public class AssemblyCodeDomCompiler<TUnit> : AssemblyAppDomainCompiler<TUnit, CodeDomCompilerMarshalByRef<TUnit>>
     {
+        public AssemblyCodeDomCompiler(string name, System.AppDomain appDomain, params TUnit[] units) : base(name, appDomain, units) { }
+
+        public AssemblyCodeDomCompiler(string name) : base(name) { }
+
         /// <summary>
         /// Добавляет единицы компиляции.
         /// </summary>

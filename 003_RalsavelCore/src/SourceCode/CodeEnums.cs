@@ -74,6 +74,7 @@ namespace Ralsavel.Core.SourceCode
 		BothScopes = 0,
 		LeftScope = 1,
 		RightScope = 2,
+		AnyScope = 3,
 	}
 	/// <summary>
 	/// Specifies type of a code scope.

@@ -9,6 +9,11 @@ namespace Ralsavel.Core.Models.Code
 	public sealed class KnowledgeReferenceCollection
 		: KnowledgeReferencedItemCollection<Knowledge, KnowledgeReference>
 	{
+		internal KnowledgeReferenceCollection(FreezingAccessProvider accessProvider)
+			: base(accessProvider, null)
+		{
+		}
+
 		protected override void CheckKey(Knowledge key)
 		{
 			if (key == null)

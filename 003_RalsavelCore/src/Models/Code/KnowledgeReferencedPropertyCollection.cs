@@ -8,6 +8,11 @@ namespace Ralsavel.Core.Models.Code
 	public sealed class KnowledgeReferencedPropertyCollection
 		: KnowledgeReferencedItemCollection<string, KnowledgeReferencedProperty>
 	{
+		internal KnowledgeReferencedPropertyCollection(FreezingAccessProvider accessProvider, Knowledge referencedKnowledge)
+			: base(accessProvider, referencedKnowledge)
+		{
+		}
+
 		protected override void CheckKey(string key)
 		{
 			if (key == null)

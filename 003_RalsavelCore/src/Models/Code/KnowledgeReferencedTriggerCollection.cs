@@ -9,6 +9,11 @@ namespace Ralsavel.Core.Models.Code
 	public sealed class KnowledgeReferencedTriggerCollection
 		: KnowledgeReferencedItemCollection<Trigger, KnowledgeReferencedTrigger>
 	{
+		internal KnowledgeReferencedTriggerCollection(FreezingAccessProvider accessProvider, Knowledge referencedKnowledge)
+			: base(accessProvider, referencedKnowledge)
+		{
+		}
+
 		protected override void CheckKey(Trigger key)
 		{
 			if (key == null)

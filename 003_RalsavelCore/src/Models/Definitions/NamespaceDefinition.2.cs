@@ -1,7 +1,7 @@
 namespace Ralsavel.Core.Models.Definitions
 {
     /// <summary> Представляет определение пространства имён. </summary>
-    public sealed class NamespaceDefinition
+    public sealed partial class NamespaceDefinition
     {
     }
 }

@@ -9,7 +9,7 @@ namespace Ralsavel.Core.Models.Definitions
     /// Класс, представляющий определение пространств имён для классов модели.
     /// </summary>
     [Serializable]
-    public sealed class NamespaceDefinition : DefinitionBase
+    public sealed partial class NamespaceDefinition : DefinitionBase
     {
 
         #region Создание
