@@ -25,8 +25,8 @@ namespace Raise.Language.Model
             Contract.Ensures(Contract.Result<WordType>() != null);
             // Both glyphs of the result must carry type names that satisfy the name rule.
             Contract.Ensures(KnowledgeRules.NameIsValid(Contract.Result<WordType>().PrimaryGlyph.TypeName));
-            // A non-null SecondaryGlyph is implied, since this clause dereferences it.
-            Contract.Ensures(KnowledgeRules.NameIsValid(Contract.Result<WordType>().SecondaryGlyph.TypeName));
+            // A word type without a secondary glyph has no second name to check.
+            Contract.Ensures(Contract.Result<WordType>().SecondaryGlyph == null || KnowledgeRules.NameIsValid(Contract.Result<WordType>().SecondaryGlyph.TypeName));
 
             return default(WordType);
         }

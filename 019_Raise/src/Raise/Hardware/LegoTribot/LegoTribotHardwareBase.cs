@@ -31,6 +31,8 @@ namespace Raise.Hardware.LegoTribot
         /// </summary>
         protected sealed override void InitializeHardware(IRobotHardwareOptions options, object hardwareSyncObject, out IRobotEngine engine, out IRobotSensor sensor)
         {
+            engine = default(IRobotEngine);
+            sensor = default(IRobotSensor);
         }
 
         protected sealed override void ConnectHardware()
