@@ -33,8 +33,8 @@ namespace Raise.Presentation.Names
                 // only by the language active when the proxy is read.
                 StringProxy result = ButtonNames.ok;
 
-                // Ensures is collected by the contract rewriter, so its place after the read is
-                // allowed.
+                // The contract rewriter would want this Ensures before the read. Without it, as
+                // here, the Ensures checks nothing.
                 Contract.Ensures(Contract.Result<StringProxy>() != null);
 
                 return result;
