@@ -23,7 +23,7 @@ namespace Raise.Language.Model
             // Only null is excluded; lookup of an unknown name has no stated outcome.
             Contract.Requires<ArgumentNullException>(wordTypeName != null);
             Contract.Ensures(Contract.Result<WordType>() != null);
-            // Both glyphs of the result must carry type names that satisfy the name rule.
+            // The glyphs of the result must carry type names that satisfy the name rule.
             Contract.Ensures(KnowledgeRules.NameIsValid(Contract.Result<WordType>().PrimaryGlyph.TypeName));
             // A word type without a secondary glyph has no second name to check.
             Contract.Ensures(Contract.Result<WordType>().SecondaryGlyph == null || KnowledgeRules.NameIsValid(Contract.Result<WordType>().SecondaryGlyph.TypeName));
