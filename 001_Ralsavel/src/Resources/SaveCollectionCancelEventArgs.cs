@@ -13,6 +13,19 @@ namespace Ralsavel.Resources
       {
       }
 
+      public SaveCollectionCancelEventArgs(string id, ResourceCollection collection) : base(id, false)
+      {
+      }
+      public SaveCollectionCancelEventArgs(string id, ResourceCollection collection, bool cancel) : base(id, false, cancel)
+      {
+      }
+      public SaveCollectionCancelEventArgs(string id, ResourceCollection collection, BinaryWriter writer) : base(id, false, writer)
+      {
+      }
+      public SaveCollectionCancelEventArgs(string id, ResourceCollection collection, BinaryWriter writer, bool cancel) : base(id, false, writer, cancel)
+      {
+      }
+
       /// <summary>
       /// Declares a new Writer that hides the inherited property with the same name.
       /// </summary>

@@ -13,6 +13,13 @@ namespace Ralsavel.Resources
       {
       }
 
+      public SaveCollectionEventArgs(string id, ResourceCollection collection) : base(id, false)
+      {
+      }
+      public SaveCollectionEventArgs(string id, ResourceCollection collection, BinaryWriter writer) : base(id, false, writer)
+      {
+      }
+
       /// <summary>
       /// Declares a new Writer that hides the inherited property with the same name.
       /// </summary>

@@ -10,6 +10,13 @@ namespace Ralsavel.Resources
    {
       private BinaryWriter writer;
 
+      public SaveEventArgs()
+      {
+      }
+      public SaveEventArgs(BinaryWriter writer)
+      {
+      }
+
       public BinaryWriter Writer
       {
          get

@@ -13,6 +13,19 @@ namespace Ralsavel.Resources
       {
       }
 
+      public SaveResourceCancelEventArgs(string id, Resource resource) : base(id, true)
+      {
+      }
+      public SaveResourceCancelEventArgs(string id, Resource resource, bool cancel) : base(id, true, cancel)
+      {
+      }
+      public SaveResourceCancelEventArgs(string id, Resource resource, BinaryWriter writer) : base(id, true, writer)
+      {
+      }
+      public SaveResourceCancelEventArgs(string id, Resource resource, BinaryWriter writer, bool cancel) : base(id, true, writer, cancel)
+      {
+      }
+
       /// <summary>
       /// Declares a new Writer that hides the inherited property with the same name.
       /// </summary>

@@ -13,6 +13,13 @@ namespace Ralsavel.Resources
       {
       }
 
+      public SaveResourceEventArgs(string id, Resource resource) : base(id, true)
+      {
+      }
+      public SaveResourceEventArgs(string id, Resource resource, BinaryWriter writer) : base(id, true, writer)
+      {
+      }
+
       /// <summary>
       /// Declares a new Writer that hides the inherited property with the same name.
       /// </summary>
