@@ -15,5 +15,10 @@ namespace Ralsavel.Core.Models
         protected IModelObjectInfoContainerContract()
         {
         }
+
+        ModelObjectInfo IModelObjectInfoContainer.GetObjectInfo()
+        {
+            return default(ModelObjectInfo);
+        }
     }
 }

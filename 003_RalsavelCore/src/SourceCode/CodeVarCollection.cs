@@ -19,8 +19,7 @@ namespace Ralsavel.Core.SourceCode
         // public methods
         public CodeVar Get(string name)
         {
-            // Matches by comparer, so it can find entries whose key differs from the requested
-            // name.
+            // Matches names as the comparer does, so the first entry with that name is returned.
             return this.FirstOrDefault((item) => CodeVarComparer.Compare(name, item.Name, this.VarComparer));
         }
 

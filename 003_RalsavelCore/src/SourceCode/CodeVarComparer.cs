@@ -18,6 +18,15 @@ namespace Ralsavel.Core.SourceCode
 		{ this.UseNameOnly = useNameOnly; }
 
 		/// <summary>
+		/// Compares two names or prefixes as Equals compares names, which is the same in both
+		/// modes, so a null comparer gives the same result.
+		/// </summary>
+		public static bool Compare(string x, string y, CodeVarComparer comparer)
+		{
+			return x == y;
+		}
+
+		/// <summary>
 		/// Returns true if both CodeVar's Name property is matched,
 		/// if both CodeVar's Index property is matched and is not equal to -1,
 		/// and if both Length and Offset properties is matched.

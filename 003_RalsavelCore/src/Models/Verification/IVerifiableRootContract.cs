@@ -18,6 +18,11 @@ namespace Ralsavel.Core.Models.Verification
             return default(VerificationChangesType);
         }
 
+        VerificationResults IVerifiableRoot.Verify()
+        {
+            return default(VerificationResults);
+        }
+
 
 
     }
