@@ -7,6 +7,8 @@ namespace Ralsavel.Shell.History
     {
         Default,
 
-        Error
+        Error,
+
+        NotificationException
     }
 }

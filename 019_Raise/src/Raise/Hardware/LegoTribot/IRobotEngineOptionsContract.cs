@@ -15,5 +15,13 @@ namespace Raise.Hardware.LegoTribot
         {
         }
         #endregion
+
+        #region IRobotEngineOptions Members
+        public abstract Distance WheelRunDistance { get; }
+        public abstract float WheelBalance { get; }
+        public abstract ushort LeftTurnTacho { get; }
+        public abstract ushort RightTurnTacho { get; }
+        public abstract sbyte SupposedPower { get; }
+        #endregion
     }
 }
